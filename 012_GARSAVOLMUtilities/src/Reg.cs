@@ -1,0 +1,8 @@
+using Microsoft.Win32;
+
+namespace GARSAVO.LM.Utilities
+{
+    class Reg
+    {
+    }
+}
