@@ -3,7 +3,6 @@ using GARSAVO.LM.LocalDataProviders.Caches;
 using System.Data;
 
 
-using GARSAVO.LM.SysEnvironment.LogManager;
 
 namespace GARSAVO.LM.Data.DataStructures
 {

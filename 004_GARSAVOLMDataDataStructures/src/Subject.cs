@@ -2,7 +2,6 @@ using System;
 using GARSAVO.LM.LocalDataProviders.Caches;
 using System.Data;
 
-using GARSAVO.LM.SysEnvironment.LogManager;
 
 
 

@@ -7,7 +7,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
 using LMAutoUpdater.Common;
-using LMAutoUpdater.PluginRegister;
 using LMAutoUpdater.UIControls;
 using System.IO;
 using System.Drawing.Drawing2D;

@@ -12,7 +12,6 @@ using GARSAVO.LM.Devices;
 using GARSAVO.LM.Downloads;
 using GARSAVO.LM.LocalDataProviders;
 using GARSAVO.LM.LocalDataProviders.Caches;
-using GARSAVO.LM.Settings;
 using GARSAVO.LM.Utilities;
 using GARSAVO.LM.ServiceAuxiliaryModules.Utilities;
 using GARSAVO.LM.Devices.USBDevices;

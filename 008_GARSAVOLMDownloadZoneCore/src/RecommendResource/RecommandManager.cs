@@ -2,19 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using GARSAVO.LM.DownloadZone.Core.LoadResource;
-using GARSAVO.LM.DownloadZone.Core.ScanResource;
 using System.Data;
 using GARSAVO.LM.LocalDataProviders.Caches;
-using GARSAVO.LM.DataStructures.WebServices.GetResources;
-using GARSAVO.LM.WebServices.Clients.GetResources;
-using GARSAVO.LM.WebServices.Clients.Librarys;
 using System.Windows.Forms;
 using GARSAVO.LM.Utilities.Helpers;
 using System.IO;
 using GARSAVO.LM.Utilities;
 using GARSAVO.LM.LocalDataProviders.Caches.DataStructures;
 using GARSAVO.LM.SysEnvironments.LMSys;
-using GARSAVO.LM.LocalDataProviders.Catalog;
 
 namespace GARSAVO.LM.DownloadZone.Core.RecommendResource
 {

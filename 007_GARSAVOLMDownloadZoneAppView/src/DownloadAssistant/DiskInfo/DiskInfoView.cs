@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using GARSAVO.LM.Utilities;
 using GARSAVO.LM.Common.SysResources.Skins;
-using GARSAVO.LM.Controls.Skins;
 using GARSAVO.LM.Devices.USBDevices;
 using GARSAVO.LM.DownloadZone.Core.DownloadAssistant;
 using System.Threading;

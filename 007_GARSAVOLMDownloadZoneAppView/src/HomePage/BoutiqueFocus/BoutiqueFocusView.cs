@@ -7,7 +7,6 @@ namespace GARSAVO.LM.DownloadZone.App.View.HomePage.BoutiqueFocus
     using System.Xml;
 
     using GARSAVO.LM.Common.SysResources.Skins;
-    using GARSAVO.LM.Controls.Controls;
     using GARSAVO.LM.SysEnvironments.LMSys;
     using GARSAVO.LM.Utilities;
 

@@ -6,8 +6,6 @@ using GARSAVO.LM.Controls.ExtendedControls.ZButton;
 using GARSAVO.LM.Controls.CustomControls.ZTitleBar;
 using GARSAVO.LM.Utilities;
 using GARSAVO.LM.Common.SysResources.Skins;
-using GARSAVO.LM.Common.SysResources.Cursors;
-using GARSAVO.LM.Common.SysResources.Languages;
 using GARSAVO.LM.SysEnvironments.LMSys;
 using GARSAVO.LM.Controls.CustomControls.ZTitleBar;
 

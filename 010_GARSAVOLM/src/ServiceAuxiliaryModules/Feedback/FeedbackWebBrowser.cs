@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using GARSAVO.LM.Utilities;
 using GARSAVO.LM.Common.SysResources.Skins;
-using GARSAVO.LM.Common.SysResources.Cursors;
-using GARSAVO.LM.Common.SysResources.Languages;
 using GARSAVO.LM.SysEnvironments.LMSys;
 using GARSAVO.LM.Common.SysResources.Skins;
 

@@ -2,15 +2,11 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using GARSAVO.LM.BusinessLogic.BaseDataManage.PrintModelManage.PrintModelHelper;
 using GARSAVO.LM.Common.SysResources.Skins;
 using GARSAVO.LM.Controls.ExtendedControls.ZButton;
 using GARSAVO.LM.Controls.UserControls.ZMessageBox;
-using GARSAVO.LM.Models.Service.Media;
 using GARSAVO.LM.Utilities;
-using GARSAVO.LM.Models.UserRelated.Role;
 using GARSAVO.LM.SysEnvironments.LMSys;
-using GARSAVO.LM.Common.CommonData;
 namespace GARSAVO.LM.ServiceAuxiliaryModules.Search
 {
     public partial class SearchView : UserControl

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 
-using GARSAVO.LM.Common.SysResources.Win32Api;
 using GARSAVO.LM.Common.SysResources.Skins;
 
 namespace GARSAVO.LM.Controls.CustomControls.ZGridView.ZExGridView

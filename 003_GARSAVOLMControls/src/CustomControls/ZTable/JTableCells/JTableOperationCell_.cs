@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using GARSAVO.LM.SysResources;
 using System.Windows.Forms;
 using GARSAVO.LM.SysEnvironments.LMSys;
 using GARSAVO.LM.Common.SysResources.Skins;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 
 
-using GARSAVO.LM.SysEnvironment.LogManager;
 
 namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V1_0.DownloadList
 {

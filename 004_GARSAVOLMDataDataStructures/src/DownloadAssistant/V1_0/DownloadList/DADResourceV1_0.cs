@@ -3,7 +3,6 @@ using GARSAVO.LM.Utilities;
 using GARSAVO.LM.Utilities.Helpers;
 
 
-using GARSAVO.LM.SysEnvironment.LogManager;
 
 namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V1_0.DownloadList
 {

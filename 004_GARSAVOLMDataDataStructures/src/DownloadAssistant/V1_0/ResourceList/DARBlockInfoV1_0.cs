@@ -4,7 +4,6 @@ using System.Text;
 using System.IO;
 
 
-using GARSAVO.LM.SysEnvironment.LogManager;
 
 
 namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V1_0.ResourceList

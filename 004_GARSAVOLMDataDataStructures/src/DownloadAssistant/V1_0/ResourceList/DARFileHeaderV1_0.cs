@@ -2,9 +2,7 @@ using System;
 using System.Text;
 using System.Data;
 
-using GARSAVO.LM.LocalDataProviders.Datas;
 using GARSAVO.LM.Utilities;
-using GARSAVO.LM.SysEnvironment;
 
 namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V1_0.ResourceList
 {

@@ -1,9 +1,7 @@
 using System;
 using System.IO;
 
-using GARSAVO.LM.LocalDataProviders.Datas;
 using GARSAVO.LM.Utilities;
-using GARSAVO.LM.SysEnvironment;
 
 namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V1_0.ResourceList
 {

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 
 using GARSAVO.LM.Models;
-using GARSAVO.LM.SysEnvironment;
 using GARSAVO.LM.LocalDataProviders.Caches;
 using GARSAVO.LM.Utilities;
 using GARSAVO.LM.Utilities.Helpers;

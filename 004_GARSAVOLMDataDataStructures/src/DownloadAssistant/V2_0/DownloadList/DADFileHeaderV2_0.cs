@@ -5,7 +5,6 @@ using GARSAVO.LM.Utilities;
 using GARSAVO.LM.Utilities.Helpers;
 
 
-using GARSAVO.LM.SysEnvironment.LogManager;
 
 namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_0.DownloadList
 {

@@ -2,8 +2,6 @@ using System.Text;
 using System.Data;
 using System.IO;
 
-using GARSAVO.LM.LocalDataProviders.Datas;
-using GARSAVO.LM.SysEnvironment;
 
 namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_0.DownloadList
 {

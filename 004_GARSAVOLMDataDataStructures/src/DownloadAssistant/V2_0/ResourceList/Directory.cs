@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 
 using GARSAVO.LM.LocalDataProviders.Caches;
-using GARSAVO.LM.LocalDataProviders.Datas;
 using GARSAVO.LM.Utilities;
 namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_0.ResourceList
 {

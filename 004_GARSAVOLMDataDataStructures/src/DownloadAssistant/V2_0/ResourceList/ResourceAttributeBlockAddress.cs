@@ -3,7 +3,6 @@ using System.IO;
 using GARSAVO.LM.Utilities;
 
 
-using GARSAVO.LM.SysEnvironment.LogManager;
 
 namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_0.ResourceList
 {

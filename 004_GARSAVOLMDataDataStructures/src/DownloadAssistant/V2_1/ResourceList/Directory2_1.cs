@@ -3,9 +3,7 @@ using System.Data;
 using System.IO;
 
 using GARSAVO.LM.LocalDataProviders.Caches;
-using GARSAVO.LM.LocalDataProviders.Datas;
 using GARSAVO.LM.Utilities;
-using GARSAVO.LM.SysEnvironment;
 namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_1.ResourceList
 {
     /// <summary>

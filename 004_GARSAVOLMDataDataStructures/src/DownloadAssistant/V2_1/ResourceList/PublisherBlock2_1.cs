@@ -3,7 +3,6 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 
-using GARSAVO.LM.LocalDataProviders.Datas;
 using GARSAVO.LM.LocalDataProviders.Caches;
 using GARSAVO.LM.Utilities;
 using GARSAVO.LM.Models;

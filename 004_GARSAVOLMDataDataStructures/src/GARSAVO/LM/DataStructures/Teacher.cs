@@ -5,7 +5,6 @@ using GARSAVO.LM.LocalDataProviders.Caches;
 using GARSAVO.LM.Data.DataStructures;
 
 
-using GARSAVO.LM.SysEnvironment.LogManager;
 
 namespace GARSAVO.LM.DataStructures
 {

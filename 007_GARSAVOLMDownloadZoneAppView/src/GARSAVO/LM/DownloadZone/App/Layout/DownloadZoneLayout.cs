@@ -17,7 +17,6 @@ using GARSAVO.LM.DownloadZone.Core.DownloadAssistant;
 using GARSAVO.LM.SysEnvironments.LMSys;
 using GARSAVO.LM.AppAuxiliaryModules.MainFormAuxiliaryModules.CustomStatusBar;
 using GARSAVO.LM.DownloadZone.App.View;
-using GARSAVO.LM.SysResources.Models;
 
 namespace GARSAVO.LM.DownloadZone.App.Layout
 {
