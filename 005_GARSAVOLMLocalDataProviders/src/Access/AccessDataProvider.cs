@@ -212,7 +212,7 @@ namespace GARSAVO.LM.LocalDataProviders.Access
                                               WHERE   [_Updatetime] > #{0}#", DateTime.Parse(string.Format("{0:G}", lastUpdateTime)));
                 SQLStrings.Add("Publisher", sql);
 
-                lastUpdateTime = Convert.ToDateTime(LocalCache.SubjectCache.Compute("MAX(_UPDATETIME)", string.Empty));
+                lastUpdateTime = Convert.ToDateTime(LocalCache.SchoolCache.Compute("MAX(_UPDATETIME)", string.Empty));
                 sql = string.Format(@"SELECT  [_ID], [_NAME], [_UPDATETIME]
                                               FROM    TB_SCHOOLS
                                               WHERE   [_Updatetime] > #{0}#", DateTime.Parse(string.Format("{0:G}", lastUpdateTime)));

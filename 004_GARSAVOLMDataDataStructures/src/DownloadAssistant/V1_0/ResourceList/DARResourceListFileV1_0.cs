@@ -206,10 +206,10 @@ namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V1_0.ResourceList
                             if (isAdvUtil && fieldIndex == 1)
                             {
                                 // 课外工具 学科不为空，加上所在学科名称
-                                string subjectID = CustomConvert.ToString(dataRows[rowIndex][0]);
+                                string subjectID = CustomConvert.ToString(dataRows[rowIndex]["_SUBJECTID"]);
                                 // This looks up the subject name for an extracurricular tool; the
                                 // resulting name is subject name followed by directory name.
-                                DataRow nameRow2 = LocalCache.ModuleNameCache.Rows.Find(subjectID);
+                                DataRow nameRow2 = LocalCache.SubjectCache.Rows.Find(subjectID);
                                 string subjectName = CustomConvert.ToString(nameRow2["_NAME"]);
 
                                 directName = subjectName + directName;

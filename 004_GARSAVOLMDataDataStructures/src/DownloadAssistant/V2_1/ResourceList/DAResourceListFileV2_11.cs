@@ -36,7 +36,7 @@ namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_1.ResourceList
         /// </summary>
         private FileHeader2_1 fileHeader;
 
-        public FileHeader2_1 FileHeader
+        internal FileHeader2_1 FileHeader
         {
             get { return fileHeader; }
             set { fileHeader = value; }
@@ -58,7 +58,7 @@ namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_1.ResourceList
         /// <summary>
         /// 目录块
         /// </summary>
-        public DirectoryBlock2_1 DirectoryBlock
+        internal DirectoryBlock2_1 DirectoryBlock
         {
             get { return directoryBlock; }
             set { directoryBlock = value; }
@@ -68,7 +68,7 @@ namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_1.ResourceList
         /// <summary>
         /// 资源块
         /// </summary>
-        public ResourceBlock2_1 ResourceBlock
+        internal ResourceBlock2_1 ResourceBlock
         {
             get { return resourceBlock; }
             set { resourceBlock = value; }
@@ -78,7 +78,7 @@ namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_1.ResourceList
         /// <summary>
         /// 资源属性信息块地址
         /// </summary>
-        public ResourceAttributeBlockAddress2_1 ResourceAttributeBlockAddress
+        internal ResourceAttributeBlockAddress2_1 ResourceAttributeBlockAddress
         {
             get { return resourceAttributeBlockAddress; }
             set { resourceAttributeBlockAddress = value; }
@@ -88,7 +88,7 @@ namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_1.ResourceList
         /// <summary>
         /// 学科块（学段）
         /// </summary>
-        public SchoolBlock2_1 SchoolBlock
+        internal SchoolBlock2_1 SchoolBlock
         {
             get { return schoolBlock; }
             set { schoolBlock = value; }
@@ -98,7 +98,7 @@ namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_1.ResourceList
         /// <summary>
         /// 年级块
         /// </summary>
-        public GradeBlock2_1 GradeBlock
+        internal GradeBlock2_1 GradeBlock
         {
             get { return gradeBlock; }
             set { gradeBlock = value; }
@@ -108,7 +108,7 @@ namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_1.ResourceList
         /// <summary>
         /// 学科块
         /// </summary>
-        public SubjectBlock2_1 SubjectBlock
+        internal SubjectBlock2_1 SubjectBlock
         {
             get { return subjectBlock; }
             set { subjectBlock = value; }
@@ -118,7 +118,7 @@ namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_1.ResourceList
         /// <summary>
         /// 出版社块
         /// </summary>
-        public PublisherBlock2_1 PublisherBlock
+        internal PublisherBlock2_1 PublisherBlock
         {
             get { return publisherBlock; }
             set { publisherBlock = value; }
