@@ -1,49 +1,39 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Net.Sockets;
+using Xunit;
 
 namespace GARSAVO.LM.Tests
 {
     /// <summary>
-    /// Starts stubs/server (the maker's servers) on the port that the shipped data and settings name,
-    /// unless it already answers there, and stops it when the test run ends.
+    /// Runs stubs/server (the maker's servers) on the port that the shipped data and settings name,
+    /// for the tests of the collection "Server stand-in", and stops it after them.
     /// </summary>
-    public static class ServerStandIn
+    public sealed class ServerStandIn : IDisposable
     {
         public const int Port = 8765;
 
         public static readonly string Directory = Path.GetFullPath(Path.Combine(TestEnvironment.InstallDir, "..", "stubs", "server"));
 
-        private static Process process;
+        private readonly Process process;
 
-        public static void EnsureStarted()
+        public ServerStandIn()
         {
-            if (process != null || Answers())
-            {
-                return;
-            }
             ProcessStartInfo info = new ProcessStartInfo("mono", Path.Combine(Directory, "bin", "LMServer.exe") + " " + Port);
             info.UseShellExecute = false;
             info.RedirectStandardOutput = true;
             process = Process.Start(info);
-            process.StandardOutput.ReadLine();
-            AppDomain.CurrentDomain.ProcessExit += delegate { process.Kill(); };
+            Assert.StartsWith("listening", process.StandardOutput.ReadLine());
         }
 
-        private static bool Answers()
+        public void Dispose()
         {
-            try
-            {
-                using (new TcpClient("127.0.0.1", Port))
-                {
-                    return true;
-                }
-            }
-            catch (SocketException)
-            {
-                return false;
-            }
+            process.Kill();
         }
+    }
+
+    [CollectionDefinition("Server stand-in")]
+    public class ServerCollection : ICollectionFixture<ServerStandIn>
+    {
     }
 }

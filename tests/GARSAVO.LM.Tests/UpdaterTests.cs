@@ -12,12 +12,12 @@ using Xunit;
 
 namespace GARSAVO.LM.Tests
 {
+    [Collection("Server stand-in")]
     public class UpdaterTests
     {
-        public UpdaterTests()
+        public UpdaterTests(ServerStandIn server)
         {
             TestEnvironment.Init();
-            ServerStandIn.EnsureStarted();
         }
 
         /// <summary>
