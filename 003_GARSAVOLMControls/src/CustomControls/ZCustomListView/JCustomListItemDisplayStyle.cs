@@ -11,6 +11,14 @@ namespace GARSAVO.LM.Controls.CustomControls.ZCustomListView
         /// values.
         /// </summary>
         Text = 0x01,
-        ImageAndText = 0x0003
+        ImageAndText = 0x0003,
+        /// <summary>
+        /// 只有文字
+        /// </summary>
+        VERTICAL = Text,
+        /// <summary>
+        /// 图片和文字,与 ImageAndText 绘制相同
+        /// </summary>
+        HORIZONTAL = ImageAndText
     }
 }

@@ -24,8 +24,8 @@ namespace GARSAVO.LM.Controls.CustomControls.ZTable.JTableCells
         protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex, DataGridViewElementStates cellState,
             object value, object formattedValue, string errorText, DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
         {
-            // Base painting runs first, so everything drawn below lands on top of it.
-            base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
+            // No base painting: DataGridViewCell.Paint draws nothing on .NET, while Mono's draws the
+            // value as text and throws for a cell without its own Style.
 
             if ((paintParts & DataGridViewPaintParts.Border) == DataGridViewPaintParts.Border)
             {

@@ -12,7 +12,8 @@ namespace GARSAVO.LM.Controls.CustomControls.ZTable.JTableColumns
         {
             // New rows copy this template, so every cell in the column is a summary cell.
             this.CellTemplate = new JTableContentSummaryCell();
-            this.Text = "简介";
+            // Text "简介" is set by the designer once the column is in its grid: Mono's Text
+            // setter invalidates the column in its grid and throws while there is none.
         }
     }
 }

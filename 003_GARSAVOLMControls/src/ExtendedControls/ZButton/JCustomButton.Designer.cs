@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace GARSAVO.LM.Controls.ExtendedControls.ZButton
 {
-    public class JButton : System.Windows.Forms.Button
+    public class JCustomButton : System.Windows.Forms.Button
     {
         private IContainer components;
         protected System.Drawing.Image enabledImage = null;
@@ -72,7 +72,7 @@ namespace GARSAVO.LM.Controls.ExtendedControls.ZButton
         #endregion
         #endregion Properties
         #region Constructors
-        public JButton()
+        public JCustomButton()
         {
             InitializeComponent();
         }
@@ -100,8 +100,44 @@ namespace GARSAVO.LM.Controls.ExtendedControls.ZButton
             }
         }
         #endregion
+        #region 显示状态图像
+        /// <summary>
+        /// 显示第 index 个状态图像（0 正常，1 鼠标移入，2 按下）
+        /// </summary>
+        protected virtual void ShowBackgroundImage(int index)
+        {
+            if (backgroundImages[index] != null)
+            {
+                this.BackgroundImage = backgroundImages[index];
+            }
+        }
+        #endregion
         #endregion
         #region Events
+        protected override void OnMouseEnter(System.EventArgs e)
+        {
+            base.OnMouseEnter(e);
+            if (this.Enabled) { ShowBackgroundImage(1); }
+        }
+
+        protected override void OnMouseLeave(System.EventArgs e)
+        {
+            base.OnMouseLeave(e);
+            if (this.Enabled) { ShowBackgroundImage(0); }
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            if (this.Enabled && e.Button == MouseButtons.Left) { ShowBackgroundImage(2); }
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (this.Enabled) { ShowBackgroundImage(this.ClientRectangle.Contains(e.Location) ? 1 : 0); }
+        }
+
         private void JButton_EnabledChanged(object sender, System.EventArgs e)
         {
             if (this.Enabled)

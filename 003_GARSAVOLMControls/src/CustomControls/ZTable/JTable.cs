@@ -1,0 +1,46 @@
+using System;
+using System.Windows.Forms;
+
+namespace GARSAVO.LM.Controls.CustomControls.ZTable
+{
+    /// <summary>
+    /// 资源列表：数据源经由 BindingSource 绑定
+    /// </summary>
+    public class JTable : DataGridView
+    {
+        /// <summary>
+        /// 绑定源，构造时即存在
+        /// </summary>
+        private BindingSource bindingSource = new BindingSource();
+
+        /// <summary>
+        /// 每次设置数据源后触发
+        /// </summary>
+        public event EventHandler DataSourceChanged_;
+
+        /// <summary>
+        /// 绑定源
+        /// </summary>
+        public BindingSource BindingSource
+        {
+            get { return bindingSource; }
+        }
+
+        /// <summary>
+        /// 数据源：交给绑定源，表格绑定在绑定源上
+        /// </summary>
+        public new object DataSource
+        {
+            get { return bindingSource.DataSource; }
+            set
+            {
+                bindingSource.DataSource = value;
+                base.DataSource = bindingSource;
+                if (DataSourceChanged_ != null)
+                {
+                    DataSourceChanged_(this, EventArgs.Empty);
+                }
+            }
+        }
+    }
+}
