@@ -3,7 +3,7 @@ namespace GARSAVO.LM.LocalDataProviders.Caches
     /// <summary>
     /// 资源的下载状态（_State 列），数值与控件库的 ResourceState 相同。
     /// </summary>
-    public enum ResourceState : uint
+    internal enum ResourceState : uint
     {
         /// <summary>
         /// 已下载（Downloaded）

@@ -70,16 +70,16 @@ namespace GARSAVO.LM.DownloadZone.App.View.DownloadManagers
                     // clear select-all.
                     switch (CustomConvert.ToUInt(jTableDownloading.Rows[e.RowIndex].Cells["clmState1"].Value))
                     {
-                        case (uint)ResourceState.WaitDownload:
+                        case (uint)ResourceState.DownloadWaiting:
                         case (uint)ResourceState.Downloading:
-                        case (uint)ResourceState.PrepareDownload:
+                        case (uint)ResourceState.DownloadReadiness:
                             // DownloadManager serves both list grids, so JtblResourceInfo is set
                             // before every call to point it at the table being acted on.
                             DownloadManager.JtblResourceInfo = jTableDownloading;
                             DownloadManager.MultiSelectPauseDownloading();
                             break;
-                        case (uint)ResourceState.DefaultStart:
-                        case (uint)ResourceState.PauseDownload:
+                        case (uint)ResourceState.Null:
+                        case (uint)ResourceState.DownloadPause:
                             DownloadManager.JtblResourceInfo = jTableDownloading;
                             DownloadManager.MultiSelectDownloading();
                             break;
@@ -126,7 +126,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.DownloadManagers
                         // ExistSameFile and the rest back into DeleteSuccess. So DeleteSuccess is
                         // a finished item not on the connected device, and only those rows start a
                         // copy.
-                        case (uint)ResourceState.DeleteSuccess:
+                        case (uint)ResourceState.Downloaded:
                             // Returning here skips clearing select-all, so the user's selection
                             // survives the message.
                             if (CopyManager.CurrentDeviceID == string.Empty)
@@ -289,7 +289,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.DownloadManagers
             {
                 if (CustomConvert.ToUInt(dr["_State"]) == (uint)ResourceState.Copying)
                 {
-                    dr["_State"] = ResourceState.DeleteSuccess;
+                    dr["_State"] = ResourceState.Downloaded;
                 }
             }
 
@@ -299,7 +299,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.DownloadManagers
                 {
                     if (CustomConvert.ToUInt(dr["_State"]) == (uint)ResourceState.Copying)
                     {
-                        dr["_State"] = ResourceState.DeleteSuccess;
+                        dr["_State"] = ResourceState.Downloaded;
                     }
                 }
             }
@@ -325,13 +325,13 @@ namespace GARSAVO.LM.DownloadZone.App.View.DownloadManagers
                     // left alone. For example, item 42 in DeleteSuccess that is on the device
                     // becomes ExistSameFile, and once deleted from the device it reads
                     // DeleteSuccess again.
-                    if (CopyManager.CurrentDeviceResourceManager.DeviceResourceDataTable.Rows.Contains(dr["_ID"]) && (CustomConvert.ToUInt(dr["_State"]) == (uint)ResourceState.ExistSameFile || CustomConvert.ToUInt(dr["_State"]) == (uint)ResourceState.DeleteSuccess))
+                    if (CopyManager.CurrentDeviceResourceManager.DeviceResourceDataTable.Rows.Contains(dr["_ID"]) && (CustomConvert.ToUInt(dr["_State"]) == (uint)ResourceState.Copied || CustomConvert.ToUInt(dr["_State"]) == (uint)ResourceState.Downloaded))
                     {
-                        dr["_State"] = ResourceState.ExistSameFile;
+                        dr["_State"] = ResourceState.Copied;
                     }
-                    else if (CustomConvert.ToUInt(dr["_State"]) == (uint)ResourceState.ExistSameFile)
+                    else if (CustomConvert.ToUInt(dr["_State"]) == (uint)ResourceState.Copied)
                     {
-                        dr["_State"] = ResourceState.DeleteSuccess;
+                        dr["_State"] = ResourceState.Downloaded;
                     }
                 }
 
@@ -343,13 +343,13 @@ namespace GARSAVO.LM.DownloadZone.App.View.DownloadManagers
                 {
                     foreach (DataRow dr in LocalCache.CurrentDataSet.Tables[0].Rows)
                     {
-                        if (CopyManager.CurrentDeviceResourceManager.DeviceResourceDataTable.Rows.Contains(dr["_ID"]) && (CustomConvert.ToUInt(dr["_State"]) == (uint)ResourceState.ExistSameFile || CustomConvert.ToUInt(dr["_State"]) == (uint)ResourceState.DeleteSuccess))
+                        if (CopyManager.CurrentDeviceResourceManager.DeviceResourceDataTable.Rows.Contains(dr["_ID"]) && (CustomConvert.ToUInt(dr["_State"]) == (uint)ResourceState.Copied || CustomConvert.ToUInt(dr["_State"]) == (uint)ResourceState.Downloaded))
                         {
-                            dr["_State"] = ResourceState.ExistSameFile;
+                            dr["_State"] = ResourceState.Copied;
                         }
-                        else if (CustomConvert.ToUInt(dr["_State"]) == (uint)ResourceState.ExistSameFile)
+                        else if (CustomConvert.ToUInt(dr["_State"]) == (uint)ResourceState.Copied)
                         {
-                            dr["_State"] = ResourceState.DeleteSuccess;
+                            dr["_State"] = ResourceState.Downloaded;
                         }
                     }
                 }
@@ -391,11 +391,11 @@ namespace GARSAVO.LM.DownloadZone.App.View.DownloadManagers
             // compares numbers, not enum names.
             string strExpress = string.Format(
                 "[_State] = {0} OR [_State] = {1} OR [_State] = {2} OR [_State] = {3} OR [_State] = {4}",
-                Convert.ToInt32(ResourceState.WaitDownload),
-                Convert.ToInt32(ResourceState.PrepareDownload),
+                Convert.ToInt32(ResourceState.DownloadWaiting),
+                Convert.ToInt32(ResourceState.DownloadReadiness),
                 Convert.ToInt32(ResourceState.Downloading),
-                Convert.ToInt32(ResourceState.FailDownload),
-                Convert.ToInt32(ResourceState.PauseDownload));
+                Convert.ToInt32(ResourceState.DownloadError),
+                Convert.ToInt32(ResourceState.DownloadPause));
             this.ResourceFilter(strExpress);
         }
 
@@ -405,14 +405,14 @@ namespace GARSAVO.LM.DownloadZone.App.View.DownloadManagers
                 "OR [_State] = {1} OR [_State] = {2} OR [_State] = {3}" +
                 "OR [_State] = {4}OR [_State] = {5}OR [_State] = {6}" +
                 "OR [_State] = {7}",
-                Convert.ToInt32(ResourceState.DeleteSuccess),
-                Convert.ToInt32(ResourceState.CopyFail),
+                Convert.ToInt32(ResourceState.Downloaded),
+                Convert.ToInt32(ResourceState.CopyError),
                 Convert.ToInt32(ResourceState.Copying),
-                Convert.ToInt32(ResourceState.CopySuccess),
-                Convert.ToInt32(ResourceState.Canceled),
-                Convert.ToInt32(ResourceState.NoSpace),
-                Convert.ToInt32(ResourceState.NoResource),
-                Convert.ToInt32(ResourceState.ExistSameFile));
+                Convert.ToInt32(ResourceState.Copied_),
+                Convert.ToInt32(ResourceState.CopyCancel),
+                Convert.ToInt32(ResourceState.CopyReadiness),
+                Convert.ToInt32(ResourceState.CopyWaiting),
+                Convert.ToInt32(ResourceState.Copied));
             this.ResourceFilter(strExpress);
         }
 
@@ -420,11 +420,11 @@ namespace GARSAVO.LM.DownloadZone.App.View.DownloadManagers
         {
             string strExpress = string.Format(
                 "[_State] = {0} OR [_State] = {1} OR [_State] = {2} OR [_State] = {3} OR [_State] = {4}",
-                Convert.ToInt32(ResourceState.WaitDownload),
-                Convert.ToInt32(ResourceState.PrepareDownload),
+                Convert.ToInt32(ResourceState.DownloadWaiting),
+                Convert.ToInt32(ResourceState.DownloadReadiness),
                 Convert.ToInt32(ResourceState.Downloading),
-                Convert.ToInt32(ResourceState.FailDownload),
-                Convert.ToInt32(ResourceState.PauseDownload));
+                Convert.ToInt32(ResourceState.DownloadError),
+                Convert.ToInt32(ResourceState.DownloadPause));
             this.ResourceFilter(strExpress);
         }
 
@@ -553,14 +553,14 @@ namespace GARSAVO.LM.DownloadZone.App.View.DownloadManagers
                 {
                     switch (CustomConvert.ToUInt(jTableDownloading.Rows[e.RowIndex].Cells["clmState1"].Value))
                     {
-                        case (uint)ResourceState.WaitDownload:
+                        case (uint)ResourceState.DownloadWaiting:
                         case (uint)ResourceState.Downloading:
-                        case (uint)ResourceState.PrepareDownload:
+                        case (uint)ResourceState.DownloadReadiness:
                             DownloadManager.JtblResourceInfo = jTableDownloading;
                             DownloadManager.MultiSelectPauseDownload();
                             break;
-                        case (uint)ResourceState.DefaultStart:
-                        case (uint)ResourceState.PauseDownload:
+                        case (uint)ResourceState.Null:
+                        case (uint)ResourceState.DownloadPause:
                             DownloadManager.JtblResourceInfo = jTableDownloading;
                             DownloadManager.MultiSelectDownload();
                             break;
@@ -586,7 +586,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.DownloadManagers
                 {
                     switch (CustomConvert.ToUInt(jTableDownloaded.Rows[e.RowIndex].Cells["clmState2"].Value))
                     {
-                        case (uint)ResourceState.DeleteSuccess:
+                        case (uint)ResourceState.Downloaded:
                             if (CopyManager.CurrentDeviceID == string.Empty)
                             {
                                 JCustomMessageBox.ShowDialog("请连接机器！", MessageBoxIcon.Exclamation);
@@ -622,13 +622,13 @@ namespace GARSAVO.LM.DownloadZone.App.View.DownloadManagers
                     switch (CustomConvert.ToUInt(jTableDownloaded.Rows[e.RowIndex].Cells["clmState2"].Value))
                     {
                         // Every state in the downloaded filter gets the menu except NoSpace.
-                        case (uint)ResourceState.DeleteSuccess:
+                        case (uint)ResourceState.Downloaded:
                         case (uint)ResourceState.Copying:
-                        case (uint)ResourceState.CopyFail:
-                        case (uint)ResourceState.CopySuccess:
-                        case (uint)ResourceState.ExistSameFile:
-                        case (uint)ResourceState.Canceled:
-                        case (uint)ResourceState.NoResource:
+                        case (uint)ResourceState.CopyError:
+                        case (uint)ResourceState.Copied_:
+                        case (uint)ResourceState.Copied:
+                        case (uint)ResourceState.CopyCancel:
+                        case (uint)ResourceState.CopyWaiting:
 
 
                             // The ID is kept in a field because ItemClicked does not say which row

@@ -554,7 +554,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.LearningResource
                     jchkLRSelectall.Checked = false;
                     switch (key)
                     {
-                        case ResourceState.NoCopy:
+                        case ResourceState.Downloaded:
                             {
                                 // Copying needs a connected device, and an empty device ID means
                                 // none is connected. The warning is shown and nothing is copied.
@@ -570,15 +570,15 @@ namespace GARSAVO.LM.DownloadZone.App.View.LearningResource
                                 break;
                             }
                         case ResourceState.Downloading:
-                        case ResourceState.AddinDownload:
-                        case ResourceState.DownloadPause:
+                        case ResourceState.DownloadWaiting:
+                        case ResourceState.DownloadReadiness:
                             {
                                 DownloadManager.JtblResourceInfo = jtblResourceTable;
                                 DownloadManager.MultiSelectPauseDownload();
                                 break;
                             }
-                        case ResourceState.NotDownload:
-                        case ResourceState.ReDownload:
+                        case ResourceState.Null:
+                        case ResourceState.DownloadPause:
                             {
                                 DownloadManager.JtblResourceInfo = jtblResourceTable;
                                 DownloadManager.MultiSelectDownload();
@@ -801,7 +801,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.LearningResource
                     jchkLRSelectall.Checked = false;
                     switch (key)
                     {
-                        case ResourceState.NoCopy:
+                        case ResourceState.Downloaded:
                             {
                                 if (string.Empty == CopyManager.CurrentDeviceID)
                                 {
@@ -813,15 +813,15 @@ namespace GARSAVO.LM.DownloadZone.App.View.LearningResource
                                 break;
                             }
                         case ResourceState.Downloading:
-                        case ResourceState.AddinDownload:
-                        case ResourceState.DownloadPause:
+                        case ResourceState.DownloadWaiting:
+                        case ResourceState.DownloadReadiness:
                             {
                                 DownloadManager.JtblResourceInfo = jtblResourceTable;
                                 DownloadManager.MultiSelectPauseDownload();
                                 break;
                             }
-                        case ResourceState.NotDownload:
-                        case ResourceState.ReDownload:
+                        case ResourceState.Null:
+                        case ResourceState.DownloadPause:
                             {
                                 DownloadManager.JtblResourceInfo = jtblResourceTable;
                                 DownloadManager.MultiSelectDownload();
@@ -853,13 +853,13 @@ namespace GARSAVO.LM.DownloadZone.App.View.LearningResource
                 {
                     // The open-folder menu is offered only for the download-succeeded state and
                     // the copy-related states.
-                    case ResourceState.NoCopy:
-                    case ResourceState.DownloadSucceed:
-                    case ResourceState.AddinCopy:
+                    case ResourceState.Downloaded:
+                    case ResourceState.CopyReadiness:
+                    case ResourceState.CopyWaiting:
                     case ResourceState.Copying:
-                    case ResourceState.CopyPause:
-                    case ResourceState.CopySucceed:
-                    case ResourceState.ReCopy:
+                    case ResourceState.CopyCancel:
+                    case ResourceState.Copied:
+                    case ResourceState.CopyError:
                         {
                             e.ContextMenuStrip = JContextMenuStripManager.OpenFilderContextMenuStrip();
                             e.ContextMenuStrip.ItemClicked += ContextMenuStrip_ItemClicked;

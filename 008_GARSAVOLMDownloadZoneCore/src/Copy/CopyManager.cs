@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using GARSAVO.LM.AppAuxiliaryModules.MainFormAuxiliaryModules.CustomStatusBar;
 using GARSAVO.LM.Controls.CustomControls.ZTable;
+using JTableCells = GARSAVO.LM.Controls.CustomControls.ZTable.JTableCells;
 using GARSAVO.LM.Controls.UserControls.ZMessageBox;
 using GARSAVO.LM.Copies;
 using GARSAVO.LM.Copies.EventArguments;
@@ -131,7 +132,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                     {
                         continue;
                     }
-                    findDataRow["_State"] = JTableCells.ResourceState.CopyComplete;
+                    findDataRow["_State"] = JTableCells.ResourceState.Copied;
                     findDataRow["_Progress"] = 2;
                 }
             }
@@ -161,9 +162,9 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                 switch (copyState)
                 {
                     // These cases need to set the copy state: "To be copied".
-                    case JTableCells.ResourceState.Standby:
-                    case JTableCells.ResourceState.CancelTransfer:
-                    case JTableCells.ResourceState.CopyFailed:
+                    case JTableCells.ResourceState.Downloaded:
+                    case JTableCells.ResourceState.CopyCancel:
+                    case JTableCells.ResourceState.CopyError:
                         CopyManager.SetResourceCopyState(resourceID, CopyState.ToBeCopied);
                         CopyManager.StartCopy();
                         break;
@@ -213,9 +214,9 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                     switch (copyState)
                     {
                         // These cases need to set the copy state: "To be copied".
-                        case JTableCells.ResourceState.Standby:
-                        case JTableCells.ResourceState.CancelTransfer:
-                        case JTableCells.ResourceState.CopyFailed:
+                        case JTableCells.ResourceState.Downloaded:
+                        case JTableCells.ResourceState.CopyCancel:
+                        case JTableCells.ResourceState.CopyError:
                             CopyManager.SetResourceCopyState(resourceID, CopyState.ToBeCopied);
                             break;
                     }
@@ -243,11 +244,11 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                 switch (state)
                 {
                     // These cases need to cancel the copying.
-                    case JTableCells.ResourceState.ToTransferred:
-                    case JTableCells.ResourceState.DeviceConnected:
-                    case JTableCells.ResourceState.Transferring:
-                    case JTableCells.ResourceState.CopyFailed:
-                        CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.CancelTransfer);
+                    case JTableCells.ResourceState.CopyWaiting:
+                    case JTableCells.ResourceState.CopyReadiness:
+                    case JTableCells.ResourceState.Copying:
+                    case JTableCells.ResourceState.CopyError:
+                        CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.CopyCancel);
                         // This cancels whatever copyResource currently holds, the copy most
                         // recently started, which may not be the row that was clicked.
                         copyResource.Cancel();
@@ -265,7 +266,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
             {
                 // Only rows in ToTransferred are selected, so the switch below just passes that
                 // one state through; each matching row is set back to Standby.
-                System.Data.DataRow[] copyingDataRows = LocalCache.ResourceCache.Select(string.Format("[_State] = {0}", Convert.ToInt32(JTableCells.ResourceState.ToTransferred)));
+                System.Data.DataRow[] copyingDataRows = LocalCache.ResourceCache.Select(string.Format("[_State] = {0}", Convert.ToInt32(JTableCells.ResourceState.CopyWaiting)));
                 for (int i = 0; i < copyingDataRows.Length; ++i)
                 {
                     JTableCells.ResourceState copyState = (JTableCells.ResourceState)CustomConvert.ToUInt(copyingDataRows[i]["_State"]);
@@ -273,10 +274,10 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                     switch (copyState)
                     {
                         // These cases need to cancel the copying.
-                        case JTableCells.ResourceState.ToTransferred:
-                        case JTableCells.ResourceState.DeviceConnected:
-                        case JTableCells.ResourceState.Transferring:
-                        case JTableCells.ResourceState.CopyFailed:
+                        case JTableCells.ResourceState.CopyWaiting:
+                        case JTableCells.ResourceState.CopyReadiness:
+                        case JTableCells.ResourceState.Copying:
+                        case JTableCells.ResourceState.CopyError:
                             break;
 
                         default:
@@ -284,7 +285,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                     }
 
                     // Set copy state value "Standby".
-                    CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Standby);
+                    CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Downloaded);
                     copyResource.Cancel();
                 }
             }
@@ -310,12 +311,12 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                     switch (copyState)
                     {
                         // These cases need to cancel the copying.
-                        case JTableCells.ResourceState.ToTransferred:
-                        case JTableCells.ResourceState.DeviceConnected:
-                        case JTableCells.ResourceState.Transferring:
-                        case JTableCells.ResourceState.CopyFailed:
+                        case JTableCells.ResourceState.CopyWaiting:
+                        case JTableCells.ResourceState.CopyReadiness:
+                        case JTableCells.ResourceState.Copying:
+                        case JTableCells.ResourceState.CopyError:
                             // Set copy state value "Standby".
-                            CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Standby);
+                            CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Downloaded);
                             copyResource.Cancel();
                             break;
                     }
@@ -335,7 +336,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
             {
                 // Only rows in ToTransferred are candidates; the status-bar icon shows whether
                 // anything is still queued.
-                System.Data.DataRow[] toBeCopiedDataRows = LocalCache.ResourceCache.Select(string.Format("[_State] = {0}", Convert.ToInt32(JTableCells.ResourceState.ToTransferred)));
+                System.Data.DataRow[] toBeCopiedDataRows = LocalCache.ResourceCache.Select(string.Format("[_State] = {0}", Convert.ToInt32(JTableCells.ResourceState.CopyWaiting)));
                 if (toBeCopiedDataRows.Length > 0)
                 {
                     StatusBar.SetCopyingImage(true);
@@ -346,7 +347,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                 }
 
                 // 当前正在拷贝（Copying）的资源数目
-                copyingCount = LocalCache.ResourceCache.Select(string.Format("[_State] = {0}", Convert.ToInt32(JTableCells.ResourceState.Transferring))).Length;
+                copyingCount = LocalCache.ResourceCache.Select(string.Format("[_State] = {0}", Convert.ToInt32(JTableCells.ResourceState.Copying))).Length;
 
                 // 启动多线程进行拷贝
                 for (int i = 0; i < 1 - copyingCount; ++i)
@@ -414,24 +415,24 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                             if (DialogResult.OK == JCustomMessageBox.ShowDialog("“" + resourceInfoDataRow["_Name"] + "”不存在，是否重新下载后再拷贝？", MessageBoxIcon.Question, true))
                             {
                                 isDownloadAgain = true;
-                                DownloadManager.SetResourceDownloadState(resourceID, JTableCells.ResourceState.CommitTransfer);
+                                DownloadManager.SetResourceDownloadState(resourceID, JTableCells.ResourceState.DownloadWaiting);
                                 DownloadManager.Download();
                             }
                             else
                             {
                                 isDownloadAgain = false;
-                                CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Normal);
+                                CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Null);
                             }
                             isTipDownloadAgain = !JCustomMessageBox.NoTip;
                         }
                         else if (isDownloadAgain)
                         {
-                            DownloadManager.SetResourceDownloadState(resourceID, JTableCells.ResourceState.CommitTransfer);
+                            DownloadManager.SetResourceDownloadState(resourceID, JTableCells.ResourceState.DownloadWaiting);
                             DownloadManager.Download();
                         }
                         else
                         {
-                            CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Normal);
+                            CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Null);
                         }
 
                         // If the resource has been downloaded then remove it.
@@ -471,25 +472,25 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                             if (DialogResult.OK == JCustomMessageBox.ShowDialog("“" + resourceInfoDataRow["_Name"] + "”不存在，是否重新下载后再拷贝？", MessageBoxIcon.Question, true))
                             {
                                 isDownloadAgain = true;
-                                DownloadManager.SetResourceDownloadState(resourceID, JTableCells.ResourceState.CommitTransfer);
+                                DownloadManager.SetResourceDownloadState(resourceID, JTableCells.ResourceState.DownloadWaiting);
                                 DownloadManager.Download();
                             }
                             else
                             {
                                 isDownloadAgain = false;
-                                CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Normal);
+                                CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Null);
                             }
 
                             isTipDownloadAgain = !JCustomMessageBox.NoTip;
                         }
                         else if (isDownloadAgain)
                         {
-                            DownloadManager.SetResourceDownloadState(resourceID, JTableCells.ResourceState.CommitTransfer);
+                            DownloadManager.SetResourceDownloadState(resourceID, JTableCells.ResourceState.DownloadWaiting);
                             DownloadManager.Download();
                         }
                         else
                         {
-                            CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Normal);
+                            CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Null);
                         }
 
                         // If the resource has been downloaded then remove it.
@@ -531,7 +532,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                 // Standby and the next one is tried.
                 if (srcResourceTotalSize == -1)
                 {
-                    CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Standby);
+                    CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Downloaded);
                     CopyManager.StartCopy();
                     return;
                 }
@@ -547,7 +548,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                     // When space runs out, every queued copy is cancelled and the device is
                     // ejected. Any failure while ejecting is ignored so the cancelled state is
                     // kept.
-                    CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Standby);
+                    CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Downloaded);
                     CancelAllCopy();
                     StatusBar.SetCopyingImage(false);
 
@@ -728,14 +729,14 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                         // progress, then moves on to the next queued resource.
                         case CopyState.CopyStopForLackSpace:
                             ServiceAuxiliaryUtilities.SetResourceAttributeValue(cr.ID, "_Progress", 0);
-                            CopyManager.SetResourceCopyState(cr.ID, JTableCells.ResourceState.Standby);
+                            CopyManager.SetResourceCopyState(cr.ID, JTableCells.ResourceState.Downloaded);
                             CopyManager.StartCopy();
                             break;
                         // After a cancel, the next copy is not started, so one cancelled row halts
                         // the queue until StartCopy is called again.
                         case CopyState.Canceled:
                             ServiceAuxiliaryUtilities.SetResourceAttributeValue(cr.ID, "_Progress", 0);
-                            CopyManager.SetResourceCopyState(cr.ID, JTableCells.ResourceState.Standby);
+                            CopyManager.SetResourceCopyState(cr.ID, JTableCells.ResourceState.Downloaded);
                             StatusBar.SetCopyingImage(false);
                             break;
                     }
@@ -760,7 +761,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
         /// <param name="resourceID"></param>
         public static void SetResourceDeleteState(long resourceID)
         {
-            CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Standby);
+            CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Downloaded);
             ServiceAuxiliaryUtilities.SetResourceAttributeValue(resourceID, "_Progress", 0);
         }
 
@@ -831,18 +832,18 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
 
                 switch (copyState)
                 {
-                    case JTableCells.ResourceState.DeviceConnected:
-                    case JTableCells.ResourceState.CopyComplete:
-                    case JTableCells.ResourceState.ToTransferred:
-                    case JTableCells.ResourceState.CopyFailed:
-                    case JTableCells.ResourceState.CancelTransfer:
-                    case JTableCells.ResourceState.AlreadyDelete:
+                    case JTableCells.ResourceState.CopyReadiness:
+                    case JTableCells.ResourceState.Copied:
+                    case JTableCells.ResourceState.CopyWaiting:
+                    case JTableCells.ResourceState.CopyError:
+                    case JTableCells.ResourceState.CopyCancel:
+                    case JTableCells.ResourceState.Deleted:
                         CopyManager.SetResourceDeleteState(resourceID);
                         currentDeviceResourceManager.DeleteDeviceResource(resourceID, false);
                         break;
                     // A resource that is still copying is cancelled rather than deleted from the
                     // device; only the states listed above remove the device record.
-                    case JTableCells.ResourceState.Transferring:
+                    case JTableCells.ResourceState.Copying:
                         CopyManager.SetResourceDeleteState(resourceID);
                         copyResource.Cancel();
                         break;

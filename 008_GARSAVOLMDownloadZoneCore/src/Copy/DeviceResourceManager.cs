@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 
 using GARSAVO.LM.Controls.CustomControls.ZTable;
+using JTableCells = GARSAVO.LM.Controls.CustomControls.ZTable.JTableCells;
 using GARSAVO.LM.Controls.UserControls.ZMessageBox;
 using GARSAVO.LM.Controls.UserControls.ZWaiting;
 using GARSAVO.LM.Data.DataStructures;
@@ -524,7 +525,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
             // states are left as they are.
             if (drResource != null && CustomConvert.ToUInt(drResource[stateColumnName]) == 10u)
             {
-                drResource[stateColumnName] = JTableCells.ResourceState.Ready;
+                drResource[stateColumnName] = JTableCells.ResourceState.Downloaded;
             }
         }
     }

@@ -229,22 +229,22 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 				// start a second transfer.
 				switch (resState)
 				{
-					case ResourceState.None:
+					case ResourceState.Null:
 						List<DataRow> attributeValueRows = new List<DataRow>();
 						// Each newly queued item gets the next value above the current maximum, so
 						// among these items queue order follows the order they were added.
 						resourceRow["_DownloadPriority"] = ++DownloadManager.downloadPriorities[0];
 						resourceRow["_DataSource"] = (int)DataSource.Downloading;
-						SetResourceDownloadState(resourceID, ResourceState.Waiting);
+						SetResourceDownloadState(resourceID, ResourceState.DownloadWaiting);
 						// Download runs before the insert. Download scans the cache, not the
 						// database, and the row has already been changed in the cache.
 						Download();
 						attributeValueRows.Add(resourceRow);
 						AccessDataProvider.DownloadResource_Insert(attributeValueRows);
 						break;
-					case ResourceState.Paused:
+					case ResourceState.DownloadPause:
 					case ResourceState.Error:
-						SetResourceDownloadState(resourceID, ResourceState.Waiting);
+						SetResourceDownloadState(resourceID, ResourceState.DownloadWaiting);
 						Download();
 						break;
 					default:
@@ -294,14 +294,14 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 				// Only items that were never downloaded before go to the recommendation record.
 				// Resumed items are excluded. The record is saved on a separate foreground thread,
 				// so the UI is not blocked.
-				if (resState == ResourceState.None)
+				if (resState == ResourceState.Null)
 				{
 					readyRecommendResources.Add(selectedResources[i]);
 				}
 				long resID = selectedResources[i].GetResourceID();
 				switch (resState)
 				{
-					case ResourceState.None:
+					case ResourceState.Null:
 						DataRow resourceRow = LocalCache.ResourceCache.Rows.Find(resID);
 						if (resourceRow == null)
 						{
@@ -309,12 +309,12 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 						}
 						resourceRow["_DownloadPriority"] = ++DownloadManager.downloadPriorities[0];
 						resourceRow["_DataSource"] = (int)DataSource.Downloading;
-						SetResourceDownloadState(resID, ResourceState.Waiting);
+						SetResourceDownloadState(resID, ResourceState.DownloadWaiting);
 						attributeValueRows.Add(resourceRow);
 						break;
-					case ResourceState.Paused:
+					case ResourceState.DownloadPause:
 					case ResourceState.Error:
-						SetResourceDownloadState(resID, ResourceState.Waiting);
+						SetResourceDownloadState(resID, ResourceState.DownloadWaiting);
 						break;
 					default:
 						break;
@@ -338,7 +338,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 				{
 					continue;
 				}
-				SetResourceDownloadState(selectedResources[i].GetResourceID(), ResourceState.Waiting);
+				SetResourceDownloadState(selectedResources[i].GetResourceID(), ResourceState.DownloadWaiting);
 			}
 			Download();
 		}
@@ -370,14 +370,14 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 					continue;
 				}
 				ResourceState resState = (ResourceState)CustomConvert.ToUInt(selectedResources[i]["_State"]);
-				if (resState == ResourceState.None)
+				if (resState == ResourceState.Null)
 				{
 					readyRecommendResources.Add(selectedResources[i]);
 				}
 				long resID = selectedResources[i].GetResourceID();
 				switch (resState)
 				{
-					case ResourceState.None:
+					case ResourceState.Null:
 						DataRow resourceRow = LocalCache.ResourceCache.Rows.Find(resID);
 						if (resourceRow == null)
 						{
@@ -385,12 +385,12 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 						}
 						resourceRow["_DownloadPriority"] = ++DownloadManager.downloadPriorities[0];
 						resourceRow["_DataSource"] = (int)DataSource.Downloading;
-						SetResourceDownloadState(resID, ResourceState.Waiting);
+						SetResourceDownloadState(resID, ResourceState.DownloadWaiting);
 						attributeValueRows.Add(resourceRow);
 						break;
-					case ResourceState.Paused:
+					case ResourceState.DownloadPause:
 					case ResourceState.Error:
-						SetResourceDownloadState(resID, ResourceState.Waiting);
+						SetResourceDownloadState(resID, ResourceState.DownloadWaiting);
 						break;
 					default:
 						break;
@@ -418,10 +418,10 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 				// A failure while selecting or setting states returns before Download. In that
 				// case items already set to Waiting stay queued until the next Download call.
 				DataRow[] oldResources = LocalCache.ResourceCache.Select(string.Format("[_State] = {0} OR [_State] = {1}",
-					Convert.ToInt32(ResourceState.Paused), Convert.ToInt32(ResourceState.Error)));
+					Convert.ToInt32(ResourceState.DownloadPause), Convert.ToInt32(ResourceState.Error)));
 				foreach (DataRow resourceRow in oldResources)
 				{
-					SetResourceDownloadState(resourceRow.GetResourceID(), ResourceState.Waiting);
+					SetResourceDownloadState(resourceRow.GetResourceID(), ResourceState.DownloadWaiting);
 				}
 			}
 			catch { return; }
@@ -435,11 +435,11 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 		public static int Download()
 		{
 			DataRow[] resourceRows = LocalCache.ResourceCache.Select(
-				string.Format("[_State] = {0}", Convert.ToInt32(ResourceState.Waiting)), "[_DownloadPriority] ASC");
+				string.Format("[_State] = {0}", Convert.ToInt32(ResourceState.DownloadWaiting)), "[_DownloadPriority] ASC");
 			waitingCount = resourceRows.Length;
 			downloadingCount = LocalCache.ResourceCache.Select(
 				string.Format("[_State] = {0} OR [_State] = {1}",
-				Convert.ToInt32(ResourceState.Downloading), Convert.ToInt32(ResourceState.Preparing))).Length;
+				Convert.ToInt32(ResourceState.Downloading), Convert.ToInt32(ResourceState.DownloadReadiness))).Length;
 			// The bound 5 - downloadingCount is computed once before the loop. For example, 3 busy
 			// items allow at most 2 new starts, taken in priority order from resourceRows.
 			for (int i = 0; i < 5 - downloadingCount; i++)
@@ -470,7 +470,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 						// The row is marked Preparing before the thread starts. Otherwise a
 						// Download call made again before the thread runs would count the row as
 						// Waiting and start it twice.
-						SetResourceDownloadState(resourceRows[i].GetResourceID(), ResourceState.Preparing);
+						SetResourceDownloadState(resourceRows[i].GetResourceID(), ResourceState.DownloadReadiness);
 						Thread.Sleep(100);
 						Thread downloadThread = new Thread(DownloadThreadStart);
 						downloadThread.IsBackground = true;
@@ -553,7 +553,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 
 				// The state is re-read from the cache because a pause may have arrived while this
 				// thread was resolving paths. In that case the transfer is not started.
-				if (resourceID.GetResourceState() == ResourceState.Preparing)
+				if (resourceID.GetResourceState() == ResourceState.DownloadReadiness)
 				{
 					downloadingTimer.Start();
 					StatusBar.AutoShutdownComputer(true);
@@ -622,13 +622,13 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 				// the table.
 				switch (e.DownloadState)
 				{
-					case ResourceState.Preparing:
+					case ResourceState.DownloadReadiness:
 						SetResourceDownloadState(downloadResource.ID, e.DownloadState);
 						break;
 					case ResourceState.Downloading:
 						SetResourceDownloadState(downloadResource.ID, e.DownloadState);
 						break;
-					case ResourceState.Finished:
+					case ResourceState.Downloaded:
 						// The MD5 mismatch report is sent on its own thread, so the finish
 						// handling does not wait on the web service.
 						if (downloadResource.NetMD5Error)
@@ -654,7 +654,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 						updateDictionary.Clear();
 						// The Finished state is persisted before the in-memory row is moved
 						// between the Downloading and Downloaded views.
-						updateDictionary.Add(downloadResource.ID, Convert.ToInt32(ResourceState.Finished));
+						updateDictionary.Add(downloadResource.ID, Convert.ToInt32(ResourceState.Downloaded));
 						AccessDataProvider.DownloadResource_Update((int)DownloadResUpdateType.State,
 							updateDictionary);
 						SetResourceDownloadedState(downloadResource.ID);
@@ -789,8 +789,8 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 		{
 			DataRow[] downloadResRows = LocalCache.ResourceCache.Select(
 				string.Format("[_State] = {0} OR [_State] = {1} OR [_State] = {2} OR [_State] = {3}",
-				Convert.ToInt32(ResourceState.Waiting), Convert.ToInt32(ResourceState.Downloading),
-				Convert.ToInt32(ResourceState.Preparing), Convert.ToInt32(ResourceState.Error)));
+				Convert.ToInt32(ResourceState.DownloadWaiting), Convert.ToInt32(ResourceState.Downloading),
+				Convert.ToInt32(ResourceState.DownloadReadiness), Convert.ToInt32(ResourceState.Error)));
 			foreach (DataRow resourceRow in downloadResRows)
 			{
 				Pause(resourceRow.GetResourceID());
@@ -810,7 +810,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 				downloadResources[resourceID].Pause();
 			}
 			SetDownloadResources(resourceID, null);
-			SetResourceDownloadState(resourceID, ResourceState.Paused);
+			SetResourceDownloadState(resourceID, ResourceState.DownloadPause);
 			SetResourceDownloadSpeed(resourceID, DBNull.Value);
 			// Once nothing is active, the pending auto-shutdown is cancelled for this batch.
 			if (downloadResources.Count == 0)
@@ -830,7 +830,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 				downloadResources[resourceID].Pause();
 			}
 			SetDownloadResources(resourceID, null);
-			SetResourceDownloadState(resourceID, ResourceState.Paused);
+			SetResourceDownloadState(resourceID, ResourceState.DownloadPause);
 			SetResourceDownloadSpeed(resourceID, DBNull.Value);
 			if (downloadResources.Count == 0)
 			{
@@ -855,8 +855,8 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 			long resID = dataGridViewRow.GetResourceID();
 			switch (resState)
 			{
-				case ResourceState.Waiting:
-				case ResourceState.Preparing:
+				case ResourceState.DownloadWaiting:
+				case ResourceState.DownloadReadiness:
 				case ResourceState.Downloading:
 				case ResourceState.Error:
 					PauseDownload(resID);
@@ -878,7 +878,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 				{
 					continue;
 				}
-				ResourceState resState = ResourceState.None;
+				ResourceState resState = ResourceState.Null;
 				try
 				{
 					resState = (ResourceState)CustomConvert.ToUInt(selectedResources[i]["_State"]);
@@ -890,8 +890,8 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 				long resID = selectedResources[i].GetResourceID();
 				switch (resState)
 				{
-					case ResourceState.Waiting:
-					case ResourceState.Preparing:
+					case ResourceState.DownloadWaiting:
+					case ResourceState.DownloadReadiness:
 					case ResourceState.Downloading:
 					case ResourceState.Error:
 						Pause(resID);
@@ -1002,10 +1002,10 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 			jtblResourceInfo.BindingSource.SuspendBinding();
 			switch (resState)
 			{
-				case ResourceState.Waiting:
-				case ResourceState.Preparing:
-				case ResourceState.Finished:
-				case ResourceState.Paused:
+				case ResourceState.DownloadWaiting:
+				case ResourceState.DownloadReadiness:
+				case ResourceState.Downloaded:
+				case ResourceState.DownloadPause:
 				case ResourceState.Error:
 				case ResourceState.Copied:
 					DeleteResourceFile(CustomConvert.ToString(resourceRow["_LocalResourcePath"]), hasLecture);
@@ -1040,10 +1040,10 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 			ResourceState resState = (ResourceState)CustomConvert.ToUInt(dataRow["_State"]);
 			switch (resState)
 			{
-				case ResourceState.Waiting:
-				case ResourceState.Preparing:
-				case ResourceState.Finished:
-				case ResourceState.Paused:
+				case ResourceState.DownloadWaiting:
+				case ResourceState.DownloadReadiness:
+				case ResourceState.Downloaded:
+				case ResourceState.DownloadPause:
 				case ResourceState.Error:
 					DeleteResourceFile(CustomConvert.ToString(dataRow["_LocalResourcePath"]), hasLecture);
 					SetResourceDeleteState(resourceID);
@@ -1111,7 +1111,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 				jtblResourceInfo.BindingSource.SuspendBinding();
 				foreach (DataRow resourceRow in dataRows)
 				{
-					ResourceState resState = ResourceState.None;
+					ResourceState resState = ResourceState.Null;
 					try
 					{
 						resState = (ResourceState)CustomConvert.ToUInt(resourceRow["_State"]);
@@ -1124,15 +1124,15 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 					bool hasLecture = resourceRow.HasLecture();
 					switch (resState)
 					{
-						case ResourceState.Waiting:
-						case ResourceState.Preparing:
-						case ResourceState.Finished:
-						case ResourceState.Paused:
+						case ResourceState.DownloadWaiting:
+						case ResourceState.DownloadReadiness:
+						case ResourceState.Downloaded:
+						case ResourceState.DownloadPause:
 						case ResourceState.Error:
-						case ResourceState.UnFinished:
+						case ResourceState.DownloadError:
 						case ResourceState.Manual:
 						case ResourceState.Copied:
-						case ResourceState.CopyProgress:
+						case ResourceState.Copying:
 						case ResourceState.Expired:
 						case ResourceState.InvalidHardwareKey:
 							if (isDeleteLocalFile)
@@ -1211,7 +1211,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 		/// <param name="resourceID"></param>
 		private static void SetResourceDownloadedState(long resourceID)
 		{
-			resourceID.SetResourceAttributeValue("_State", ResourceState.Finished);
+			resourceID.SetResourceAttributeValue("_State", ResourceState.Downloaded);
 
 			// The row is moved between views. It is removed from the Downloading view, or imported
 			// into the Downloaded view if that view is showing and does not already hold it.
@@ -1258,7 +1258,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 			resourceRow = LocalCache.ResourceCache.Rows.Find(resourceID);
 			if (resourceRow != null)
 			{
-				resourceRow[stateFlag] = ResourceState.None;
+				resourceRow[stateFlag] = ResourceState.Null;
 				resourceRow[progressFlag] = 0;
 				resourceRow["_LocalResourcePath"] = "";
 			}
@@ -1288,7 +1288,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 				resourceRow = LocalCache.ResourceCache.Rows.Find(resourceID);
 				if (resourceRow != null)
 				{
-					resourceRow[stateFlag] = ResourceState.None;
+					resourceRow[stateFlag] = ResourceState.Null;
 					bool hasLecture = resourceRow.HasLecture();
 					DeleteResourceFile(CustomConvert.ToString(resourceRow["_LocalResourcePath"]), hasLecture);
 				}
@@ -1316,7 +1316,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 							}
 							else
 							{
-								resourceRow[stateFlag] = ResourceState.None;
+								resourceRow[stateFlag] = ResourceState.Null;
 							}
 						}
 					}

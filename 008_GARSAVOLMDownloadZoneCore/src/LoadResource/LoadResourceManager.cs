@@ -7,6 +7,7 @@ using System.Threading;
 using GARSAVO.LM.LocalDataProviders.Caches;
 using GARSAVO.LM.LocalDataProviders.Caches.DataStructures;
 using GARSAVO.LM.Controls.CustomControls.ZTable;
+using JTableCells = GARSAVO.LM.Controls.CustomControls.ZTable.JTableCells;
 using GARSAVO.LM.SysEnvironments.LMSys;
 using GARSAVO.LM.Utilities;
 
@@ -163,7 +164,7 @@ namespace GARSAVO.LM.DownloadZone.Core.LoadResource
 			// Downloading covers every state before the download is finished, including the
 			// waiting states and the decompress states.
 			string filterExpression = string.Format("[_State] = {0} OR [_State] = {1} OR [_State] = {2} OR [_State] = {3} OR [_State] = {4}",
-				Convert.ToInt32(JTableCells.ResourceState.Downloading), Convert.ToInt32(JTableCells.ResourceState.ContinueDownload), Convert.ToInt32(JTableCells.ResourceState.WaitingDownload),
+				Convert.ToInt32(JTableCells.ResourceState.Downloading), Convert.ToInt32(JTableCells.ResourceState.DownloadPause), Convert.ToInt32(JTableCells.ResourceState.DownloadWaiting),
 				Convert.ToInt32(JTableCells.ResourceState.WaitingDecompress), Convert.ToInt32(JTableCells.ResourceState.Decompressing));
 			
 			ResourceFilter(filterExpression);

@@ -51,11 +51,11 @@ namespace GARSAVO.LM.ServiceAuxiliaryModules.Utilities
         public static ResourceState GetResourceState(DataGridViewRow dataGridViewRow)
         {
             if (dataGridViewRow == null)
-                return ResourceState.NotDownLoad;
+                return ResourceState.Null;
 
             Object obj = dataGridViewRow.Cells["clmDownloadState"].Value;
             if (obj == DBNull.Value || obj == null)
-                obj = ResourceState.NotDownLoad;
+                obj = ResourceState.Null;
             return (ResourceState)Convert.ToInt32(obj);
         }
 
@@ -66,11 +66,11 @@ namespace GARSAVO.LM.ServiceAuxiliaryModules.Utilities
         {
             DataRow lcRows = LocalCache.ResourceCache.Rows.Find(resourceID);
             if (lcRows == null)
-                return ResourceState.NotDownLoad;
+                return ResourceState.Null;
 
             Object obj = lcRows["_State"];
             if (obj == DBNull.Value || obj == null)
-                obj = ResourceState.NotDownLoad;
+                obj = ResourceState.Null;
             return (ResourceState)Convert.ToInt32(obj);
         }
 
@@ -118,8 +118,8 @@ namespace GARSAVO.LM.ServiceAuxiliaryModules.Utilities
         /// <param name="resourceID"></param>
         public static void DeleteResource(Int64 resourceID)
         {
-            SetResourceAttributeValue(resourceID, "_State", ResourceState.NotDownLoad);
-            SetResourceAttributeValue(resourceID, "_Progress", ResourceState.NotDownLoad);
+            SetResourceAttributeValue(resourceID, "_State", ResourceState.Null);
+            SetResourceAttributeValue(resourceID, "_Progress", ResourceState.Null);
         }
     }
 }

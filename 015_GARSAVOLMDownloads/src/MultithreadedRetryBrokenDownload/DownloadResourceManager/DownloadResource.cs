@@ -129,7 +129,7 @@ namespace GARSAVO.LM.Downloads.MultithreadedRetryBrokenDownload.DownloadResource
             {
                 // Files are integrated before the state is stored and listeners are notified, so
                 // handlers for the completed state see the final file name.
-                if (e.DownloadState == Controls.CustomControls.ZTable.JTableCells.ResourceState.已完成)
+                if (e.DownloadState == Controls.CustomControls.ZTable.JTableCells.ResourceState.Downloaded)
                 {
                     // All of this runs only if someone subscribes; with no subscribers the state
                     // is not updated and the file is never integrated.
@@ -197,9 +197,9 @@ namespace GARSAVO.LM.Downloads.MultithreadedRetryBrokenDownload.DownloadResource
             if (e.IsDownloaded)
             {
                 //资源下载完成
-                OnDownloadStateChanged(new DownloadStateEventArgs(Controls.CustomControls.ZTable.JTableCells.ResourceState.已完成));
+                OnDownloadStateChanged(new DownloadStateEventArgs(Controls.CustomControls.ZTable.JTableCells.ResourceState.Downloaded));
             }
-            else OnDownloadStateChanged(new DownloadStateEventArgs(Controls.CustomControls.ZTable.JTableCells.ResourceState.已停止));
+            else OnDownloadStateChanged(new DownloadStateEventArgs(Controls.CustomControls.ZTable.JTableCells.ResourceState.DownloadError));
         }
         /// <summary>
         /// 建立资源及资源下载信息文件
@@ -213,7 +213,7 @@ namespace GARSAVO.LM.Downloads.MultithreadedRetryBrokenDownload.DownloadResource
                     return true;
                 else
                 {
-                    OnDownloadStateChanged(new DownloadStateEventArgs(Controls.CustomControls.ZTable.JTableCells.ResourceState.已停止, "创建资源文件失败"));
+                    OnDownloadStateChanged(new DownloadStateEventArgs(Controls.CustomControls.ZTable.JTableCells.ResourceState.DownloadError, "创建资源文件失败"));
                     return false;
                 }
             }
@@ -231,7 +231,7 @@ namespace GARSAVO.LM.Downloads.MultithreadedRetryBrokenDownload.DownloadResource
             {
                 return true;
             }
-            OnDownloadStateChanged(new DownloadStateEventArgs(Controls.CustomControls.ZTable.JTableCells.ResourceState.已停止, "获取资源信息失败"));
+            OnDownloadStateChanged(new DownloadStateEventArgs(Controls.CustomControls.ZTable.JTableCells.ResourceState.DownloadError, "获取资源信息失败"));
             return false;
         }
         /// <summary>
@@ -249,7 +249,7 @@ namespace GARSAVO.LM.Downloads.MultithreadedRetryBrokenDownload.DownloadResource
                 if (InitializeDownlaodResource())
                 {
                     pauseDownload = false;
-                    OnDownloadStateChanged(new DownloadStateEventArgs(Controls.CustomControls.ZTable.JTableCells.ResourceState.下载中));
+                    OnDownloadStateChanged(new DownloadStateEventArgs(Controls.CustomControls.ZTable.JTableCells.ResourceState.Downloading));
 
                     //判断是否需要重新下载
                     if (!resourceFile.DownloadInfoFile.Read())//重新下载
@@ -286,7 +286,7 @@ namespace GARSAVO.LM.Downloads.MultithreadedRetryBrokenDownload.DownloadResource
             }
             catch (Exception ex)
             {
-                OnDownloadStateChanged(new DownloadStateEventArgs(Controls.CustomControls.ZTable.JTableCells.ResourceState.已停止, ex.Message));
+                OnDownloadStateChanged(new DownloadStateEventArgs(Controls.CustomControls.ZTable.JTableCells.ResourceState.DownloadError, ex.Message));
             }
         }
         /// <summary>

@@ -120,7 +120,7 @@ using System.Threading;
                                     if (!this.SaveDownloadData(this.downloadedBuffer.Length))
                                     {
                                         down.CloseResponse();
-                                        this.downloadResource.OnDownloadStateChanged(new DownloadStateEventArgs(GARSAVO.LM.Controls.CustomControls.ZTable.JTableCells.ResourceState.Abort, "error"));
+                                        this.downloadResource.OnDownloadStateChanged(new DownloadStateEventArgs(GARSAVO.LM.Controls.CustomControls.ZTable.JTableCells.ResourceState.DownloadError, "error"));
                                         return;
                                     }
                                 }
@@ -141,7 +141,7 @@ using System.Threading;
                                     if (!this.SaveDownloadData((int) leftLength))
                                     {
                                         down.CloseResponse();
-                                        this.downloadResource.OnDownloadStateChanged(new DownloadStateEventArgs(GARSAVO.LM.Controls.CustomControls.ZTable.JTableCells.ResourceState.Abort, "error"));
+                                        this.downloadResource.OnDownloadStateChanged(new DownloadStateEventArgs(GARSAVO.LM.Controls.CustomControls.ZTable.JTableCells.ResourceState.DownloadError, "error"));
                                         return;
                                     }
                                 }

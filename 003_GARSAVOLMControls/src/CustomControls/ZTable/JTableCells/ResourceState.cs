@@ -73,6 +73,26 @@ namespace GARSAVO.LM.Controls.CustomControls.ZTable.JTableCells
         /// <summary>
         /// 已拷贝
         /// </summary>
-        Copied_
+        Copied_,
+        /// <summary>
+        /// 手动下载
+        /// </summary>
+        Manual,
+        /// <summary>
+        /// 已过期
+        /// </summary>
+        Expired,
+        /// <summary>
+        /// 硬件密钥无效
+        /// </summary>
+        InvalidHardwareKey,
+        /// <summary>
+        /// 等待解压
+        /// </summary>
+        WaitingDecompress,
+        /// <summary>
+        /// 解压中
+        /// </summary>
+        Decompressing
     } 
 }
