@@ -306,9 +306,9 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                 {
                     //删除设备上拷贝文件成功后才在xml文件中删除资源
                     DeviceResource deviceResource = this.driveResources[resourceID];
-                    // Substring(0, 2) keeps the drive letter and colon, e.g. "F:\" becomes "F:"
+                    // The root without its trailing separator, e.g. "F:\" becomes "F:",
                     // and MachineRPath is expected to start with a backslash.
-                    string resourcePath = drive.DriveInfo.Name.Substring(0, 2) + deviceResource.MachineRPath;
+                    string resourcePath = drive.DriveInfo.Name.TrimEnd(Path.DirectorySeparatorChar) + deviceResource.MachineRPath;
                     if (string.IsNullOrEmpty(resourcePath))
                     {
                         return false;

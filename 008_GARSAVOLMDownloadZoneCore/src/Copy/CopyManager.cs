@@ -556,8 +556,8 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                     {
                         // Eject the device.
                         string localDrive = currentDeviceResourceManager.UsbDevice.SystemDrive.DriveInfo.Name;
-                        // Only the drive letter is passed, for example "E" from "E:\".
-                        USBDeviceManager.VolumeRemoveComplete(localDrive.Substring(0, 1));
+                        // The volume root is passed, for example "E:\".
+                        USBDeviceManager.VolumeRemoveComplete(localDrive);
                     }
                     catch { }
 
@@ -663,15 +663,17 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                                 deviceResource.DownloadTime = DateTime.Now.ToString();
                             }
 
+                            // The root of the volume that the destination is on, for example "E:\"
+                            // (the key of its per-drive configuration).
+                            string root = System.Linq.Enumerable.First(CopyManager.currentDeviceResourceManager.CopiedResourcesConfigs.Keys, cr.DestResourcePath.StartsWith);
                             switch (cr.CopyResourceType)
                             {
                                 case CopyResourceType.File:
                                     {
                                         FileInfo destFileInfo = new FileInfo(cr.DestResourcePath);
-                                        // Substring(2) drops the drive prefix, for example
-                                        // "E:\a\b.mp4" becomes "\a\b.mp4", giving a path relative
-                                        // to the drive.
-                                        deviceResource.MachineRPath = CustomConvert.ToString(destFileInfo.FullName.Substring(2));
+                                        // Dropping the root but its separator gives a path relative
+                                        // to the drive, for example "E:\a\b.mp4" becomes "\a\b.mp4".
+                                        deviceResource.MachineRPath = CustomConvert.ToString(destFileInfo.FullName.Substring(root.Length - 1));
                                         foreach (FileInfo fileInfo in cr.CurrentCopy.CopiedFiles)
                                         {
                                             deviceResource.SubfileRPaths.Add("");
@@ -681,7 +683,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                                 case CopyResourceType.Directory:
                                     {
                                         DirectoryInfo destDirectoryInfo = new DirectoryInfo(cr.DestResourcePath);
-                                        deviceResource.MachineRPath = CustomConvert.ToString(destDirectoryInfo.FullName.Substring(2));
+                                        deviceResource.MachineRPath = CustomConvert.ToString(destDirectoryInfo.FullName.Substring(root.Length - 1));
                                         foreach (FileInfo fileInfo in cr.CurrentCopy.CopiedFiles)
                                         {
                                             // Subfile paths are stored relative to the copied
@@ -711,9 +713,9 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                             // as the key into DriveDictionary. It is a shared static field, so a
                             // later call to CopyThreadStart changes it.
                             CopyManager.currentDeviceResourceManager.AddCopyResource(findDataRow, CopyManager.currentDeviceResourceManager.UsbDevice.DriveDictionary[CopyManager.copyDriveName].IsSystemDrive, copyDriveName, deviceResource.MachineRPath);
-                            // The first three characters of the destination, for example "E:\",
-                            // pick the per-drive configuration that records the copied resource.
-                            CopyManager.currentDeviceResourceManager.CopiedResourcesConfigs[cr.DestResourcePath.Substring(0, 3)].AppendResourceElement(deviceResource);
+                            // The destination's volume root, for example "E:\", picks the
+                            // per-drive configuration that records the copied resource.
+                            CopyManager.currentDeviceResourceManager.CopiedResourcesConfigs[root].AppendResourceElement(deviceResource);
 
                             if (!string.IsNullOrEmpty(CopyManager.currentDeviceResourceManager.UsbDevice.Name))
                             {

@@ -448,9 +448,9 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 				{
 					try
 					{
-						// The first three characters of the save path are used as the drive key,
-						// for example "D:\". This assumes the path begins with a drive root.
-						long freeSpace = LocalDeviceManager.Device.DriveDictionary[SystemDownloadSetup.CurrentLocalResourceSavePath.Substring(0, 3)].
+						// The root of the save path is used as the drive key, for example "D:\"
+						// ("/" on Linux).
+						long freeSpace = LocalDeviceManager.Device.DriveDictionary[Path.GetPathRoot(SystemDownloadSetup.CurrentLocalResourceSavePath)].
 							DriveInfo.TotalFreeSpace;
 						// 5242880 bytes is 5 MB. Below that, everything is paused and the user is
 						// told. The same happens when the next file's _FileSize (plus 5 bytes)

@@ -188,7 +188,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.DownloadAssistant.DiskInfo
                         {
                             if (System.IO.Directory.Exists(usbDevice.SystemDrive.DriveInfo.Name.Substring(0, 1)))
                                 return;
-                            USBDeviceManager.VolumeRemoveComplete(usbDevice.SystemDrive.DriveInfo.Name.Substring(0, 1));
+                            USBDeviceManager.VolumeRemoveComplete(usbDevice.SystemDrive.DriveInfo.Name);
                         }
                         catch { }
                     }
