@@ -2,12 +2,13 @@
 // http://127.0.0.1:<port>/ that does the real work of the web service that the
 // GARSAVO.LM.WebServices client calls: catalogue rows changed since a time (from the shipped
 // catalogue plus data/server.sql), lecture addresses, and uploads, which it writes to
-// logs/uploads.log. Each request runs on its own thread.
+// logs/uploads.log; and plain files with HTTP Range: /<folder>/<name> is files/<folder>/<name>
+// (files/resources holds the catalogue's resource files; the large one is generated at start).
+// Each request runs on its own thread.
 //
 //   mono stubs/server/bin/LMServer.exe <port>
 //
-// Routes are chosen by the first segment of the path (Routes below); another service, e.g. plain
-// files under /resources/, is one more entry there.
+// Routes are chosen by the first segment of the path (Routes below).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -40,6 +41,12 @@ namespace GARSAVO.LM.Stubs.Server
             UploadLog log = new UploadLog(Path.Combine(Path.Combine(serverDir, "logs"), "uploads.log"));
             WebService webService = new WebService(catalogue, log);
             Routes["webservice"] = webService.Handle;
+            string files = Path.Combine(serverDir, "files");
+            Files.Generate(Path.Combine(files, "resources"));
+            foreach (string folder in Directory.GetDirectories(files))
+            {
+                Routes[Path.GetFileName(folder)] = new Files(folder).Handle;
+            }
 
             string prefix = "http://127.0.0.1:" + port + "/";
             HttpListener listener = new HttpListener();

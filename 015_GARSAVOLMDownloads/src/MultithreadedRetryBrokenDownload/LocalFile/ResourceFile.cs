@@ -113,6 +113,9 @@ namespace GARSAVO.LM.Downloads.MultithreadedRetryBrokenDownload.LocalFile
                 }
                 if (File.Exists(resourceFileInfo.FullName))
                 {
+                    // Mono's FileInfo keeps the state it read first (missing, when Exists_RI asked
+                    // before Create), and its Attributes setter then throws FileNotFoundException.
+                    resourceFileInfo.Refresh();
                     resourceFileInfo.Attributes = FileAttributes.Normal;
                     resourceFileInfo.MoveTo(newResourceFullName);
                 }

@@ -4,7 +4,6 @@ namespace GARSAVO.LM.Downloads.MultithreadedRetryBrokenDownload.Protocols
     using System;
     using System.IO;
     using System.Net;
-    using System.Reflection;
 
 
     public class HttpDownloadProtocol : IDownloadProtocol
@@ -70,22 +69,7 @@ namespace GARSAVO.LM.Downloads.MultithreadedRetryBrokenDownload.Protocols
                         continue;
                     }
                     this.InitializeHttpWebRequest(this.httpWebRequest, webProxy);
-                    Type type = typeof(HttpWebRequest);
-                    object[] objArray = new object[] { "bytes", from.ToString(), to.ToString() };
-                    // Finds a non-public AddRange by name through reflection to pass the range as
-                    // "bytes" with long values; if none exists the index runs past the array and
-                    // the attempt throws.
-                    MethodInfo[] methods = type.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic);
-                    int index = 0;
-                    while (index < methods.Length)
-                    {
-                        if (methods[index].Name.ToLower() == "addrange")
-                        {
-                            break;
-                        }
-                        index++;
-                    }
-                    methods[index].Invoke(this.httpWebRequest, objArray);
+                    this.httpWebRequest.AddRange("bytes", from, to);
                     this.httpWebResponse = this.httpWebRequest.GetResponse() as HttpWebResponse;
                     if (this.httpWebResponse != null)
                     {

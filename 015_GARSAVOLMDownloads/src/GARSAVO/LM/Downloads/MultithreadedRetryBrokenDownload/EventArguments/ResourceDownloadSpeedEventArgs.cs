@@ -1,6 +1,6 @@
 using System;
 
-namespace GARSAVO.LM.Downloads.GARSAVO.LM.Downloads.MultithreadedRetryBrokenDownload.EventArguments
+namespace GARSAVO.LM.Downloads.MultithreadedRetryBrokenDownload.EventArguments
 {
     /// <summary>
     /// Carries a download speed as a double; it defaults to 0 when built with the parameterless
