@@ -15,7 +15,7 @@ BEGIN TRANSACTION;
 -- its length and _MD5 to its MD5 (upper-case hex; per 15 MiB block joined by ';' if larger). An
 -- empty _MD5 makes the downloader skip the check.
 INSERT INTO TB_RESOURCES (_ID, _NAME, _FILESIZE, _FILEEXT, _ISBN, _INTRO, _IMAGEPATH, _SCHOOLID, _TEACHERID, _GRADEID, _SUBJECTID, _PUBLISHERID, _CONTENTUPDATE, _EDITION, _HASLECTURE, _ADDTIME, _UPDATETIME, _FORMAT, _FILENAME) VALUES
-    (3011, '一年级数学 第1课 数一数（同步视频）', 20480, 'avi', '978-7-107-31235-2',
+    (3011, '一年级数学 第1课 数一数（同步视频）', 20480, 'avi', '9787107312352',
      '数一数：跟着老师数一数图中的物体，认识&nbsp;1-10。',
      NULL, 1, 2, 1, 2, 1, '新增数一数视频', '2024年秋季版', 0,
      '2026-02-01 09:00:00', '2026-02-01 09:00:00', '视频', '一年级数学_数一数视频.avi');

@@ -16,7 +16,7 @@ namespace GARSAVO.LM.ServiceAuxiliaryModules.Search
         public SearchView()
         {
             InitializeComponent();
-            if (!LMSys.LMSysEnvironment.DesignMode)
+            if (!LMSysEnvironment.DesignMode)
             {
                 LoadSkins();
             }

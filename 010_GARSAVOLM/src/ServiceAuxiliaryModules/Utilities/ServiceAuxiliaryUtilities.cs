@@ -7,14 +7,14 @@ using GARSAVO.LM.Utilities;
 
 namespace GARSAVO.LM.ServiceAuxiliaryModules.Utilities
 {
-    public class ServiceAuxiliaryUtilities
+    public static class ServiceAuxiliaryUtilities
     {
         static Object obj = new Object();
 
         /// <summary>
         /// 获取行资源ID
         /// </summary>
-        public static Int64 GetResourceID(DataGridViewRow dataGridViewRow)
+        public static Int64 GetResourceID(this DataGridViewRow dataGridViewRow)
         {
             return CustomConvert.ToLong(dataGridViewRow.Cells[0].Value);
         }
@@ -22,7 +22,7 @@ namespace GARSAVO.LM.ServiceAuxiliaryModules.Utilities
         /// <summary>
         /// 获取资源ID
         /// </summary>
-        public static Int64 GetResourceID(DataRow dateRow)
+        public static Int64 GetResourceID(this DataRow dateRow)
         {
             try
             {
@@ -37,7 +37,7 @@ namespace GARSAVO.LM.ServiceAuxiliaryModules.Utilities
         /// <summary>
         /// 判断是否有授权
         /// </summary>
-        public static Boolean HasLecture(DataRow dataRow)
+        public static Boolean HasLecture(this DataRow dataRow)
         {
             if (CustomConvert.ToInt(dataRow["_HASLECTURE"]) == 1)
                 return true;
@@ -48,7 +48,7 @@ namespace GARSAVO.LM.ServiceAuxiliaryModules.Utilities
         /// <summary>
         /// 获取资源状态
         /// </summary>
-        public static ResourceState GetResourceState(DataGridViewRow dataGridViewRow)
+        public static ResourceState GetResourceState(this DataGridViewRow dataGridViewRow)
         {
             if (dataGridViewRow == null)
                 return ResourceState.Null;
@@ -62,7 +62,7 @@ namespace GARSAVO.LM.ServiceAuxiliaryModules.Utilities
         /// <summary>
         /// 获取资源状态
         /// </summary>
-        public static ResourceState GetResourceState(Int64 resourceID)
+        public static ResourceState GetResourceState(this Int64 resourceID)
         {
             DataRow lcRows = LocalCache.ResourceCache.Rows.Find(resourceID);
             if (lcRows == null)
@@ -77,7 +77,7 @@ namespace GARSAVO.LM.ServiceAuxiliaryModules.Utilities
         /// <summary>
         /// 设置属性
         /// </summary>
-        public static void SetResourceAttributeValue(Int64 resourceID, String attribute, Object value)
+        public static void SetResourceAttributeValue(this Int64 resourceID, String attribute, Object value)
         {
             lock (obj)
             {
@@ -116,7 +116,7 @@ namespace GARSAVO.LM.ServiceAuxiliaryModules.Utilities
         /// 删除资源状态属性与进度条属性
         /// </summary>
         /// <param name="resourceID"></param>
-        public static void DeleteResource(Int64 resourceID)
+        public static void DeleteResource(this Int64 resourceID)
         {
             SetResourceAttributeValue(resourceID, "_State", ResourceState.Null);
             SetResourceAttributeValue(resourceID, "_Progress", ResourceState.Null);

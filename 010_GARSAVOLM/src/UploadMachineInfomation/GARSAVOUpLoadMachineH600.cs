@@ -1,0 +1,28 @@
+namespace GARSAVO.LM.ServiceAuxiliaryModules.UploadMachineInfomation
+{
+    /// <summary>
+    /// H6 学习机：本机空间上的 GARSAVO\MachineSn.dat（序列号）与 GARSAVO\LearnRecord.dat（学习记录）
+    /// </summary>
+    public class GARSAVOUpLoadMachineH600 : GARSAVOUpLoadMachine
+    {
+        public GARSAVOUpLoadMachineH600(int deviceManufacturesID, string driveName)
+            : base(deviceManufacturesID, driveName)
+        {
+        }
+
+        protected override string ModelAlias
+        {
+            get { return "H6"; }
+        }
+
+        protected override string SnFilePath
+        {
+            get { return driveName + @"GARSAVO\MachineSn.dat"; }
+        }
+
+        protected override string LearnRecordFilePath
+        {
+            get { return driveName + @"GARSAVO\LearnRecord.dat"; }
+        }
+    }
+}
