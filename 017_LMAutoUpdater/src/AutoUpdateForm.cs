@@ -6,8 +6,9 @@ using System.Threading;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
-using LMAutoUpdater.Common;
-using LMAutoUpdater.UIControls;
+using GARSAVO.LM.Utilities;
+using GARSAVO.LM.Controls.CustomControls.ZCustomProgressBar;
+using GARSAVO.LM.Controls.UserControls.ZMessageBox;
 using System.IO;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
@@ -111,7 +112,7 @@ namespace LMAutoUpdater
             {
                 Invoke(new CustomAction(() =>
                     {
-                        JCustomMessageBox.ShowDialog(this.errorHint, this.downloadUrl);
+                        JCustomMessageBox.ShowDialog(this.errorHint, MessageBoxIcon.Error);
                         this.FormExit();
                     }));
             }
@@ -162,7 +163,7 @@ namespace LMAutoUpdater
             }
             catch (Exception)
             {
-                JCustomMessageBox.ShowDialog(this.errorHint, this.downloadUrl);
+                JCustomMessageBox.ShowDialog(this.errorHint, MessageBoxIcon.Error);
             }
             finally
             {
@@ -299,7 +300,7 @@ namespace LMAutoUpdater
             this.lblLogo = new System.Windows.Forms.Label();
             this.lblContent = new System.Windows.Forms.Label();
             this.pctDownload = new System.Windows.Forms.PictureBox();
-            this.jctProgressBar = new LMAutoUpdater.UIControls.JCustomProgressBar();
+            this.jctProgressBar = new GARSAVO.LM.Controls.CustomControls.ZCustomProgressBar.JCustomProgressBar();
             this.lblDownoadInfoPercentage = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.pctDownload)).BeginInit();
             this.SuspendLayout();
