@@ -1,3 +1,5 @@
+using GARSAVO.LM.Controls.CustomControls.ZCustomProgressBar;
+
 namespace GARSAVO.LM.AutoUpdater
 {
     partial class DownloadProgress

@@ -9,6 +9,7 @@ using System.IO;
 using System.Windows.Forms;
 using GARSAVO.LM.AutoUpdater.Common;
 using GARSAVO.LM.AutoUpdater.Properties;
+using GARSAVO.LM.Utilities;
 
 namespace GARSAVO.LM.AutoUpdater
 {
@@ -129,7 +130,17 @@ namespace GARSAVO.LM.AutoUpdater
         {
             try
             {
-                
+                if (e.Error != null || e.Cancelled)
+                {
+                    notifyUpdate.Icon = Resources.fail;
+                    Invoke(new CustomAction(() =>
+                    {
+                        MyMessageBox.ShowDialog("升级过程中出现错误！");
+                        FormExit();
+                    }));
+                    return;
+                }
+                currentFileSize = new FileInfo(GetPathUnderStartup(currentFile.FileFullName + ".bbkt")).Length;
                 tempSize = downloadedTotal;  //下载的文件的大小
                 Config.Save(currentFile.FileFullName, currentFile.LastVer,currentFile.Mark,currentFile.PreviousMark, Convert.ToString(currentFileSize), Convert.ToString(currentFile.IsDepress),Convert.ToString(currentFile.IsAutoRun),"true","false");
                 downloadFileList.RemoveAt(0);
@@ -435,7 +446,7 @@ namespace GARSAVO.LM.AutoUpdater
                try
                {
                    string strNameLearnManager = "GARSAVOLearningManager";
-                   Process[] comProcess = Process.GetProcesses();
+                   Process[] comProcess = Process.GetProcessesByName(strNameLearnManager);
                    foreach (Process p in comProcess)
                    {
                        if (p.ProcessName.Equals(strNameLearnManager))

@@ -47,7 +47,7 @@ namespace GARSAVO.LM.AutoUpdater
         private static bool IsUninstalling()
         {
             bool isExists = false;
-            Process[] procs = Process.GetProcesses();
+            Process[] procs = Process.GetProcessesByName("Au_");
             foreach (Process proc in procs)
             {
                 if (proc.ProcessName.Equals("Au_"))

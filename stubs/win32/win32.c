@@ -34,6 +34,7 @@ BOOL RegisterHotKey(void *h, int id, int mods, int vk) { return 1; }
 BOOL UnregisterHotKey(void *h, int id) { return 1; }
 BOOL RedrawWindow(void *h, void *r, void *rgn, unsigned flags) { return 1; }
 BOOL SetWindowPos(void *h, void *after, int x, int y, int cx, int cy, unsigned f) { return 1; }
+BOOL DrawAnimatedRects(void *h, int ani, const void *from, const void *to) { return 1; }
 int ExitWindowsEx(int flags, int reserved) { return 0; } /* never logs off */
 
 /* ---- kernel32: performance counter ---- */
