@@ -42,6 +42,9 @@ namespace GARSAVO.LM.LMMainForm
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new MainForm());
+
+            //主界面关闭即结束进程：更新程序关闭主界面后等待进程退出，仍在运行的线程不再挽留它
+            Environment.Exit(0);
         }
     }
 }

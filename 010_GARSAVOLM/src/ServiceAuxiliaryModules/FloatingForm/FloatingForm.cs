@@ -93,7 +93,7 @@ namespace GARSAVO.LM.ServiceAuxiliaryModules.FloatingForm
         {
             if (e.Button == MouseButtons.Right)
             {
-                if (ownerForm.WindowState == FormWindowState.Minimized)
+                if (ownerForm.WindowState == FormWindowState.Minimized || !ownerForm.Visible)
                 {
                     // The item text doubles as the toggle state read in mnuitemHideMainForm_Click,
                     // so it is refreshed from the owner's state before the menu opens.
@@ -105,14 +105,14 @@ namespace GARSAVO.LM.ServiceAuxiliaryModules.FloatingForm
         }
         private void FloatingForm_DoubleClick(object sender, EventArgs e)
         {
-            if (ownerForm != null && (ownerForm.WindowState == FormWindowState.Maximized || ownerForm.WindowState == FormWindowState.Normal))
+            if (ownerForm != null && ownerForm.Visible && (ownerForm.WindowState == FormWindowState.Maximized || ownerForm.WindowState == FormWindowState.Normal))
             {
-                // Hidden and minimized are kept together, so Minimized is the state the menu
-                // treats as hidden.
+                // Hidden and minimized are kept together, so Minimized (or, where no window
+                // manager minimizes, not Visible) is the state the menu treats as hidden.
                 ownerForm.WindowState = FormWindowState.Minimized;
                 ownerForm.Visible = false;
             }
-            else if (ownerForm != null && ownerForm.WindowState == FormWindowState.Minimized)
+            else if (ownerForm != null && (ownerForm.WindowState == FormWindowState.Minimized || !ownerForm.Visible))
             {
                 ownerForm.Visible = true;
                 ownerForm.WindowState = FormWindowState.Maximized;
@@ -153,7 +153,7 @@ namespace GARSAVO.LM.ServiceAuxiliaryModules.FloatingForm
             // only if the pointer is still over it.
             if (btnLogo.ClientRectangle.Contains(e.Location))
             {
-                if (ownerForm.WindowState == FormWindowState.Minimized)
+                if (ownerForm.WindowState == FormWindowState.Minimized || !ownerForm.Visible)
                 {
                     mnuitemHideMainForm.Text = "显示主界面";
                 }
