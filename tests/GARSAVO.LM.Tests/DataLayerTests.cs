@@ -67,8 +67,9 @@ namespace GARSAVO.LM.Tests
             queue.Columns.Add("_ID", typeof(int));
             queue.Columns.Add("_DownloadPriority", typeof(ulong));
             queue.Columns.Add("_DataSource", typeof(int));
-            int finished = Convert.ToInt32(LocalCache.ResourceCache.Rows[0]["_ID"]);
-            int running = Convert.ToInt32(LocalCache.ResourceCache.Rows[1]["_ID"]);
+            // Resources that no other test queues.
+            int finished = 3008;
+            int running = 3010;
             ulong priority = AccessDataProvider.GetMaxDownloadPriority();
             List<DataRow> rows = new List<DataRow>
             {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using GARSAVO.LM.AppAuxiliaryModules.MainFormAuxiliaryModules.CustomStatusBar;
+using GARSAVO.LM.AppAuxiliaryModules.MainFormAuxiliaryModules;
 using GARSAVO.LM.Controls.CustomControls.ZTable;
 using JTableCells = GARSAVO.LM.Controls.CustomControls.ZTable.JTableCells;
 using GARSAVO.LM.Controls.UserControls.ZMessageBox;
@@ -286,7 +286,8 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
 
                     // Set copy state value "Standby".
                     CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Downloaded);
-                    copyResource.Cancel();
+                    // No copy has run yet when it is null; the other rows are still reset.
+                    if (copyResource != null) copyResource.Cancel();
                 }
             }
             catch (Exception ex)
@@ -339,11 +340,11 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                 System.Data.DataRow[] toBeCopiedDataRows = LocalCache.ResourceCache.Select(string.Format("[_State] = {0}", Convert.ToInt32(JTableCells.ResourceState.CopyWaiting)));
                 if (toBeCopiedDataRows.Length > 0)
                 {
-                    StatusBar.SetCopyingImage(true);
+                    CustomStatusBar.StatusBar.SetCopyingImage(true);
                 }
                 else
                 {
-                    StatusBar.SetCopyingImage(false);
+                    CustomStatusBar.StatusBar.SetCopyingImage(false);
                 }
 
                 // 当前正在拷贝（Copying）的资源数目
@@ -550,7 +551,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                     // kept.
                     CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Downloaded);
                     CancelAllCopy();
-                    StatusBar.SetCopyingImage(false);
+                    CustomStatusBar.StatusBar.SetCopyingImage(false);
 
                     try
                     {
@@ -709,10 +710,9 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                             // This replaces the time set above with today's date, in yyyy-MM-dd
                             // form.
                             deviceResource.DownloadTime = string.Format("{0:yyyy-MM-dd}", Convert.ToDateTime(DateTime.Today));
-                            // copyDriveName must still be the drive chosen for this copy to serve
-                            // as the key into DriveDictionary. It is a shared static field, so a
-                            // later call to CopyThreadStart changes it.
-                            CopyManager.currentDeviceResourceManager.AddCopyResource(findDataRow, CopyManager.currentDeviceResourceManager.UsbDevice.DriveDictionary[CopyManager.copyDriveName].IsSystemDrive, copyDriveName, deviceResource.MachineRPath);
+                            // The destination's volume root is the key into DriveDictionary
+                            // (copyDriveName has the storage path appended by now).
+                            CopyManager.currentDeviceResourceManager.AddCopyResource(findDataRow, CopyManager.currentDeviceResourceManager.UsbDevice.DriveDictionary[root].IsSystemDrive, root, deviceResource.MachineRPath);
                             // The destination's volume root, for example "E:\", picks the
                             // per-drive configuration that records the copied resource.
                             CopyManager.currentDeviceResourceManager.CopiedResourcesConfigs[root].AppendResourceElement(deviceResource);
@@ -739,7 +739,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                         case CopyState.Canceled:
                             ServiceAuxiliaryUtilities.SetResourceAttributeValue(cr.ID, "_Progress", 0);
                             CopyManager.SetResourceCopyState(cr.ID, JTableCells.ResourceState.Downloaded);
-                            StatusBar.SetCopyingImage(false);
+                            CustomStatusBar.StatusBar.SetCopyingImage(false);
                             break;
                     }
 

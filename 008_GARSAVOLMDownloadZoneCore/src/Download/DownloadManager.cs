@@ -29,7 +29,7 @@ using System.Media;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
-using StatusBar = GARSAVO.LM.AppAuxiliaryModules.MainFormAuxiliaryModules.CustomStatusBar.StatusBar;
+using GARSAVO.LM.AppAuxiliaryModules.MainFormAuxiliaryModules;
 
 namespace GARSAVO.LM.DownloadZone.Core.Download
 {
@@ -164,7 +164,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 								}
 							}
 						}
-						StatusBar.SetTotalDownloadSpeed(totalDownloadSpeed);
+						CustomStatusBar.StatusBar.SetTotalDownloadSpeed(totalDownloadSpeed);
 						FloatingForm.FloatingWindow.DownloadSpeed = (totalDownloadSpeed);
 					}
 					else
@@ -177,12 +177,12 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 						{
 							downloadingTimer.Stop();
 							DownloadManager.downloadTime = 0;
-							StatusBar.SetTotalDownloadSpeed(-1);
+							CustomStatusBar.StatusBar.SetTotalDownloadSpeed(-1);
 							FloatingForm.FloatingWindow.DownloadSpeed = (-1);
-							StatusBar.AutoShutdownComputer(false);
+							CustomStatusBar.StatusBar.AutoShutdownComputer(false);
 							if (isAutoShutPC)
 							{
-								StatusBar.ShutdownComputer();
+								CustomStatusBar.StatusBar.ShutdownComputer();
 							}
 							isAutoShutPC = true;
 						}
@@ -193,9 +193,9 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 							// auto-shutdown indicator is turned off, but the timer keeps running.
 							if ((downResources.Length == 0) && (totalDownloadSpeed == 0))
 							{
-								StatusBar.SetTotalDownloadSpeed(-1);
+								CustomStatusBar.StatusBar.SetTotalDownloadSpeed(-1);
 								FloatingForm.FloatingWindow.DownloadSpeed = (-1);
-								StatusBar.AutoShutdownComputer(false);
+								CustomStatusBar.StatusBar.AutoShutdownComputer(false);
 							}
 						}
 					}
@@ -556,7 +556,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 				if (resourceID.GetResourceState() == ResourceState.DownloadReadiness)
 				{
 					downloadingTimer.Start();
-					StatusBar.AutoShutdownComputer(true);
+					CustomStatusBar.StatusBar.AutoShutdownComputer(true);
 					downloadResource.Download();
 					SetDownloadResources(downloadResource.ID, downloadResource);
 				}
@@ -564,8 +564,8 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 				if (resourceRow["_HASLECTURE"].ToString() == "1")
 				{
 					//doanload lecture
-					string lecturePath = downloadResource.ResourceFile.ResourceFileInfo.FullName.Replace(
-						".avi.downloading", "ZYB.rar");
+					string lecturePath = Path.ChangeExtension(Path.ChangeExtension(
+						downloadResource.ResourceFile.ResourceFileInfo.FullName, null), null) + "ZYB.rar";
 					lecturePath = Path.Combine(Path.Combine(Path.GetDirectoryName(lecturePath),
 						Path.GetFileNameWithoutExtension(lecturePath)), Path.GetFileName(lecturePath));
 					// The folder's existence marks the lecture as already requested, so a resumed
@@ -655,7 +655,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 						// The Finished state is persisted before the in-memory row is moved
 						// between the Downloading and Downloaded views.
 						updateDictionary.Add(downloadResource.ID, Convert.ToInt32(ResourceState.Downloaded));
-						AccessDataProvider.DownloadResource_Update((int)DownloadResUpdateType.State,
+						AccessDataProvider.DownloadResource_Update((int)DownloadResUpdateType.Finished,
 							updateDictionary);
 						SetResourceDownloadedState(downloadResource.ID);
 						soundPlayer.Play();

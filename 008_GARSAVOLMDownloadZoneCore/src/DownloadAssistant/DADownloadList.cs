@@ -206,9 +206,10 @@ namespace GARSAVO.LM.DownloadZone.Core.DownloadAssistant
                 // below fails.
                 dr["_Downloaded"] = 1;
 
+                // A list file that lacks the id throws; the other files still get the flag.
                 foreach (DADDownloadListFileV1_0 listFile in dadDownloadListFileV1_0s.Values)
                 {
-                    listFile.WriteDownloadedFlag(resourceID);
+                    try { listFile.WriteDownloadedFlag(resourceID); } catch (Exception) { }
                 }
             }
             catch (Exception) { }
@@ -238,7 +239,7 @@ namespace GARSAVO.LM.DownloadZone.Core.DownloadAssistant
 
                 foreach (DADDownloadListFileV2_0 listFile in daDownloadListFileV2_0s.Values)
                 {
-                    listFile.Write(resourceID);
+                    try { listFile.Write(resourceID); } catch (Exception) { }
                 }
             }
             catch (Exception) { }

@@ -78,9 +78,9 @@ namespace GARSAVO.LM.DownloadZone.Core.DownloadAssistant
                 // folder to create.
                 string folderPath = computerDltPath.Substring(0, computerDltPath.LastIndexOf("\\") + 1);
 
-                if (!Directory.Exists(folderPath))
+                if (!System.IO.Directory.Exists(folderPath))
                 {
-                    Directory.CreateDirectory(folderPath);
+                    System.IO.Directory.CreateDirectory(folderPath);
                 }
 
                 // The file object is created before the age check so that CreateFile can run right
@@ -103,9 +103,9 @@ namespace GARSAVO.LM.DownloadZone.Core.DownloadAssistant
                     {
                         string machineDltPath = GetMachineDltPath(drive.DriveInfo.Name, usbDevice.Model.Name);
                         string machineFolderPath = machineDltPath.Substring(0, machineDltPath.LastIndexOf("\\") + 1);
-                        if (!Directory.Exists(machineFolderPath))
+                        if (!System.IO.Directory.Exists(machineFolderPath))
                         {
-                            Directory.CreateDirectory(machineFolderPath);
+                            System.IO.Directory.CreateDirectory(machineFolderPath);
                         }
 
                         // The file on the device is overwritten on every call, whether or not the
@@ -336,9 +336,9 @@ namespace GARSAVO.LM.DownloadZone.Core.DownloadAssistant
                 string computerDltPath = GetComputerDltPath(usbDevice.Model.Name);
                 string folderPath = computerDltPath.Substring(0, computerDltPath.LastIndexOf("\\") + 1);
 
-                if (!Directory.Exists(folderPath))
+                if (!System.IO.Directory.Exists(folderPath))
                 {
-                    Directory.CreateDirectory(folderPath);
+                    System.IO.Directory.CreateDirectory(folderPath);
                 }
 
                 darResourceListFileV2_0 = new DAResourceListFileV2_0(usbDevice.Model, computerDltPath);
@@ -356,9 +356,9 @@ namespace GARSAVO.LM.DownloadZone.Core.DownloadAssistant
                     {
                         string machineDltPath = GetMachineDltPath(drive.DriveInfo.Name, usbDevice.Model.Name);
                         string machineFolderPath = machineDltPath.Substring(0, machineDltPath.LastIndexOf("\\") + 1);
-                        if (!Directory.Exists(machineFolderPath))
+                        if (!System.IO.Directory.Exists(machineFolderPath))
                         {
-                            Directory.CreateDirectory(machineFolderPath);
+                            System.IO.Directory.CreateDirectory(machineFolderPath);
                         }
 
                         CopyFile.OverwriteCopy(computerDltPath, machineDltPath);
@@ -566,9 +566,9 @@ namespace GARSAVO.LM.DownloadZone.Core.DownloadAssistant
                 string windowsComputerDltPath = GetComputerDltPath2_1(usbDevice.Model.Alias, 2);
                 string folderPath = systemComputerDltPath.Substring(0, systemComputerDltPath.LastIndexOf("\\") + 1);
 
-                if (!Directory.Exists(folderPath))
+                if (!System.IO.Directory.Exists(folderPath))
                 {
-                    Directory.CreateDirectory(folderPath);
+                    System.IO.Directory.CreateDirectory(folderPath);
                 }
 
                 darResourceListFileV2_11 = new DAResourceListFileV2_11(usbDevice.Model, systemComputerDltPath);
@@ -592,9 +592,9 @@ namespace GARSAVO.LM.DownloadZone.Core.DownloadAssistant
                         // Both grade files share one folder name on the device, so creating the
                         // folder once covers both copies.
                         string machineFolderPath = systemMachineDltPath.Substring(0, systemMachineDltPath.LastIndexOf("\\") + 1);
-                        if (!Directory.Exists(machineFolderPath))
+                        if (!System.IO.Directory.Exists(machineFolderPath))
                         {
-                            Directory.CreateDirectory(machineFolderPath);
+                            System.IO.Directory.CreateDirectory(machineFolderPath);
                         }
 
                         // The computer copy is copied even when it was not rebuilt, so every

@@ -213,7 +213,9 @@ namespace GARSAVO.LM.DownloadZone.Core.RecommendResource
                     LoadResourceManager.resourcesManualResetEvent.WaitOne();
                 }
                 DataRow[] resourceRow = LocalCache.ResourceCache.Select("_ID=" + fileId);
-                DataRow[] downLoadResourceRow = LocalCache.DownloadResourceCache.Select("_ID=" + fileId);
+                // DownloadResourceCache is emptied once merged: a download record is ResourceCache's
+                // _State (0 after a delete).
+                DataRow[] downLoadResourceRow = LocalCache.ResourceCache.Select("_ID=" + fileId + " AND [_State] > 0");
                 if (!downLoaded || downLoadResourceRow == null || downLoadResourceRow.Length <= 0)
                 {
                     // An id with no row in ResourceCache is dropped, because name and intro come
@@ -409,6 +411,8 @@ namespace GARSAVO.LM.DownloadZone.Core.RecommendResource
             }
 
             ItemListQuickSort(keylist, 0, keylist.Length - 1);
+            // Most downloaded first: the callers take the first entries.
+            Array.Reverse(keylist);
             return keylist;
         }
 
