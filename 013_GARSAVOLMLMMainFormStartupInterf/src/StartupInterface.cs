@@ -100,10 +100,9 @@ namespace GARSAVO.LM.LMMainForm.StartupInterface {
 
         public static bool InitializeSystem() {
             if (LMSysEnvironment.StartingMethod != AppStartingMethod.COMMAND) {
-                // The splash runs on its own background thread, pumping its messages with
-                // DoEvents, so the caller keeps working while it paints and the thread never keeps
-                // the process alive.
-                Thread startupThread = new Thread(() => {
+                // The splash is shown on the calling (UI) thread, since Mono's Windows Forms serves
+                // the windows of one thread only; CloseStartupInterface closes it.
+                {
                     startupInterface = new StartupInterface();
                     try {
                         // If reading the version fails, the label keeps the designer text "3.0".
@@ -121,16 +120,7 @@ namespace GARSAVO.LM.LMMainForm.StartupInterface {
                     startupInterface.lblVersion.Visible = true;
                     startupInterface.pictureBoxLoading.Refresh();
                     startupInterface.lblVersion.Refresh();
-                    // The flag is polled every 500 ms, so the splash closes up to half a second
-                    // after CloseStartupInterface.
-                    while (!isCloseFace) {
-                        Application.DoEvents();
-                        Thread.Sleep(500);
-                    }
-                    startupInterface.Close();
-                });
-                startupThread.IsBackground = true;
-                startupThread.Start();
+                }
             }
             try {
                 // LocalEnvironmentDirectory must end with a path separator, since no separator is
@@ -165,6 +155,7 @@ namespace GARSAVO.LM.LMMainForm.StartupInterface {
             if (LMSysEnvironment.StartingMethod != AppStartingMethod.COMMAND) {
                 // Command-line starts never create the splash, so the flag is left alone.
                 isCloseFace = true;
+                startupInterface.Close();
             }
             
         }

@@ -3,7 +3,13 @@ using System.Drawing;
 using System.Windows.Forms;
 using GARSAVO.LM.AppAuxiliaryModules.MainFormAuxiliaryModules;
 using GARSAVO.LM.Controls.UserControls.ZMessageBox;
+using System.Threading;
+using GARSAVO.LM.DownloadZone.App.Layout;
+using GARSAVO.LM.DownloadZone.App.View.HomePage.BoutiqueFocus;
+using GARSAVO.LM.DownloadZone.App.View.HomePage.GuessResource.EventArguments;
+using GARSAVO.LM.DownloadZone.Core.Download;
 using GARSAVO.LM.ServiceAuxiliaryModules.FloatingForm;
+using GARSAVO.LM.ServiceAuxiliaryModules.Search.EventArguments;
 
 namespace GARSAVO.LM.LMMainForm
 {
@@ -14,6 +20,7 @@ namespace GARSAVO.LM.LMMainForm
     {
         private Header header;
         private CustomStatusBar customStatusBar;
+        private DownloadZoneLayout downloadZoneLayout;
         private FloatingForm floatingForm;
 
         public MainForm()
@@ -31,6 +38,16 @@ namespace GARSAVO.LM.LMMainForm
             customStatusBar = new CustomStatusBar();
             customStatusBar.Dock = DockStyle.Bottom;
             floatingForm = new FloatingForm(this);
+            downloadZoneLayout = new DownloadZoneLayout();
+            downloadZoneLayout.Dock = DockStyle.Fill;
+            header.UserViewChanged += new EventHandler(header_UserViewChanged);
+            downloadZoneLayout.AutoJumpToDownloadAssinstant += new EventHandler<EventArgs>(downloadZoneLayout_AutoJumpToDownloadAssinstant);
+            downloadZoneLayout.learningResourceView.ResourceBack += delegate { header.Showplconnect(); };
+            downloadZoneLayout.homePageView.BoutiqueFocusSelected += delegate(object sender, BoutiqueFocusEventArgs e) { JumpToLearningResource(Convert.ToInt32(e.ModuleId), -1); };
+            downloadZoneLayout.homePageView.GuessResourceSelected += delegate(object sender, GuessResourceItemClickEventArgs e) { JumpToLearningResource(e.ModuleId, e.CatalogId); };
+            //悬浮窗菜单：全部开始（等待资源缓存载入，放在后台线程）、全部暂停
+            floatingForm.mnuitemStartupAllDownload.Click += delegate { new Thread(DownloadManager.DownloadAllPauseResource) { IsBackground = true }.Start(); };
+            floatingForm.mnuitemPauseAllDownload.Click += delegate { DownloadManager.PauseAll(); };
 
             CustomStatusBar.StatusBar = customStatusBar;
             FloatingForm.FloatingWindow = floatingForm;
@@ -43,12 +60,79 @@ namespace GARSAVO.LM.LMMainForm
         private void MainForm_Load(object sender, EventArgs e)
         {
             // 下载区（停靠 Fill）放在标题栏和状态栏之间：它先于二者加入 Controls。
+            this.Controls.Add(downloadZoneLayout);
 
             // Added once the form has its handle: the status bar's SizeChanged starts a thread that
             // Invokes 500 ms later, and the header looks up its form.
             this.Controls.Add(customStatusBar);
             this.Controls.Add(header);
             header.InitializeMainForm();
+
+            // USB 监控：其事件处理经 FindForm().Invoke 更新界面，只调用一次
+            downloadZoneLayout.UsbMonitor();
+        }
+
+        /// <summary>
+        /// 标题栏的页签切换下载区的页面
+        /// </summary>
+        private void header_UserViewChanged(object sender, EventArgs e)
+        {
+            switch (((Control)sender).Name)
+            {
+                case "jcrdobtnHomePage":
+                    downloadZoneLayout.jvectrlDownloadZone.SelectedPage = downloadZoneLayout.jvepgHomePage;
+                    break;
+                case "jcrdobtnLearningResource":
+                    downloadZoneLayout.AutoSelectLearningRecesourcePage("Learning");
+                    downloadZoneLayout.learningResourceView.SelectjcrdobtnLearningResource();
+                    break;
+                case "jcrdobtnDownloadAssistant":
+                    downloadZoneLayout.AutoSelectLearningRecesourcePage("Assistant");
+                    break;
+                case "jcrdobtnDownloadManager":
+                    downloadZoneLayout.AutoSelectLearningRecesourcePage("Manager");
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// 插入学习机后跳转到下载助手
+        /// </summary>
+        private void downloadZoneLayout_AutoJumpToDownloadAssinstant(object sender, EventArgs e)
+        {
+            header.jcrdobtnDownloadAssistant.Selected = true;
+            header.jcrdobtnDownloadAssistant.ActivateButton();
+            header.plconnect.Visible = false;
+            downloadZoneLayout.AutoSelectLearningRecesourcePage("Assistant");
+        }
+
+        /// <summary>
+        /// 选中学习资料页签，显示学习资料页
+        /// </summary>
+        private void SelectLearningResourcePage()
+        {
+            header.jcrdobtnLearningResource.Selected = true;
+            header.jcrdobtnLearningResource.ActivateButton();
+            header.Showplconnect();
+            downloadZoneLayout.AutoSelectLearningRecesourcePage("Learning");
+        }
+
+        /// <summary>
+        /// 首页推荐的模块、目录跳转到学习资料页
+        /// </summary>
+        private void JumpToLearningResource(int moduleId, int catalogId)
+        {
+            SelectLearningResourcePage();
+            downloadZoneLayout.learningResourceView.AutoJumpLearningResource(moduleId, catalogId);
+        }
+
+        /// <summary>
+        /// 搜索结果显示在学习资料页
+        /// </summary>
+        public void SearchResource(object sender, SearchTextEventArgs e)
+        {
+            SelectLearningResourcePage();
+            downloadZoneLayout.learningResourceView.SearchResource(e.SearchContent);
         }
 
         private void MainForm_Shown(object sender, EventArgs e)

@@ -1,7 +1,17 @@
 using System;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using CustomException;
+using GARSAVO.LM.Devices.EventArguments;
+using GARSAVO.LM.Devices.USBDevices;
+using GARSAVO.LM.DownloadZone.App.View.LearningResource;
+using GARSAVO.LM.DownloadZone.Core.Download;
+using GARSAVO.LM.LocalDataProviders.Caches;
+using GARSAVO.LM.Pipe;
+using GARSAVO.LM.ServiceAuxiliaryModules.Search;
+using GARSAVO.LM.ServiceAuxiliaryModules.SystemSetup;
+using GARSAVO.LM.UploadMachineInfomation;
 using GARSAVO.LM.SysEnvironments.LMSys;
 using GARSAVO.LM.Utilities;
 using GARSAVO.LM.Utilities.Helpers;
@@ -41,7 +51,50 @@ namespace GARSAVO.LM.LMMainForm
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new MainForm());
+
+            //启动画面、本地数据库、缓存和机型
+            if (!StartupInterface.StartupInterface.InitializeSystem())
+            {
+                StartupInterface.StartupInterface.CloseStartupInterface();
+                return;
+            }
+            MainForm mainForm = new MainForm();
+            SearchManager.SearchTextChange += mainForm.SearchResource;
+            //选择的年级保存到 Config\CurrentInfo.ini
+            LearningResourceView.GradeSelectEvent += delegate
+            {
+                INIFileHelper.Write("CurrentInfo", "CurrentGradeID", LMSysEnvironment.CurrentGradeID.ToString(), currentInfo);
+            };
+            //插入 U 盘学习机时上传机器信息（每台机器在其系统盘到达时一次）
+            USBDeviceManager.DriveArrival += delegate(object sender, DriveEvnetArgs e)
+            {
+                USBDevice usbDevice = e.Drive.Device as USBDevice;
+                if (usbDevice != null && usbDevice.SystemDrive == e.Drive)
+                {
+                    GARSAVOUpLoadConsumer.UpLoadMachineInfo(usbDevice);
+                }
+            };
+            //数据库更新程序更新完数据后重新载入缓存
+            PipeServer pipeServer = new PipeServer("EEBBKLM_MainPipe");
+            pipeServer.MessageReceived += delegate(object sender, PipeMessageEventArgs e)
+            {
+                if (e.Message == "DataUpdateFinished")
+                {
+                    mainForm.BeginInvoke(new MethodInvoker(delegate { LocalCache.WebUpdate(); }));
+                }
+            };
+            mainForm.Shown += delegate
+            {
+                StartupInterface.StartupInterface.CloseStartupInterface();
+                pipeServer.Start();
+                ServiceAuxiliaryModules.AutoUpdater.AutoUpdater.CheckAutoUpdater();
+                //启动后自动开始未完成任务
+                if (SystemGeneralSetup.AutoDownload)
+                {
+                    new Thread(DownloadManager.DownloadAllPauseResource) { IsBackground = true }.Start();
+                }
+            };
+            Application.Run(mainForm);
 
             //主界面关闭即结束进程：更新程序关闭主界面后等待进程退出，仍在运行的线程不再挽留它
             Environment.Exit(0);

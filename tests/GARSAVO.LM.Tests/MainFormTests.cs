@@ -36,9 +36,17 @@ namespace GARSAVO.LM.Tests
         /// The main form as Program.Main builds it, shown; the status bar's resize threads (500 ms)
         /// have run when it returns.
         /// </summary>
+        private static MainForm mainForm;
+
         private static MainForm ShowMainForm()
         {
-            MainForm mainForm = new MainForm();
+            // One main form per process, built once the program's data is loaded (as Program.Main
+            // does after StartupInterface.InitializeSystem): its views subscribe static events.
+            if (mainForm == null)
+            {
+                ManagerTests.LoadData();
+                mainForm = new MainForm();
+            }
             mainForm.Show();
             Pump(1000);
             return mainForm;
@@ -46,9 +54,7 @@ namespace GARSAVO.LM.Tests
 
         private static void CloseMainForm(MainForm mainForm)
         {
-            FloatingForm.FloatingWindow.Close();
-            mainForm.Close();
-            mainForm.Dispose();
+            mainForm.Hide();
         }
 
         /// <summary>

@@ -182,11 +182,11 @@ namespace GARSAVO.LM.DownloadZone.App.View.DownloadAssistant.DiskInfo
                     catch
                     {
                         // If refreshing fails, the volume is reported removed unless
-                        // Directory.Exists finds the system drive's first letter. Errors in this
+                        // Directory.Exists finds the system drive's root. Errors in this
                         // step are swallowed.
                         try
                         {
-                            if (System.IO.Directory.Exists(usbDevice.SystemDrive.DriveInfo.Name.Substring(0, 1)))
+                            if (System.IO.Directory.Exists(usbDevice.SystemDrive.DriveInfo.Name))
                                 return;
                             USBDeviceManager.VolumeRemoveComplete(usbDevice.SystemDrive.DriveInfo.Name);
                         }

@@ -186,7 +186,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.HomePage.BoutiqueFocus
 
                     // The file is StartupPath\Images\BoutiqueFocus\<image>.jpg. If any picture is
                     // missing, the whole load is abandoned for the fallback.
-                    boutiqueFocusItem.PublicityImage = Image.FromFile(LMSysEnvironment.StartupPath + "\\Images\\BoutiqueFocus\\" + moduleElement.GetAttribute("image") + ".jpg");
+                    boutiqueFocusItem.PublicityImage = Image.FromFile(System.IO.Path.Combine(LMSysEnvironment.StartupPath, "Images", "BoutiqueFocus", moduleElement.GetAttribute("image") + ".jpg"));
                     
                     boutiqueFocusItem.SelectedImage = SkinResourcesManager.GetImage("BoutiqueFocus_Navigation_yes");
                     boutiqueFocusItem.NormalImage = SkinResourcesManager.GetImage("BoutiqueFocus_Navigation_no");
@@ -251,7 +251,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.HomePage.BoutiqueFocus
                     boutiqueFocusItem.Text = moduleElement.GetAttribute("name");
                     boutiqueFocusItem.ModuleID = moduleElement.GetAttribute("moduleID");
 
-                    boutiqueFocusItem.PublicityImage = Image.FromFile(LMSysEnvironment.StartupPath + "\\Images\\BoutiqueFocus\\" + moduleElement.GetAttribute("image") + ".jpg");
+                    boutiqueFocusItem.PublicityImage = Image.FromFile(System.IO.Path.Combine(LMSysEnvironment.StartupPath, "Images", "BoutiqueFocus", moduleElement.GetAttribute("image") + ".jpg"));
                     
                     boutiqueFocusItem.SelectedImage = SkinResourcesManager.GetImage("BoutiqueFocus_Navigation_yes");
                     boutiqueFocusItem.NormalImage = SkinResourcesManager.GetImage("BoutiqueFocus_Navigation_no");

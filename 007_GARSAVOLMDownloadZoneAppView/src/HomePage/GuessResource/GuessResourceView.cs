@@ -96,7 +96,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.HomePage.GuessResource
                 // Comma-separated module names, in the same order as the tiles in the face image.
                 string modelList = INIFileHelper.GetStringKeyValue("ModuleImages", "ImagesName", LMSysEnvironment.StartupPath + @"\Config\CommonConfig.ini");
                 string[] modelArray = modelList.Split(',');
-                Image faceImage = ImageManager.GetImage(LMSysEnvironment.StartupPath + @"\Images\GuessResource\GuessResource_moduleFace.png");
+                Image faceImage = ImageManager.GetImage(System.IO.Path.Combine(LMSysEnvironment.StartupPath, "Images", "GuessResource", "GuessResource_moduleFace.png"));
                 int x = 0, y = 0;
                 // The face image is a grid of 128x128 tiles, 8 per row, read left to right. index
                 // is 1-based: tile 8 is at x=896, y=0 and tile 9 is at x=0, y=128.

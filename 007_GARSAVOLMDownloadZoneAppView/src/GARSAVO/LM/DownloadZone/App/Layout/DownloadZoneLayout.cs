@@ -15,7 +15,7 @@ using GARSAVO.LM.DownloadZone.App.View.LearningResource;
 using GARSAVO.LM.DownloadZone.Core.Copy;
 using GARSAVO.LM.DownloadZone.Core.DownloadAssistant;
 using GARSAVO.LM.SysEnvironments.LMSys;
-using GARSAVO.LM.AppAuxiliaryModules.MainFormAuxiliaryModules.CustomStatusBar;
+using GARSAVO.LM.AppAuxiliaryModules.MainFormAuxiliaryModules;
 using GARSAVO.LM.DownloadZone.App.View;
 
 namespace GARSAVO.LM.DownloadZone.App.Layout
@@ -101,7 +101,7 @@ namespace GARSAVO.LM.DownloadZone.App.Layout
                     this.FindForm().Invoke(new CustomAction(() =>
                     {
                         // 更新状态栏机器状态
-                        StatusBar.SetCopyingImage(false);
+                        CustomStatusBar.StatusBar.SetCopyingImage(false);
 
                         // 移除工具条
                         downloadAssistantView.RemoveAssistantRecource(e.Device as USBDevice);
@@ -253,7 +253,7 @@ namespace GARSAVO.LM.DownloadZone.App.Layout
                 // when the removed device was not the current one.
                 if (USBDeviceManager.DriveDictionary == null || USBDeviceManager.DriveDictionary.Count==0)
                 {
-                   StatusBar.SetUsbImage(false);
+                   CustomStatusBar.StatusBar.SetUsbImage(false);
                 }
             }
             catch (Exception)
@@ -303,7 +303,7 @@ namespace GARSAVO.LM.DownloadZone.App.Layout
                         // UI更新 设备插入
                         this.FindForm().Invoke(new CustomAction(() =>
                         {
-                            StatusBar.SetUsbImage(true);
+                            CustomStatusBar.StatusBar.SetUsbImage(true);
                         }));
 
                         // A drive with no Model skips the rest and does not reach the break, so
