@@ -97,16 +97,6 @@ namespace GARSAVO.LM.Tests
             Assert.Equal(LocalCache.CurrentDataSet.Tables.Count, items.Count);
             Assert.Equal(new long[] { 3002, 3006 }, OnUi(() => items.SelectMany(item => Resources(Table(item))).OrderBy(id => id).ToList()));
             Assert.True(OnUi(() => items.All(item => item.Visible && item.Height > 0)));
-            Thread.Sleep(1500);
-            System.Diagnostics.Process.Start("import", "-window root /tmp/learn1.png").WaitForExit();
-            ChooseSubject("语文");
-            ChoosePublisher("人教版");
-            Thread.Sleep(1500);
-            System.Diagnostics.Process.Start("import", "-window root /tmp/learn2.png").WaitForExit();
-            OnUi(() => { DataSet two = new DataSet(); DataTable a = LocalCache.CurrentDataSet.Tables[0].Copy(); a.TableName = "a"; DataTable b = a.Copy(); b.TableName = "b"; two.Tables.Add(a); two.Tables.Add(b); Find<ResourceClassificationTableControl>(view).Single().DataSource = two; });
-            Thread.Sleep(1500);
-            System.Diagnostics.Process.Start("import", "-window root /tmp/learn4.png").WaitForExit();
-            OnUi(() => Console.WriteLine(string.Join(";", Find<ResourceClassificationListItem>(view).Select(i => i.Bounds + "/" + Table(i).Bounds + "/" + Table(i).Rows.Count + "/" + ((DataView)Table(i).DataSource).RowFilter + "/" + ((DataView)Table(i).DataSource).Count + "/" + string.Join("|", ((DataView)Table(i).DataSource).Table.Rows.Cast<DataRow>().Select(r => r["_NAME"] + "#" + r.RowState))))));
         }
 
         [Fact]
@@ -151,8 +141,6 @@ namespace GARSAVO.LM.Tests
             OnUi(() => Find<ResourceClassificationTableControl>(view).Single().ResourceClassificationListClick += (sender, e) => raised = e);
             JTable table = OnUi(() => Find<ResourceClassificationListItem>(view).Select(Table).Single(t => Resources(t).Contains(3002)));
             ClickCell(table, "clmContentSummary", 3002);
-            Thread.Sleep(1500);
-            System.Diagnostics.Process.Start("import", "-window root /tmp/learn3.png").WaitForExit();
 
             Assert.NotNull(raised);
             Assert.Equal(LocalCache.ResourceCache.Rows.Find(3002)["_INTRO"].ToString(), raised.Intro);

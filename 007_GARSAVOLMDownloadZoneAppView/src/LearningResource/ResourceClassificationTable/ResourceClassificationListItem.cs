@@ -55,10 +55,10 @@ namespace GARSAVO.LM.DownloadZone.App.View.LearningResource.ResourceClassificati
                 DataRow[] chapterRows = value.Select("_NAME LIKE '$1*'");
                 jchkChapter.Text = chapterRows.Length > 0 ? chapterRows[0]["_NAME"].ToString().Substring(2) : string.Empty;
                 jchkChapter.Checked = false;
-                DataView dataView = new DataView(value, isShowHeader ? "_NAME IS NULL OR _NAME NOT LIKE '$1*'" : string.Empty, string.Empty, DataViewRowState.CurrentRows);
                 jtblResource.AutoGenerateColumns = false;
-                jtblResource.DataSource = dataView;
-                this.Height = (isShowHeader ? jchkChapter.Height : 0) + jtblResource.ColumnHeadersHeight + dataView.Count * jtblResource.RowTemplate.Height + 1;
+                jtblResource.DataSource = value;
+                jtblResource.BindingSource.Filter = isShowHeader ? "_NAME IS NULL OR _NAME NOT LIKE '$1*'" : null;
+                this.Height = (isShowHeader ? jchkChapter.Height : 0) + jtblResource.ColumnHeadersHeight + jtblResource.BindingSource.Count * jtblResource.RowTemplate.Height + 1;
             }
         }
 
