@@ -77,6 +77,7 @@ namespace GARSAVO.LM.Tests
             try
             {
                 INIFileHelper.Write("SystemSetup", "AutoCopy", "True", ini);
+                INIFileHelper.Write("SystemSetup", "CurrentLocalResourceSavePath", other, ini);
                 using (SystemSetup first = new SystemSetup())
                 {
                     Open(first);
@@ -89,7 +90,6 @@ namespace GARSAVO.LM.Tests
                     Find<RadioButton>(first, "jrdoExitApp").Checked = true;
                     ComboBox paths = Find<ComboBox>(first, "cmbCurrentResourceSavePath");
                     // As the folder button adds a chosen folder.
-                    paths.Items.Add(other);
                     paths.Items.Add(current);
                     paths.Text = current;
                     new Clicker().ClickOn(Find<Control>(first, "jcbtnOK"));

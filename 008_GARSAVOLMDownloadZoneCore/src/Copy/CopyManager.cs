@@ -580,7 +580,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                     }
 
                     string rndCode = "";
-                    machineResourcePath = copyDriveName + "\\" + rndCode + srcResourcePath.Substring(srcResourcePath.LastIndexOf(@"\") + 1);
+                    machineResourcePath = copyDriveName + "\\" + rndCode + srcResourcePath.Substring(srcResourcePath.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                     dataRow["_MachinePath"] = machineResourcePath;
                 }
                 else

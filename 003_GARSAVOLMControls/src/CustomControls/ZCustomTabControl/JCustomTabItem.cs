@@ -220,8 +220,8 @@ namespace GARSAVO.LM.Controls.CustomControls.ZCustomTabControl
         {
             GraphicsPath graphicsPath = new GraphicsPath();
             // Open path: up the left side, across the top with 1/4 arcs of radius cornerRadius,
-            // then down the right side. The bottom is left open, and the Region built from it
-            // closes it implicitly.
+            // then down the right side. The figure is closed along the bottom, since Mono's
+            // libgdiplus gives an empty Region for an open path.
             graphicsPath.AddLine(rectangle.X, rectangle.Bottom, rectangle.X, rectangle.Y);
             graphicsPath.AddArc(rectangle.X, rectangle.Y, cornerRadius * 2, cornerRadius * 2, 180, 90);   // 左上1/4圆
 
@@ -229,6 +229,7 @@ namespace GARSAVO.LM.Controls.CustomControls.ZCustomTabControl
 
             graphicsPath.AddArc(rectangle.X + rectangle.Width - cornerRadius * 2, rectangle.Y, cornerRadius * 2, cornerRadius * 2, 270, 90);   // 右上1/4圆
             graphicsPath.AddLine(rectangle.Right, rectangle.Y + cornerRadius * 2, rectangle.Right, rectangle.Y + rectangle.Height);
+            graphicsPath.CloseFigure();
             return graphicsPath;
         }
 

@@ -18,7 +18,7 @@ namespace GARSAVO.LM.ServiceAuxiliaryModules.AutoUpdater
         #region 属性
 
         private static string autoUpdateUrl = "http://download.example/softupdate/applicationv3/GARSAVO.LM.AutoUpdater.exe";
-        private static string localPath = Application.StartupPath + "\\GARSAVO.LM.AutoUpdater.exe";
+        private static string localPath = Path.Combine(Application.StartupPath, "GARSAVO.LM.AutoUpdater.exe");
         private static WebClient webClient = new WebClient();
         private static long localFileSize = 0;
 
@@ -93,8 +93,11 @@ namespace GARSAVO.LM.ServiceAuxiliaryModules.AutoUpdater
             try
             {
                 //启动自动升级程序
+                // Under Mono a started .exe runs in the starting runtime, here the link that names the
+                // main program's process (README); the updater gets the plain runtime, so that it is not
+                // taken for the main program.
                 if (File.Exists(localPath))
-                    System.Diagnostics.Process.Start(localPath);
+                    System.Diagnostics.Process.Start(Type.GetType("Mono.Runtime") == null ? new ProcessStartInfo(localPath) : new ProcessStartInfo("mono", "\"" + localPath + "\""));
             }
             catch (Exception) { }
         }
