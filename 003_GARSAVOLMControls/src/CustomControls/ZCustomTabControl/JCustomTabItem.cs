@@ -219,7 +219,7 @@ namespace GARSAVO.LM.Controls.CustomControls.ZCustomTabControl
         private GraphicsPath CreateBorderPath(Rectangle rectangle, int cornerRadius)
         {
             GraphicsPath graphicsPath = new GraphicsPath();
-            // Open path: up the left side, across the top with 1/4 arcs of radius cornerRadius,
+            // The outline: up the left side, across the top with 1/4 arcs of radius cornerRadius,
             // then down the right side. The figure is closed along the bottom, since Mono's
             // libgdiplus gives an empty Region for an open path.
             graphicsPath.AddLine(rectangle.X, rectangle.Bottom, rectangle.X, rectangle.Y);
