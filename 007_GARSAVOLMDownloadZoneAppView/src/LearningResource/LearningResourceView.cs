@@ -536,6 +536,14 @@ namespace GARSAVO.LM.DownloadZone.App.View.LearningResource
         /// <param name="e"></param>
         private void jtblResourceTable_CellClick(object sender, DataGridViewCellEventArgs e)
         {
+            ResourceTableCellClick(jtblResourceTable, jchkLRSelectall, e);
+        }
+
+        /// <summary>
+        /// 资源表格中操作与勾选单元格的点击（搜索结果表格与各章节的表格共用）
+        /// </summary>
+        internal static void ResourceTableCellClick(JTable jtblResourceTable, JCheckBox jchkLRSelectall, DataGridViewCellEventArgs e)
+        {
             try
             {
                 if (e.RowIndex == -1)

@@ -4,13 +4,9 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using GARSAVO.LM.Controls.CustomControls.ZTable;
-using GARSAVO.LM.Controls.CustomControls.ZTable.JTableCells;
 using GARSAVO.LM.Controls.CustomControls.ZTable.JTableColumns;
 using GARSAVO.LM.Controls.ExtendedControls.ZCheckBox;
-using GARSAVO.LM.Controls.UserControls.ZMessageBox;
 using GARSAVO.LM.DownloadZone.App.View.LearningResource.ResourceClassificationTable.EventArguments;
-using GARSAVO.LM.DownloadZone.Core.Copy;
-using GARSAVO.LM.DownloadZone.Core.Download;
 using GARSAVO.LM.LocalDataProviders.Caches;
 using GARSAVO.LM.Utilities;
 
@@ -117,57 +113,11 @@ namespace GARSAVO.LM.DownloadZone.App.View.LearningResource.ResourceClassificati
         /// </summary>
         private void jtblResource_CellClick(object sender, DataGridViewCellEventArgs e)
         {
-            try
+            if (e.RowIndex == -1 || IsChapterRow(e.RowIndex))
             {
-                if (e.RowIndex == -1 || IsChapterRow(e.RowIndex))
-                {
-                    return;
-                }
-
-                if (e.ColumnIndex == 9)
-                {
-                    ResourceState key = (ResourceState)(int)CustomConvert.ToUInt(jtblResource.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
-                    jchkChapter.Checked = false;
-                    switch (key)
-                    {
-                        case ResourceState.Downloaded:
-                            {
-                                if (string.Empty == CopyManager.CurrentDeviceID)
-                                {
-                                    JCustomMessageBox.ShowDialog("请连接机器！", MessageBoxIcon.Warning);
-                                    return;
-                                }
-                                CopyManager.JtblResourceInfo = jtblResource;
-                                CopyManager.MultiSelectCopy();
-                                break;
-                            }
-                        case ResourceState.Downloading:
-                        case ResourceState.DownloadWaiting:
-                        case ResourceState.DownloadReadiness:
-                            {
-                                DownloadManager.JtblResourceInfo = jtblResource;
-                                DownloadManager.MultiSelectPauseDownload();
-                                break;
-                            }
-                        case ResourceState.Null:
-                        case ResourceState.DownloadPause:
-                            {
-                                DownloadManager.JtblResourceInfo = jtblResource;
-                                DownloadManager.MultiSelectDownload();
-                                break;
-                            }
-                        default:
-                            break;
-                    }
-                }
-                else if (e.ColumnIndex == 1)
-                {
-                    ServiceAuxiliaryModules.SelectedResourceInfo.SelectResource.ClickJTableCheckBoxCell(jtblResource, jchkChapter, e);
-                }
+                return;
             }
-            catch
-            {
-            }
+            LearningResourceView.ResourceTableCellClick(jtblResource, jchkChapter, e);
         }
 
         /// <summary>
