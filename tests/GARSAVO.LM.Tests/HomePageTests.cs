@@ -24,6 +24,7 @@ using GARSAVO.LM.ServiceAuxiliaryModules.SystemSetup;
 using GARSAVO.LM.SysEnvironments.LMSys;
 using GARSAVO.LM.WebServices;
 using Xunit;
+using static GARSAVO.LM.Tests.TestEnvironment;
 
 namespace GARSAVO.LM.Tests
 {
@@ -73,29 +74,7 @@ namespace GARSAVO.LM.Tests
             {
                 return;
             }
-            LMSysEnvironment.CurrentModelID = 1;
-            LMSysEnvironment.CurrentModelName = "H6";
-            LMSysEnvironment.CurrentGradeID = 1;
-            LMWebServices.ServiceUrl = "http://127.0.0.1:" + ServerStandIn.Port + "/";
-            string databases = LMSysEnvironment.LocalEnvironmentDirectory + "Databases";
-            Directory.CreateDirectory(databases);
-            string copy = Path.Combine(databases, "DownloadedResources.EDBC");
-            if (!File.Exists(copy))
-            {
-                File.Copy(Path.Combine(LMSysEnvironment.StartupPath, @"Databases\DownloadedResources.EDBC"), copy);
-            }
-            // The program's start (StartupInterface): AddModel(true), once per process (ManagerTests does
-            // the same), and the models.
-            if (LoadResourceManager.resourcesManualResetEvent != null)
-            {
-                LoadResourceManager.AddModel(true);
-            }
-            ModelManager.FromXML(Path.Combine(LMSysEnvironment.StartupPath, @"Config\Models.xml"));
-            ManualResetEvent loaded = LoadResourceManager.resourcesManualResetEvent;
-            Assert.True(loaded == null || loaded.WaitOne(Bound));
-            loaded = LoadResourceManager.currentMCGSPTManualResetEvent;
-            Assert.True(loaded == null || loaded.WaitOne(Bound));
-            Assert.True(WaitFor(() => LocalCache.DirectoryNameCache != null && LocalCache.TeacherDictionary.Count > 0));
+            ManagerTests.LoadData();
             // Other test classes load other models into the shared caches.
             LoadResourceManager.SelectModels(1);
             Directory.CreateDirectory(Path.GetDirectoryName(Records.Replace('\\', '/')));
@@ -144,20 +123,6 @@ namespace GARSAVO.LM.Tests
             return result;
         }
 
-        private static bool WaitFor(Func<bool> condition)
-        {
-            DateTime end = DateTime.Now + Bound;
-            while (!condition())
-            {
-                if (DateTime.Now > end)
-                {
-                    return false;
-                }
-                Thread.Sleep(100);
-            }
-            return true;
-        }
-
         private static IEnumerable<T> All<T>(Control root) where T : Control
         {
             foreach (Control child in root.Controls)
@@ -177,12 +142,6 @@ namespace GARSAVO.LM.Tests
         private static List<string> Banner()
         {
             return OnUi(() => All<BoutiqueFocusItem>(home).Select(i => i.Text + "=" + i.ModuleID).ToList());
-        }
-
-        private static uint StateOf(long id)
-        {
-            DataRow row = LocalCache.ResourceCache.Rows.Find(id);
-            return row["_State"] is DBNull ? 0u : Convert.ToUInt32(row["_State"]);
         }
 
         [Fact]

@@ -24,6 +24,7 @@ using GARSAVO.LM.LocalDataProviders.Caches;
 using GARSAVO.LM.ServiceAuxiliaryModules.SystemSetup;
 using GARSAVO.LM.SysEnvironments.LMSys;
 using Xunit;
+using static GARSAVO.LM.Tests.TestEnvironment;
 
 namespace GARSAVO.LM.Tests
 {
@@ -231,12 +232,6 @@ namespace GARSAVO.LM.Tests
                 .Select(r => Convert.ToInt64(r.Cells["clmID"].Value)).ToList();
         }
 
-        private static uint StateOf(long id)
-        {
-            DataRow row = LocalCache.ResourceCache.Rows.Find(id);
-            return row["_State"] is DBNull ? 0u : Convert.ToUInt32(row["_State"]);
-        }
-
         private static IEnumerable<T> Find<T>(Control root) where T : Control
         {
             foreach (Control child in root.Controls)
@@ -268,20 +263,6 @@ namespace GARSAVO.LM.Tests
             IAsyncResult result = form.BeginInvoke(function);
             Assert.True(result.AsyncWaitHandle.WaitOne(Bound), "UI thread");
             return (T)form.EndInvoke(result);
-        }
-
-        private static bool WaitFor(Func<bool> condition)
-        {
-            DateTime end = DateTime.Now + Bound;
-            while (!condition())
-            {
-                if (DateTime.Now > end)
-                {
-                    return false;
-                }
-                Thread.Sleep(100);
-            }
-            return true;
         }
     }
 }

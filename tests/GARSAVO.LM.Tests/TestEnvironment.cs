@@ -1,5 +1,8 @@
 using System;
+using System.Data;
 using System.IO;
+using System.Threading;
+using GARSAVO.LM.LocalDataProviders.Caches;
 using GARSAVO.LM.SysEnvironments.LMSys;
 using Xunit;
 
@@ -31,6 +34,28 @@ namespace GARSAVO.LM.Tests
             string dir = Path.Combine(LMSysEnvironment.LocalEnvironmentDirectory, Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             return Path.Combine(dir, name);
+        }
+
+        /// <summary>Waits until the condition holds, at most the given seconds.</summary>
+        public static bool WaitFor(Func<bool> condition, int seconds = 60)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                {
+                    return false;
+                }
+                Thread.Sleep(100);
+            }
+            return true;
+        }
+
+        /// <summary>The state of a resource in the resource cache (0 while it has none).</summary>
+        public static uint StateOf(long id)
+        {
+            DataRow row = LocalCache.ResourceCache.Rows.Find(id);
+            return row["_State"] is DBNull ? 0u : Convert.ToUInt32(row["_State"]);
         }
     }
 }
