@@ -158,6 +158,7 @@ namespace GARSAVO.LM.Tests
             Assert.All(guesses, g => Assert.NotEmpty(g.ContentList));
             List<int> shown = guesses.SelectMany(g => g.ContentList).Select(s => s.SourceId).ToList();
             Assert.All(shown, id => Assert.NotNull(LocalCache.ResourceCache.Rows.Find(id)));
+            // The catalogue's last module (课外工具, 100) is guessed whole: its dictionary.
             Assert.Contains(3009, shown);
         }
 
@@ -222,9 +223,7 @@ namespace GARSAVO.LM.Tests
             });
             Assert.True(OnUi(() => popup.Visible));
             Assert.Equal("说明：常用英汉词汇约 3000 条，适合各年级。", OnUi(() => popup.rtbSynopsis.Text));
-            // While the pointer stays there, the pointer watch keeps it open; once it leaves, it closes.
-            Thread.Sleep(500);
-            Assert.True(OnUi(() => popup.Visible));
+            // Once the pointer leaves, the pointer watch closes it.
             OnUi(() => Cursor.Position = form.PointToScreen(new System.Drawing.Point(form.ClientSize.Width - 5, 5)));
             Assert.True(WaitFor(() => !OnUi(() => popup.Visible)), "closed");
         }

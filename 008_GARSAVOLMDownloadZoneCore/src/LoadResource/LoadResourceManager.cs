@@ -26,6 +26,9 @@ namespace GARSAVO.LM.DownloadZone.Core.LoadResource
 		}
 		#endregion
 
+		/// <summary>The catalogue's own order (AccessDataProvider.LoadCatalog's ORDER BY), for the lists that keep the first row of each.</summary>
+		private const string CatalogOrder = "_MODULESN, _SORTEDNUM, _RESOURCESN";
+
 		#region 资源标签
 
 		#region 选择模块划分/年级段
@@ -340,7 +343,7 @@ namespace GARSAVO.LM.DownloadZone.Core.LoadResource
 			try
 			{
 				LocalCache.ModuleDictionary.Clear();
-				DataRow[] rows = LocalCache.CatalogCache.Select(CreateFilterExpression());
+				DataRow[] rows = LocalCache.CatalogCache.Select(CreateFilterExpression(), CatalogOrder);
 				if (rows == null || rows.Length == 0)
 					return;
 				Module module;
@@ -381,7 +384,7 @@ namespace GARSAVO.LM.DownloadZone.Core.LoadResource
         private static void AddCatalogs()
         {
             LocalCache.CatalogDictionary.Clear();
-            DataRow[] rows = LocalCache.CatalogCache.Select(CreateFilterExpression());
+            DataRow[] rows = LocalCache.CatalogCache.Select(CreateFilterExpression(), CatalogOrder);
             if (rows == null || rows.Length == 0)
                 return;
             // A pending automatic jump overrides the catalog selection once and is then cleared.
@@ -414,7 +417,7 @@ namespace GARSAVO.LM.DownloadZone.Core.LoadResource
         private static void AddDirectory2s()
         {
             LocalCache.Directory2Dictionary.Clear();
-            DataRow[] rows = LocalCache.CatalogCache.Select(CreateFilterExpression());
+            DataRow[] rows = LocalCache.CatalogCache.Select(CreateFilterExpression(), CatalogOrder);
             if (rows == null || rows.Length == 0)
                 return;
             Directory2 directory2;
@@ -440,7 +443,7 @@ namespace GARSAVO.LM.DownloadZone.Core.LoadResource
         private static void AddDirectory3s()
         {
             LocalCache.Directory3Dictionary.Clear();
-            DataRow[] rows = LocalCache.CatalogCache.Select(CreateFilterExpression());
+            DataRow[] rows = LocalCache.CatalogCache.Select(CreateFilterExpression(), CatalogOrder);
             if (rows == null || rows.Length == 0)
                 return;
             Directory3 directory3;
@@ -511,7 +514,7 @@ namespace GARSAVO.LM.DownloadZone.Core.LoadResource
 		private static void AddOtherCatalgs()
         {
             LocalCache.OtherCatalogDictionary.Clear();
-            DataRow[] rows = LocalCache.CatalogCache.Select(CreateFilterExpression());
+            DataRow[] rows = LocalCache.CatalogCache.Select(CreateFilterExpression(), CatalogOrder);
             if (rows == null || rows.Length == 0)
                 return;
             OtherCatalog otherCatalog;
@@ -541,7 +544,7 @@ namespace GARSAVO.LM.DownloadZone.Core.LoadResource
 		private static void AddPublishers()
 		{
 			LocalCache.PublisherDictionary.Clear();
-			DataRow[] rows = LocalCache.CatalogCache.Select(CreateFilterExpression());
+			DataRow[] rows = LocalCache.CatalogCache.Select(CreateFilterExpression(), CatalogOrder);
 			if (rows == null || rows.Length == 0)
 				return;
 			Publisher publisher;
