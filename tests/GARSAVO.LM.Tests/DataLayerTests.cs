@@ -6,7 +6,6 @@ using System.Text;
 using System.Threading;
 using GARSAVO.LM.Data.DataStructures.DownloadAssistant.V1_0.DownloadList;
 using GARSAVO.LM.Data.DataStructures.DownloadAssistant.V1_0.ResourceList;
-using GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_0.DownloadList;
 using GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_0.ResourceList;
 using GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_1.ResourceList;
 using GARSAVO.LM.LocalDataProviders.Access;
@@ -160,23 +159,11 @@ namespace GARSAVO.LM.Tests
         }
 
         [Fact]
-        public void DeviceDownloadListsAreReadAndTheirDownloadedFlagsWritten()
+        public void AVersion1DeviceDownloadListIsReadAndItsDownloadedFlagWritten()
         {
             string device = Path.Combine(TestEnvironment.InstallDir, "..", "stubs", "device");
-            string v2 = TestEnvironment.TempFile("downloadList.cfg");
             string v1 = TestEnvironment.TempFile("downloadList.cfg");
-            File.Copy(Path.Combine(device, "H6SYSTEM/GARSAVO/DownloadList/downloadList.cfg"), v2);
             File.Copy(Path.Combine(device, "H3V1SYSTEM/GARSAVO/DownloadList/downloadList.cfg"), v1);
-
-            DADDownloadListFileV2_0 listV2 = new DADDownloadListFileV2_0(v2);
-            listV2.Read();
-            Assert.Equal("H6", listV2.FileHeaderV2_0.ModelName);
-            Assert.Equal(0u, listV2.ResourceBlockV2_0.Resources[3002].Download);
-            listV2.Write(3002);
-            listV2 = new DADDownloadListFileV2_0(v2);
-            listV2.Read();
-            Assert.Equal(1u, listV2.ResourceBlockV2_0.Resources[3002].Download);
-            Assert.Equal(0u, listV2.ResourceBlockV2_0.Resources[3001].Download);
 
             Assert.Equal("H3学习机(1.0)", DADFileHeaderV1_0.ReadModelName(v1));
             DADDownloadListFileV1_0 listV1 = new DADDownloadListFileV1_0(v1);

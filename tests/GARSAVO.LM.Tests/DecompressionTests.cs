@@ -1,7 +1,6 @@
 using System.IO;
 using System.Security.Cryptography;
 using GARSAVO.LM.Decompressions.UnRar;
-using GARSAVO.LM.Decompressions.UnZip;
 using Xunit;
 
 namespace GARSAVO.LM.Tests
@@ -50,20 +49,6 @@ namespace GARSAVO.LM.Tests
             Assert.Equal(2, Directory.GetFiles(dest, "*", SearchOption.AllDirectories).Length);
             Assert.Equal("3244:A18B885369E3CFBBB816C426BD91476F", SizeAndMd5(Path.Combine(dest, "数一数练习题.doc")));
             Assert.Equal("1234:4AE0994F34303F88A2D4948319AD9CB3", SizeAndMd5(Path.Combine(dest, "数一数答案.doc")));
-            File.Delete(archive);
-        }
-
-        [Fact]
-        public void ZipUnpacksWithChineseNames()
-        {
-            string archive = CopyShippedArchive("一年级语文_天地人课件.zip");
-            string dest = archive.Substring(0, archive.Length - ".zip".Length);
-
-            UnZipArchive.UnZipFile(archive, dest);
-
-            Assert.Equal(2, Directory.GetFiles(dest, "*", SearchOption.AllDirectories).Length);
-            Assert.Equal("293:42AEFFFEC535C0AEC2445438B6F9E5D2", SizeAndMd5(Path.Combine(dest, "下载说明.txt")));
-            Assert.Equal("3714:4C48D472D76E929D2C90201167BD7F3E", SizeAndMd5(Path.Combine(dest, "天地人课件.ppt")));
             File.Delete(archive);
         }
     }

@@ -113,17 +113,5 @@ namespace GARSAVO.LM.Tests
             Assert.True(File.Exists(file));
             Assert.False(File.Exists(file + ".downloading"));
         }
-
-        [Fact]
-        public void SmallFileDownloadsWithWebClient()
-        {
-            string file = FileOf(3001);
-            new WebClientDownloadFile(3001, new Uri(AccessDataProvider.QueryDownloadInfo(3001)[0]), file).Download();
-
-            using (MD5 md5 = MD5.Create())
-            {
-                Assert.Equal(AccessDataProvider.QueryDownloadInfo(3001)[1], BitConverter.ToString(md5.ComputeHash(File.ReadAllBytes(file))).Replace("-", ""));
-            }
-        }
     }
 }

@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using Xunit;
 
 namespace GARSAVO.LM.Tests
@@ -49,10 +48,7 @@ namespace GARSAVO.LM.Tests
         {
             string dir = Run(Url("LMSetup.exe") + " 新版本说明");
             string log = Path.Combine(dir, "hostprograms.log");
-            for (int i = 0; i < 50 && !File.Exists(log); i++)
-            {
-                Thread.Sleep(100);
-            }
+            Assert.True(TestEnvironment.WaitFor(() => File.Exists(log)), "installer started");
 
             Assert.Equal(new FileInfo(Path.Combine(ServerStandIn.Directory, "files", "installer", "LMSetup.exe")).Length, new FileInfo(Path.Combine(dir, "LMTmp.exe")).Length);
             Assert.StartsWith("LMSetup " + dir, File.ReadAllText(log));
@@ -62,8 +58,10 @@ namespace GARSAVO.LM.Tests
         public void AnAddressTheServerLacksStartsNothingAndEnds()
         {
             string dir = Run(Url("missing.exe"));
-            Thread.Sleep(1000);
 
+            // The download is started only when it is longer than nothing.
+            string installer = Path.Combine(dir, "LMTmp.exe");
+            Assert.False(File.Exists(installer) && new FileInfo(installer).Length > 0);
             Assert.False(File.Exists(Path.Combine(dir, "hostprograms.log")));
         }
     }

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Drawing;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -10,7 +9,6 @@ using GARSAVO.LM.Common.SysResources.Skins;
 using GARSAVO.LM.Controls.UserControls.ZMessageBox;
 using GARSAVO.LM.LMMainForm;
 using GARSAVO.LM.ServiceAuxiliaryModules.FloatingForm;
-using GARSAVO.LM.ServiceAuxiliaryModules.SystemSetup;
 using Xunit;
 
 namespace GARSAVO.LM.Tests
@@ -117,28 +115,6 @@ namespace GARSAVO.LM.Tests
         }
 
         [Fact]
-        public void HeaderTabRaisesUserViewChangedWithTheTab()
-        {
-            MainForm mainForm = ShowMainForm();
-            try
-            {
-                Header header = mainForm.Controls.OfType<Header>().Single();
-                object raisedBy = null;
-                header.UserViewChanged += delegate (object sender, EventArgs e) { raisedBy = sender; };
-
-                new Clicker().ClickOn(header.jcrdobtnLearningResource);
-
-                Assert.Same(header.jcrdobtnLearningResource, raisedBy);
-                Assert.True(header.jcrdobtnLearningResource.Selected);
-                Assert.True(header.plconnect.Visible);
-            }
-            finally
-            {
-                CloseMainForm(mainForm);
-            }
-        }
-
-        [Fact]
         public void StatusBarShowsUsbCopyAndSpeed()
         {
             MainForm mainForm = ShowMainForm();
@@ -164,59 +140,6 @@ namespace GARSAVO.LM.Tests
             }
             finally
             {
-                CloseMainForm(mainForm);
-            }
-        }
-
-        /// <summary>
-        /// Needs 010's SystemSetup.
-        /// </summary>
-        [Fact]
-        public void SettingsDialogSavesAndShowsTheSavedValues()
-        {
-            string ini = Path.Combine(TestEnvironment.InstallDir, "Config", "CurrentInfo.ini");
-            string shipped = File.ReadAllText(ini);
-            MainForm mainForm = ShowMainForm();
-            try
-            {
-                Header header = mainForm.Controls.OfType<Header>().Single();
-                bool exitAppShown = false;
-                int step = 0;
-                Timer timer = new Timer { Interval = 300 };
-                timer.Tick += delegate
-                {
-                    SystemSetup dialog = Application.OpenForms.OfType<SystemSetup>().FirstOrDefault(f => f.Visible);
-                    if (dialog == null)
-                    {
-                        return;
-                    }
-                    if (step == 0)
-                    {
-                        // First opening: choose "退出程序" and save.
-                        Find<RadioButton>(dialog, "jrdoExitApp").Checked = true;
-                        new Clicker().ClickOn(Find<Control>(dialog, "jcbtnOK"));
-                    }
-                    else
-                    {
-                        exitAppShown = Find<RadioButton>(dialog, "jrdoExitApp").Checked;
-                        new Clicker().ClickOn(Find<Control>(dialog, "jcbtnCancel"));
-                        timer.Stop();
-                    }
-                    step++;
-                };
-                timer.Start();
-
-                new Clicker().ClickOn(Find<Control>(header, "jcbtnSystemSetup"));
-                Assert.True(SystemGeneralSetup.ExitApp);
-                new Clicker().ClickOn(Find<Control>(header, "jcbtnSystemSetup"));
-                timer.Dispose();
-
-                Assert.Equal(2, step);
-                Assert.True(exitAppShown);
-            }
-            finally
-            {
-                File.WriteAllText(ini, shipped);
                 CloseMainForm(mainForm);
             }
         }

@@ -276,16 +276,13 @@ namespace GARSAVO.LM.Tests
                 }
                 Assert.NotNull(device);
 
+                // The log holds the uploads of earlier runs too: only what this one adds counts.
+                int before = File.Exists(log) ? File.ReadAllText(log).Length : 0;
                 GARSAVOUpLoadConsumer.UpLoadMachineInfo(device);
 
                 // {model alias, serial number, subject:sessions:minutes;...} from the device's files.
                 string expected = "\tUploadMachineInfo\tH6\t61003187\t语文:2:60;数学:1:30";
-                watch.Restart();
-                while (!(File.Exists(log) && File.ReadAllText(log).Contains(expected)) && watch.Elapsed < TimeSpan.FromSeconds(15))
-                {
-                    Thread.Sleep(100);
-                }
-                Assert.Contains(expected, File.ReadAllText(log));
+                Assert.True(TestEnvironment.WaitFor(() => File.Exists(log) && File.ReadAllText(log).Substring(before).Contains(expected), 15), "uploaded");
             }
             finally
             {

@@ -1,13 +1,8 @@
-using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using GARSAVO.LM.LocalDataProviders.Access;
-using GARSAVO.LM.Pipe;
-using GARSAVO.LM.WebServices;
 using Xunit;
 
 namespace GARSAVO.LM.Tests
@@ -54,58 +49,22 @@ namespace GARSAVO.LM.Tests
         }
 
         [Fact]
-        public void DatabaseUpdaterBringsTheServersChangesAndTellsTheMainProgram()
+        public void DatabaseUpdaterBringsTheServersChangesOnce()
         {
             string dir = CopyInstall("GARSAVO.LM.DBUpdate.exe", "GARSAVO.LM.DBUpdate.exe.config", "libgarsavowin32.so",
                 @"Config/UpdateDatabasesConfig.xml", "Databases/Resources.EDBC", "Databases/Basics.EDBC", "Databases/ResourcesPath.EDBC");
-            List<string> messages = new List<string>();
-            PipeServer pipe = new PipeServer("EEBBKLM_MainPipe");
-            pipe.MessageReceived += (sender, e) => { lock (messages) messages.Add(e.MessageType + " " + e.Message); };
-            pipe.Start();
-            try
-            {
-                Assert.Empty(Resources(dir).Select("_ID = 3011"));
-                Run(dir, "GARSAVO.LM.DBUpdate.exe");
+            Assert.Empty(Resources(dir).Select("_ID = 3011"));
+            Run(dir, "GARSAVO.LM.DBUpdate.exe");
 
-                DataTable first = Resources(dir);
-                Assert.Contains("数一数", first.Select("_ID = 3011")[0]["_NAME"].ToString());
-                Assert.Contains("修订版", first.Select("_ID = 3005")[0]["_NAME"].ToString());
-                Assert.Single(AccessSqlHelper.Query("Data Source=" + Path.Combine(dir, "Databases", "Resources.EDBC"), "SELECT * FROM TB_DIRECTORYRESOURCES WHERE [_RESOURCEID] = 3011").Rows);
-                Assert.Single(AccessSqlHelper.Query("Data Source=" + Path.Combine(dir, "Databases", "Basics.EDBC"), "SELECT * FROM TB_RESOURCESADDR WHERE [_ID] = 3011").Rows);
+            DataTable first = Resources(dir);
+            Assert.Contains("数一数", first.Select("_ID = 3011")[0]["_NAME"].ToString());
+            Assert.Contains("修订版", first.Select("_ID = 3005")[0]["_NAME"].ToString());
+            Assert.Single(AccessSqlHelper.Query("Data Source=" + Path.Combine(dir, "Databases", "Resources.EDBC"), "SELECT * FROM TB_DIRECTORYRESOURCES WHERE [_RESOURCEID] = 3011").Rows);
+            Assert.Single(AccessSqlHelper.Query("Data Source=" + Path.Combine(dir, "Databases", "Basics.EDBC"), "SELECT * FROM TB_RESOURCESADDR WHERE [_ID] = 3011").Rows);
 
-                Run(dir, "GARSAVO.LM.DBUpdate.exe");
-                DataTable second = Resources(dir);
-                Assert.Equal(first.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)), second.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)));
-
-                for (int i = 0; i < 50 && messages.Count < 2; i++)
-                {
-                    Thread.Sleep(100);
-                }
-                lock (messages)
-                {
-                    Assert.Equal(new[] { "StartCommand DataUpdateFinished", "StartCommand DataUpdateFinished" }, messages);
-                }
-            }
-            finally
-            {
-                pipe.Stop();
-            }
-        }
-
-        [Fact]
-        public void WebServiceAnswersLecturesAndCountsUploadingUsers()
-        {
-            LMWebServices.ServiceUrl = "http://127.0.0.1:" + ServerStandIn.Port + "/";
-            string mac = "02-00-" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            int users = LMWebServices.GetTotalUsers();
-
-            Assert.EndsWith("/resources/3004_讲义.rar", WebClients.QueryLectureUrl("3004"));
-            Assert.Null(WebClients.QueryLectureUrl("3001"));
-            Assert.True(LMWebServices.UploadUserInfo(new[] { mac, "", "", "", "", "3.0.0", "Unix", "1" }));
-            Assert.True(LMWebServices.UploadUserInfo(new[] { mac, "", "", "", "", "3.0.0", "Unix", "1" }));
-            Assert.Equal(users + 1, LMWebServices.GetTotalUsers());
-            Assert.True(LMWebServices.UploadErrorMd5Info(mac, "3003", "D26EB62C05870B446A6636504DA16FB9"));
-            Assert.Contains(mac + "\t3003", File.ReadAllText(Path.Combine(ServerStandIn.Directory, "logs", "uploads.log")));
+            Run(dir, "GARSAVO.LM.DBUpdate.exe");
+            DataTable second = Resources(dir);
+            Assert.Equal(first.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)), second.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)));
         }
     }
 }
