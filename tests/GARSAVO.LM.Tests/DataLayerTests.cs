@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Text;
-using System.Threading;
 using GARSAVO.LM.Data.DataStructures.DownloadAssistant.V1_0.DownloadList;
 using GARSAVO.LM.Data.DataStructures.DownloadAssistant.V1_0.ResourceList;
 using GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_0.ResourceList;
@@ -76,11 +75,9 @@ namespace GARSAVO.LM.Tests
                 queue.Rows.Add(running, priority + 2, 0)
             };
 
+            // The rows are there when the insert returns: the download threads update them at once.
             AccessDataProvider.DownloadResource_Insert(rows);
-            for (int i = 0; i < 100 && AccessDataProvider.GetMaxDownloadPriority() != priority + 2; i++)
-            {
-                Thread.Sleep(50);
-            }
+            Assert.Equal(priority + 2, AccessDataProvider.GetMaxDownloadPriority());
             AccessDataProvider.DownloadResource_Update(2, new Dictionary<long, object> { { finished, 4 }, { running, 3 } });
             AccessDataProvider.DownloadResource_Update(4, new Dictionary<long, object> { { finished, 1 }, { running, 0.5 } });
             AccessDataProvider.DownloadResource_Update(1, new Dictionary<long, object> { { finished, @"D:\GARRANIXDownLoad\课件.zip" } });

@@ -37,6 +37,14 @@ namespace GARSAVO.LM.Tests
             return install;
         }
 
+        private static void UpdateDatabases(string install)
+        {
+            using (Process update = Process.Start(new ProcessStartInfo("mono", "GARSAVO.LM.DBUpdate.exe") { WorkingDirectory = install, UseShellExecute = false }))
+            {
+                Assert.True(update.WaitForExit(60000));
+            }
+        }
+
         [Fact]
         public void AtItsStartTheProgramFetchesTheUpdaterAndStartsIt()
         {
@@ -78,12 +86,15 @@ namespace GARSAVO.LM.Tests
             main.Start();
 
             Assert.True(WaitFor(() => LoadResourceManager.resourcesManualResetEvent == null && Application.OpenForms.OfType<MainForm>().Any()), "started");
+            // A run while the server is away brings nothing; the next one brings the server's new
+            // resource, without a restart.
+            string config = Path.Combine(install, "GARSAVO.LM.DBUpdate.exe.config");
+            string online = File.ReadAllText(config);
+            File.WriteAllText(config, online.Replace(":" + ServerStandIn.Port + "/", ":1/"));
+            UpdateDatabases(install);
             Assert.Null(LocalCache.ResourceCache.Rows.Find(3011L));
-            using (Process update = Process.Start(new ProcessStartInfo("mono", "GARSAVO.LM.DBUpdate.exe") { WorkingDirectory = install, UseShellExecute = false }))
-            {
-                Assert.True(update.WaitForExit(60000));
-            }
-            // The server's new resource, without a restart.
+            File.WriteAllText(config, online);
+            UpdateDatabases(install);
             Assert.True(WaitFor(() => LocalCache.ResourceCache.Rows.Find(3011L) != null), "reloaded");
         }
     }

@@ -336,9 +336,8 @@ namespace GARSAVO.LM.LocalDataProviders.Access
         /// <param name="dataRows">资源对象</param>
         public static void DownloadResource_Insert(List<DataRow> dataRows)
         {
-            // The insert runs on a background thread, so the method returns before any row is
-            // written. The caller gets no result or exception from it. dataRows is read later on
-            // that thread, so the list and rows should not change after the call.
+            // The insert runs on a thread of its own and the caller waits for it, so the rows are
+            // written when the method returns. The caller gets no result or exception from it.
             Thread thread = new Thread(() =>
             {
                 var lstSQLStrings = new List<string>();
@@ -360,10 +359,9 @@ namespace GARSAVO.LM.LocalDataProviders.Access
                 AccessSqlHelper.ExecuteNonQuery(GetAccessDatabaseConnectionString("DownloadedResources"), lstSQLStrings);
             });
 
-            // As a background thread it does not keep the process alive, so an insert still
-            // pending at exit can be lost.
             thread.IsBackground = true;
             thread.Start();
+            thread.Join();
         }
 
         /// <summary>

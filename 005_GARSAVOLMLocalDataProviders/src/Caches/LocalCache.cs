@@ -792,58 +792,58 @@ namespace GARSAVO.LM.LocalDataProviders.Caches
                 && UpdateLoadModuleName("Resources")  //Web更新本地模块名
                 && UpdateLoadGSPST("Basics"))  //Web更新基础资料
                 {
+                    // Each update table is cleared whether or not it brought rows, so that the next
+                    // call queries again.
                     //Web更新本地资源
                     if (resourceCache != null && updateResourceCache != null && updateResourceCache.Rows.Count > 0)
                     {
-                        // The update table is only cleared after a merge; an empty result stays
-                        // cached, so later calls never fetch again.
                         resourceCache.Merge(updateResourceCache);
-                        updateResourceCache = null;
                     }
+                    updateResourceCache = null;
                     //Web更新本地目录
                     if (catalogCache != null && updateCatalogCache != null && updateCatalogCache.Rows.Count > 0)
                     {
                         catalogCache.Merge(updateCatalogCache);
-                        updateCatalogCache = null;
                     }
+                    updateCatalogCache = null;
                     //Web更新本地目录名
                     if (directoryNameCache != null && updateDirectoryNameCache != null && updateDirectoryNameCache.Rows.Count > 0)
                     {
                         directoryNameCache.Merge(updateDirectoryNameCache);
-                        updateDirectoryNameCache = null;
                     }
+                    updateDirectoryNameCache = null;
                     //Web更新本地模块名
                     if (moduleNameCache != null && updateModuleNameCache != null && updateModuleNameCache.Rows.Count > 0)
                     {
                         moduleNameCache.Merge(updateModuleNameCache);
-                        updateModuleNameCache = null;
                     }
+                    updateModuleNameCache = null;
 
                     if (gradeCache != null && updateGradeCache != null && updateGradeCache.Rows.Count > 0)
                     {
                         gradeCache.Merge(updateGradeCache);
-                        updateGradeCache = null;
                     }
+                    updateGradeCache = null;
                     if (subjectCache != null && updateSubjectCache != null && updateSubjectCache.Rows.Count > 0)
                     {
                         subjectCache.Merge(updateSubjectCache);
-                        updateSubjectCache = null;
                     }
+                    updateSubjectCache = null;
                     if (publisherCache != null && updatePublisherCache != null && updatePublisherCache.Rows.Count > 0)
                     {
                         publisherCache.Merge(updatePublisherCache);
-                        updatePublisherCache = null;
                     }
+                    updatePublisherCache = null;
                     if (schoolCache != null && updateSchoolCache != null && updateSchoolCache.Rows.Count > 0)
                     {
                         schoolCache.Merge(updateSchoolCache);
-                        updateSchoolCache = null;
                     }
+                    updateSchoolCache = null;
                     if (teacherCache != null && updateTeacherCache != null && updateTeacherCache.Rows.Count > 0)
                     {
                         teacherCache.Merge(updateTeacherCache);
-                        updateTeacherCache = null;
                     }
+                    updateTeacherCache = null;
                 }
                 return true;
             }

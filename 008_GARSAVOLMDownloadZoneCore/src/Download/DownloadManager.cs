@@ -236,11 +236,10 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 						resourceRow["_DownloadPriority"] = ++DownloadManager.downloadPriorities[0];
 						resourceRow["_DataSource"] = (int)DataSource.Downloading;
 						SetResourceDownloadState(resourceID, ResourceState.DownloadWaiting);
-						// Download runs before the insert. Download scans the cache, not the
-						// database, and the row has already been changed in the cache.
-						Download();
+						// The row is inserted before Download starts the transfer, which updates it.
 						attributeValueRows.Add(resourceRow);
 						AccessDataProvider.DownloadResource_Insert(attributeValueRows);
+						Download();
 						break;
 					case ResourceState.DownloadPause:
 					case ResourceState.Error:
@@ -320,8 +319,8 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 						break;
 				}
 			}
-			Download();
 			AccessDataProvider.DownloadResource_Insert(attributeValueRows);
+			Download();
 			Thread saveRecordThread = new Thread(RecommandModular.SaveDownloadRecord);
 			saveRecordThread.Start(readyRecommendResources);
 		}
@@ -396,8 +395,8 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 						break;
 				}
 			}
-			Download();
 			AccessDataProvider.DownloadResource_Insert(attributeValueRows);
+			Download();
 			Thread saveRecordThread = new Thread(RecommandModular.SaveDownloadRecord);
 			saveRecordThread.Start(readyRecommendResources);
 		}
