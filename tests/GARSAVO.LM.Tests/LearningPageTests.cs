@@ -115,6 +115,8 @@ namespace GARSAVO.LM.Tests
 
                 // 3003 is the large video: the second click comes while it is still on its way.
                 JTable table = OnUi(() => Find<ResourceClassificationListItem>(view).Select(Table).Single(t => Resources(t).Contains(3003)));
+                // As a list bound anew leaves it: the row holds the current cell, and no row is selected.
+                OnUi(() => { table.CurrentCell = Row(table, 3003).Cells["clmOperation"]; table.ClearSelection(); });
                 ClickCell(table, "clmOperation", 3003);
                 uint queued = StateOf(3003);
                 Assert.Contains(queued, new[] { (uint)ResourceState.DownloadWaiting, (uint)ResourceState.DownloadReadiness, (uint)ResourceState.Downloading });

@@ -42,5 +42,19 @@ namespace GARSAVO.LM.Controls.CustomControls.ZTable
                 }
             }
         }
+
+        /// <summary>
+        /// 按下的行先被选定：Mono 在按下时先引发 CellClick，当前单元格所在的行那时还未选定，
+        /// 而操作列的处理程序取的是选定的行（.NET 在 CellClick 之前已选定）
+        /// </summary>
+        protected override void OnCellMouseDown(DataGridViewCellMouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left && ModifierKeys == Keys.None && e.RowIndex >= 0 && !Rows[e.RowIndex].Selected)
+            {
+                ClearSelection();
+                Rows[e.RowIndex].Selected = true;
+            }
+            base.OnCellMouseDown(e);
+        }
     }
 }
