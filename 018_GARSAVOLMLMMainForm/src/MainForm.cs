@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using GARSAVO.LM.AppAuxiliaryModules.MainFormAuxiliaryModules;
 using GARSAVO.LM.Controls.UserControls.ZMessageBox;
-using System.Threading;
 using GARSAVO.LM.DownloadZone.App.Layout;
 using GARSAVO.LM.DownloadZone.App.View.HomePage.BoutiqueFocus;
 using GARSAVO.LM.DownloadZone.App.View.HomePage.GuessResource.EventArguments;
@@ -45,8 +44,8 @@ namespace GARSAVO.LM.LMMainForm
             downloadZoneLayout.learningResourceView.ResourceBack += delegate { header.Showplconnect(); };
             downloadZoneLayout.homePageView.BoutiqueFocusSelected += delegate(object sender, BoutiqueFocusEventArgs e) { JumpToLearningResource(Convert.ToInt32(e.ModuleId), -1); };
             downloadZoneLayout.homePageView.GuessResourceSelected += delegate(object sender, GuessResourceItemClickEventArgs e) { JumpToLearningResource(e.ModuleId, e.CatalogId); };
-            //悬浮窗菜单：全部开始（等待资源缓存载入，放在后台线程）、全部暂停
-            floatingForm.mnuitemStartupAllDownload.Click += delegate { new Thread(DownloadManager.DownloadAllPauseResource) { IsBackground = true }.Start(); };
+            //悬浮窗菜单：全部开始、全部暂停，与表格同在界面线程（Mono 的表格只服务于创建它的线程）
+            floatingForm.mnuitemStartupAllDownload.Click += delegate { DownloadManager.DownloadAllPauseResource(); };
             floatingForm.mnuitemPauseAllDownload.Click += delegate { DownloadManager.PauseAll(); };
 
             CustomStatusBar.StatusBar = customStatusBar;

@@ -173,6 +173,9 @@ namespace GARSAVO.LM.Tests
 
                 WaitingHelper.Start("正在删除", owner);
                 Assert.True(PumpUntil(() => (OpenWaiting()?.lbWaiting.Text ?? "").StartsWith("正在删除")));
+                // It belongs to its owner's thread: under Mono a window of a second thread races the
+                // first thread's message loop.
+                Assert.False(OpenWaiting().InvokeRequired);
 
                 WaitingHelper.End();
                 Assert.True(PumpUntil(() => OpenWaiting() == null));

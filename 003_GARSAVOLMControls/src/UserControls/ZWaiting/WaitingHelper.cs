@@ -182,28 +182,31 @@ namespace GARSAVO.LM.Controls.UserControls.ZWaiting
                     {
                         try
                         {
-                            Waiting waiting = new Waiting();
-                            waiting.TopMost = true;
-                            waiting.Show();
-                            // The location is set after Show, so the window can appear briefly at
-                            // its default place first.
-                            waiting.Location = location;
+                            // The window belongs to the owner form's thread and this thread only
+                            // drives it (Mono's Windows Forms serves the windows of one thread only).
+                            Waiting waiting = null;
+                            ownerform.Invoke(new CustomAction(delegate
+                            {
+                                waiting = new Waiting();
+                                waiting.TopMost = true;
+                                waiting.Show();
+                                // The location is set after Show, so the window can appear briefly at
+                                // its default place first.
+                                waiting.Location = location;
+                            }));
                             while (waitingShow)
                             {
                                 Thread.Sleep(100);
-                                waiting.lbWaiting.Text = waitingText;
-
-                                Application.DoEvents();
+                                waiting.Invoke(new CustomAction(delegate { waiting.lbWaiting.Text = waitingText; }));
                                 for (int i = 0; i < 3; i++)
                                 {
                                     Thread.Sleep(100);
-                                    waiting.lbWaiting.Text += ".";
-                                    Application.DoEvents();
+                                    waiting.Invoke(new CustomAction(delegate { waiting.lbWaiting.Text += "."; }));
                                 }
                             }
                             // Waits the delay given to End before closing.
                             Thread.Sleep(sleepTime);
-                            waiting.Close();
+                            waiting.Invoke(new CustomAction(waiting.Close));
                         }
                         catch
                         {
