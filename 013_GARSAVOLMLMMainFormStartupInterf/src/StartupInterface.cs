@@ -87,7 +87,6 @@ namespace GARSAVO.LM.LMMainForm.StartupInterface {
         private System.Windows.Forms.Label lblVersion;
         
         private static StartupInterface startupInterface = null;
-        private static bool isCloseFace = false;
         public StartupInterface() {
             InitializeComponent();
             LoadSkins();
@@ -114,10 +113,11 @@ namespace GARSAVO.LM.LMMainForm.StartupInterface {
                     startupInterface.lblVersion.Visible = false;
                     startupInterface.Show();
                     startupInterface.TopMost = true;
-                    // The controls are shown and refreshed after Show, so they paint before the
-                    // first DoEvents.
+                    // The controls are shown after Show, and the form and they are painted at once:
+                    // no messages are pumped until the main form runs.
                     startupInterface.pictureBoxLoading.Visible = true;
                     startupInterface.lblVersion.Visible = true;
+                    startupInterface.Refresh();
                     startupInterface.pictureBoxLoading.Refresh();
                     startupInterface.lblVersion.Refresh();
                 }
@@ -153,8 +153,7 @@ namespace GARSAVO.LM.LMMainForm.StartupInterface {
 
         public static void CloseStartupInterface() {
             if (LMSysEnvironment.StartingMethod != AppStartingMethod.COMMAND) {
-                // Command-line starts never create the splash, so the flag is left alone.
-                isCloseFace = true;
+                // Command-line starts never create the splash.
                 startupInterface.Close();
             }
             

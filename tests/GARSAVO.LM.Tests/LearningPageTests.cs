@@ -150,6 +150,31 @@ namespace GARSAVO.LM.Tests
             Assert.Equal(OnUi(() => table.RectangleToScreen(table.GetCellDisplayRectangle(table.Columns["clmContentSummary"].Index, Row(table, 3002).Index, false))), raised.RRectangle);
         }
 
+        /// <summary>Search results as SearchManager leaves them: a set of resource rows.</summary>
+        private static DataSet Results(params long[] ids)
+        {
+            DataTable table = LocalCache.ResourceCache.Clone();
+            foreach (long id in ids)
+            {
+                table.ImportRow(LocalCache.ResourceCache.Rows.Find(id));
+            }
+            DataSet results = new DataSet();
+            results.Tables.Add(table);
+            return results;
+        }
+
+        [Fact]
+        public void ASearchAfterARowOfALongerResultWasChosenShowsItsOwnResults()
+        {
+            OnUi(() => { LocalCache.CurrentDataSet = Results(3001, 3002, 3003, 3005, 3010); view.SearchResource("1"); });
+            JTable table = OnUi(() => Find<JTable>(view).Single(t => t.Name == "jtblResourceTable"));
+            ClickCell(table, "clmName", 3010);
+
+            OnUi(() => { LocalCache.CurrentDataSet = Results(3001, 3003); view.SearchResource("978-7-107312-34-5"); });
+            Assert.EndsWith("找到相关资料2条", OnUi(() => Find<Label>(view).Single(l => l.Name == "lblSearchResult").Text));
+            Assert.Equal(new long[] { 3001, 3003 }, OnUi(() => Resources(table)));
+        }
+
         /// <summary>The grade menu's choice, as it reaches the page.</summary>
         private void ChooseGrade(int gradeId)
         {

@@ -126,6 +126,61 @@ namespace GARSAVO.LM.Tests
             }
         }
 
+        /// <summary>The dark pixels that a cell's painting leaves in its middle 13 x 13 (the check box).</summary>
+        private static int DarkPixels(Bitmap bitmap, Rectangle cell)
+        {
+            int dark = 0;
+            for (int x = cell.X + (cell.Width - 13) / 2 + 2; x < cell.X + (cell.Width + 13) / 2 - 2; x++)
+            {
+                for (int y = cell.Y + (cell.Height - 13) / 2 + 2; y < cell.Y + (cell.Height + 13) / 2 - 2; y++)
+                {
+                    dark += bitmap.GetPixel(x, y).GetBrightness() < 0.4 ? 1 : 0;
+                }
+            }
+            return dark;
+        }
+
+        /// <summary>
+        /// The check column of the resource grids, bound to "_Check" ("1"/"0"), and a right click on a row.
+        /// </summary>
+        [Fact]
+        public void ChecksAreTickedAndARightClickAsksForTheRowsMenu()
+        {
+            JTable table = new JTable { AutoGenerateColumns = false, AllowUserToAddRows = false, ReadOnly = true, RowHeadersVisible = false, Dock = DockStyle.Fill };
+            table.RowTemplate.Height = 40;
+            table.Columns.AddRange(new DataGridViewColumn[] {
+                new JTabelCheckBoxColumn { Name = "clmCheck", DataPropertyName = "_Check", TrueValue = "1", FalseValue = "0" },
+                new JTableTextColumn { Name = "clmName", DataPropertyName = "_Name" } });
+            DataTable data = new DataTable();
+            data.Columns.Add("_Check", typeof(string));
+            data.Columns.Add("_Name", typeof(string));
+            foreach (string check in new[] { "1", "0", "0" })
+            {
+                data.Rows.Add(check, "资源");
+            }
+            DataGridViewCellContextMenuStripNeededEventArgs needed = null;
+            ContextMenuStrip menu = new ContextMenuStrip();
+            menu.Items.Add("打开文件夹");
+            table.CellContextMenuStripNeeded += (sender, e) => { needed = e; e.ContextMenuStrip = menu; };
+
+            using (Form form = Show(table, data))
+            using (Bitmap bitmap = new Bitmap(table.Width, table.Height))
+            {
+                table.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bitmap.Size));
+                Assert.True(DarkPixels(bitmap, table.GetCellDisplayRectangle(0, 0, false)) > DarkPixels(bitmap, table.GetCellDisplayRectangle(0, 1, false)));
+
+                Rectangle name = table.GetCellDisplayRectangle(1, 2, false);
+                MouseEventArgs right = new MouseEventArgs(MouseButtons.Right, 1, name.X + 5, name.Y + 5, 0);
+                foreach (string step in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                {
+                    typeof(Control).GetMethod(step, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { right });
+                }
+                Assert.Equal(2, needed.RowIndex);
+                Assert.True(menu.Visible);
+                menu.Close();
+            }
+        }
+
         [Fact]
         public void CopyColumnOfTheDownloadedGridOffersCopyUntilCopied()
         {

@@ -34,6 +34,9 @@ namespace GARSAVO.LM.Controls.CustomControls.ZTable
             get { return bindingSource.DataSource; }
             set
             {
+                // Mono's grid moves its current cell to the old position after the list is replaced,
+                // past the end of a shorter list: the position goes back to the first row first.
+                bindingSource.Position = 0;
                 bindingSource.DataSource = value;
                 base.DataSource = bindingSource;
                 if (DataSourceChanged_ != null)
@@ -55,6 +58,23 @@ namespace GARSAVO.LM.Controls.CustomControls.ZTable
                 Rows[e.RowIndex].Selected = true;
             }
             base.OnCellMouseDown(e);
+        }
+
+        /// <summary>
+        /// 右键单击单元格时取它的快捷菜单并显示：Mono 的 DataGridView 不引发 CellContextMenuStripNeeded
+        /// </summary>
+        protected override void OnCellMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            base.OnCellMouseClick(e);
+            if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && e.ColumnIndex >= 0 && Type.GetType("Mono.Runtime") != null)
+            {
+                DataGridViewCellContextMenuStripNeededEventArgs needed = new DataGridViewCellContextMenuStripNeededEventArgs(e.ColumnIndex, e.RowIndex);
+                OnCellContextMenuStripNeeded(needed);
+                if (needed.ContextMenuStrip != null)
+                {
+                    needed.ContextMenuStrip.Show(this, PointToClient(MousePosition));
+                }
+            }
         }
     }
 }

@@ -70,6 +70,10 @@ namespace GARSAVO.LM.DownloadZone.App.View.DownloadAssistant.DiskInfo
 		public DiskInfoItem()
 		{
 			InitializeComponent();
+			// At most as wide as the 570 wide DiskInfoView that the pages place leaves it from X 140:
+			// anchored left and right, a wider item grows the auto-sized view, which under Mono then
+			// moves right at each layout.
+			MaximumSize = new Size(424, Height);
 		}
 
 		#region 方法
@@ -122,16 +126,16 @@ namespace GARSAVO.LM.DownloadZone.App.View.DownloadAssistant.DiskInfo
 			// 
 			this.jcprgSpace.BorderColor = Color.Silver;
 			this.jcprgSpace.ChunkColors = new Color[] { Color.FromArgb(71, 178, 0), Color.FromArgb(120, 200, 60) };
-			this.jcprgSpace.Location = new Point(90, 5);
+			this.jcprgSpace.Location = new Point(85, 5);
 			this.jcprgSpace.Name = "jcprgSpace";
-			this.jcprgSpace.Size = new Size(260, 14);
+			this.jcprgSpace.Size = new Size(95, 14);
 			this.jcprgSpace.TabIndex = 1;
 			// 
 			// lblSpace
 			// 
 			this.lblSpace.AutoSize = true;
 			this.lblSpace.ForeColor = Color.FromArgb(100, 100, 100);
-			this.lblSpace.Location = new Point(360, 6);
+			this.lblSpace.Location = new Point(185, 6);
 			this.lblSpace.Name = "lblSpace";
 			this.lblSpace.Size = new Size(0, 12);
 			this.lblSpace.TabIndex = 2;

@@ -185,8 +185,9 @@ namespace GARSAVO.LM.DownloadZone.App.View.HomePage.BoutiqueFocus
                     boutiqueFocusItem.ModuleID = moduleElement.GetAttribute("moduleID");
 
                     // The file is StartupPath\Images\BoutiqueFocus\<image>.jpg. If any picture is
-                    // missing, the whole load is abandoned for the fallback.
-                    boutiqueFocusItem.PublicityImage = Image.FromFile(System.IO.Path.Combine(LMSysEnvironment.StartupPath, "Images", "BoutiqueFocus", moduleElement.GetAttribute("image") + ".jpg"));
+                    // missing, the whole load is abandoned for the fallback. A 32-bit copy: Mono draws
+                    // nothing of a 24-bit picture drawn at its own size.
+                    boutiqueFocusItem.PublicityImage = new Bitmap(Image.FromFile(System.IO.Path.Combine(LMSysEnvironment.StartupPath, "Images", "BoutiqueFocus", moduleElement.GetAttribute("image") + ".jpg")));
                     
                     boutiqueFocusItem.SelectedImage = SkinResourcesManager.GetImage("BoutiqueFocus_Navigation_yes");
                     boutiqueFocusItem.NormalImage = SkinResourcesManager.GetImage("BoutiqueFocus_Navigation_no");
@@ -251,7 +252,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.HomePage.BoutiqueFocus
                     boutiqueFocusItem.Text = moduleElement.GetAttribute("name");
                     boutiqueFocusItem.ModuleID = moduleElement.GetAttribute("moduleID");
 
-                    boutiqueFocusItem.PublicityImage = Image.FromFile(System.IO.Path.Combine(LMSysEnvironment.StartupPath, "Images", "BoutiqueFocus", moduleElement.GetAttribute("image") + ".jpg"));
+                    boutiqueFocusItem.PublicityImage = new Bitmap(Image.FromFile(System.IO.Path.Combine(LMSysEnvironment.StartupPath, "Images", "BoutiqueFocus", moduleElement.GetAttribute("image") + ".jpg")));
                     
                     boutiqueFocusItem.SelectedImage = SkinResourcesManager.GetImage("BoutiqueFocus_Navigation_yes");
                     boutiqueFocusItem.NormalImage = SkinResourcesManager.GetImage("BoutiqueFocus_Navigation_no");
