@@ -20,6 +20,7 @@ using GARSAVO.LM.SysEnvironments.LMSys;
 using GARSAVO.LM.UploadMachineInfomation;
 using GARSAVO.LM.Utilities.Helpers;
 using GARSAVO.LM.WebServices;
+using Microsoft.Win32;
 using Xunit;
 
 namespace GARSAVO.LM.Tests
@@ -74,6 +75,13 @@ namespace GARSAVO.LM.Tests
             string saved = File.ReadAllText(ini);
             string current = Path.GetDirectoryName(TestEnvironment.TempFile("x")) + Path.DirectorySeparatorChar;
             string other = Path.GetDirectoryName(TestEnvironment.TempFile("x")) + Path.DirectorySeparatorChar;
+            // A new user's registry has no Run key yet.
+            const string Run = @"Software\Microsoft\Windows\CurrentVersion\Run";
+            RegistryKey runKey = Registry.CurrentUser.OpenSubKey(Run);
+            if (runKey != null && runKey.GetValueNames().All(name => name == "GARSAVOLearningManager"))
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(Run);
+            }
             try
             {
                 INIFileHelper.Write("SystemSetup", "AutoCopy", "True", ini);
@@ -87,6 +95,7 @@ namespace GARSAVO.LM.Tests
 
                     Find<JCheckBox>(first, "jchkAutoCopy").Checked = false;
                     Find<JCheckBox>(first, "jchkAutoDownload").Checked = true;
+                    Find<JCheckBox>(first, "jchkAutoStartup").Checked = true;
                     Find<RadioButton>(first, "jrdoExitApp").Checked = true;
                     ComboBox paths = Find<ComboBox>(first, "cmbCurrentResourceSavePath");
                     // As the folder button adds a chosen folder.
@@ -98,6 +107,8 @@ namespace GARSAVO.LM.Tests
 
                 Assert.Equal("False", INIFileHelper.GetStringKeyValue("SystemSetup", "AutoCopy", ini));
                 Assert.Equal("True", INIFileHelper.GetStringKeyValue("SystemSetup", "AutoDownload", ini));
+                Assert.Equal("True", INIFileHelper.GetStringKeyValue("SystemSetup", "AutoStartup", ini));
+                Assert.EndsWith(" 1", (string)Registry.CurrentUser.OpenSubKey(Run).GetValue("GARSAVOLearningManager"));
                 Assert.Equal("True", INIFileHelper.GetStringKeyValue("SystemSetup", "ExitApp", ini));
                 Assert.Equal(current, INIFileHelper.GetStringKeyValue("SystemSetup", "CurrentLocalResourceSavePath", ini));
                 Assert.Equal(other + "@#@#", INIFileHelper.GetStringKeyValue("SystemSetup", "OtherResourceSavePath", ini));
@@ -107,6 +118,7 @@ namespace GARSAVO.LM.Tests
                     Open(second);
                     Assert.False(Find<JCheckBox>(second, "jchkAutoCopy").Checked);
                     Assert.True(Find<JCheckBox>(second, "jchkAutoDownload").Checked);
+                    Assert.True(Find<JCheckBox>(second, "jchkAutoStartup").Checked);
                     Assert.True(Find<RadioButton>(second, "jrdoExitApp").Checked);
                     ComboBox paths = Find<ComboBox>(second, "cmbCurrentResourceSavePath");
                     Assert.Equal(new object[] { current, other }, paths.Items.Cast<object>());
@@ -115,6 +127,7 @@ namespace GARSAVO.LM.Tests
             }
             finally
             {
+                SystemGeneralSetup.SetAutoStartup(false);
                 File.WriteAllText(ini, saved);
             }
         }

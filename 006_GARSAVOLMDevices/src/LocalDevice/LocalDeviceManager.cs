@@ -26,7 +26,8 @@ namespace GARSAVO.LM.Devices.LocalDevice
                     {
                         if (driveInfo.IsReady && driveInfo.DriveType == DriveType.Fixed)
                         {
-                            Drive drive = new Drive(local, new VolumeInfo(driveInfo.Name, driveInfo.DriveType), driveInfo.Name == systemRoot);
+                            // The volume's name ends with a separator, as "D:\" does (Mono names a mount point without one).
+                            Drive drive = new Drive(local, new VolumeInfo(driveInfo.Name.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, driveInfo.DriveType), driveInfo.Name == systemRoot);
                             if (drive.IsSystemDrive)
                             {
                                 local.SystemDrive = drive;

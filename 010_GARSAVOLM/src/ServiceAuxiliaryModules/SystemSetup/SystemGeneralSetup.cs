@@ -149,8 +149,9 @@ namespace GARSAVO.LM.ServiceAuxiliaryModules.SystemSetup
             try
             {
                 string valueName = "GARSAVOLearningManager";
-                // The per-user Run key is opened writable, so no machine-wide rights are needed.
-                RegistryKey runKey = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true);
+                // The per-user Run key is opened writable, and made when a new user has none yet, so
+                // no machine-wide rights are needed.
+                RegistryKey runKey = Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run");
                 if (autoStartup)
                 {
                     // The command line stored is the executable path followed by the argument 1.
