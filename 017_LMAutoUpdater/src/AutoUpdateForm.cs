@@ -112,7 +112,7 @@ namespace LMAutoUpdater
             {
                 Invoke(new CustomAction(() =>
                     {
-                        JCustomMessageBox.ShowDialog(this.errorHint, MessageBoxIcon.Error);
+                        JCustomMessageBox.ShowDialog(this.errorHint, this.downloadUrl);
                         this.FormExit();
                     }));
             }
@@ -163,7 +163,7 @@ namespace LMAutoUpdater
             }
             catch (Exception)
             {
-                JCustomMessageBox.ShowDialog(this.errorHint, MessageBoxIcon.Error);
+                JCustomMessageBox.ShowDialog(this.errorHint, this.downloadUrl);
             }
             finally
             {

@@ -105,6 +105,7 @@ namespace GARSAVO.LM.Tests
             Form owner = new Form();
             DialogResult result = DialogResult.None;
             bool shown = false;
+            string text = null;
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += delegate
             {
@@ -112,6 +113,7 @@ namespace GARSAVO.LM.Tests
                 {
                     timer.Stop();
                     shown = true;
+                    text = JCustomMessageBox.jCustomMessageBox.messageText;
                     new Clicker().ClickOn(JCustomMessageBox.jCustomMessageBox.Controls["jcstbtnOK"]);
                 }
             };
@@ -129,7 +131,8 @@ namespace GARSAVO.LM.Tests
                 {
                     JCustomMessageBox.OwnForm = owner;
                     timer.Start();
-                    result = JCustomMessageBox.ShowDialog("确定要继续吗？", MessageBoxIcon.Question);
+                    // As the installer downloader (017) tells of a failed download.
+                    result = JCustomMessageBox.ShowDialog("升级过程中出现错误！请\n\n\n新版学习管家。", "http://127.0.0.1:1/installer/LMSetup.exe");
                     owner.Close();
                 }));
             };
@@ -139,6 +142,7 @@ namespace GARSAVO.LM.Tests
             watchdog.Dispose();
 
             Assert.True(shown);
+            Assert.Equal("升级过程中出现错误！请\nhttp://127.0.0.1:1/installer/LMSetup.exe\n新版学习管家。", text);
             Assert.Equal(DialogResult.OK, result);
             Assert.False(JCustomMessageBox.jCustomMessageBox.Visible);
         }

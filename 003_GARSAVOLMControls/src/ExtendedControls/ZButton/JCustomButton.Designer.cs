@@ -114,30 +114,6 @@ namespace GARSAVO.LM.Controls.ExtendedControls.ZButton
         #endregion
         #endregion
         #region Events
-        protected override void OnMouseEnter(System.EventArgs e)
-        {
-            base.OnMouseEnter(e);
-            if (this.Enabled) { ShowBackgroundImage(1); }
-        }
-
-        protected override void OnMouseLeave(System.EventArgs e)
-        {
-            base.OnMouseLeave(e);
-            if (this.Enabled) { ShowBackgroundImage(0); }
-        }
-
-        protected override void OnMouseDown(MouseEventArgs e)
-        {
-            base.OnMouseDown(e);
-            if (this.Enabled && e.Button == MouseButtons.Left) { ShowBackgroundImage(2); }
-        }
-
-        protected override void OnMouseUp(MouseEventArgs e)
-        {
-            base.OnMouseUp(e);
-            if (this.Enabled) { ShowBackgroundImage(this.ClientRectangle.Contains(e.Location) ? 1 : 0); }
-        }
-
         private void JButton_EnabledChanged(object sender, System.EventArgs e)
         {
             if (this.Enabled)

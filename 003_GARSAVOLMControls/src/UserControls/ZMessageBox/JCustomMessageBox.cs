@@ -326,6 +326,18 @@ namespace GARSAVO.LM.Controls.UserControls.ZMessageBox
         }
 
         /// <summary>
+        /// 显示错误消息框，附上可手动下载的地址：地址填在消息的空行处（"请\n\n\n新版学习管家。"），没有空行时放在末尾
+        /// </summary>
+        /// <param name="messageText"></param>
+        /// <param name="url">下载地址</param>
+        /// <returns></returns>
+        public static DialogResult ShowDialog(string messageText, string url)
+        {
+            int gap = messageText.IndexOf("\n\n\n");
+            return ShowDialog(gap < 0 ? messageText + "\n" + url : messageText.Substring(0, gap) + "\n" + url + "\n" + messageText.Substring(gap + 3), MessageBoxIcon.Error);
+        }
+
+        /// <summary>
         /// 显示消息框
         /// </summary>
         /// <param name="messageText"></param>
