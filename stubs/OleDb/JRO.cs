@@ -19,7 +19,8 @@ namespace JRO
                 source.Open();
                 using (SqliteCommand command = source.CreateCommand())
                 {
-                    command.CommandText = "VACUUM INTO '" + JetSql.FileOf(Destconnection).Replace("'", "''") + "'";
+                    command.CommandText = "VACUUM INTO @file";
+                    command.Parameters.AddWithValue("@file", JetSql.FileOf(Destconnection));
                     command.ExecuteNonQuery();
                 }
             }

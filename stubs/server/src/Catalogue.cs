@@ -1,3 +1,5 @@
+// Part of the stand-in for the maker's servers (stubs/server, see Program.cs): the catalogue that
+// the web-service calls answer from.
 using System;
 using System.Collections.Generic;
 using System.Data;

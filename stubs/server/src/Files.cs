@@ -1,3 +1,5 @@
+// Part of the stand-in for the maker's servers (stubs/server, see Program.cs): the plain file
+// server (resources, lectures, the updater and its list, the installer) with HTTP Range.
 using System;
 using System.IO;
 using System.Net;

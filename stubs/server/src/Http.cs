@@ -1,3 +1,4 @@
+// Part of the stand-in for the maker's servers (stubs/server, see Program.cs): HTTP helpers.
 using System;
 using System.Collections.Generic;
 using System.IO;

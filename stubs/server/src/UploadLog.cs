@@ -1,3 +1,5 @@
+// Part of the stand-in for the maker's servers (stubs/server, see Program.cs): the log that the
+// upload calls write to (logs/uploads.log).
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,3 +1,5 @@
+// Part of the stand-in for the maker's servers (stubs/server, see Program.cs): the web service
+// that the GARSAVO.LM.WebServices client calls.
 using System;
 using System.Collections.Generic;
 using System.Data;
