@@ -65,7 +65,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.DownloadManagers
                 // in the designer shifts these numbers.
                 if (e.ColumnIndex == 8)
                 {
-                    // The clicked row's state chooses between pause and resume. FailDownload is
+                    // The clicked row's state chooses between pause and resume. DownloadError is
                     // listed by the downloading filter but not here, so it does nothing except
                     // clear select-all.
                     switch (CustomConvert.ToUInt(jTableDownloading.Rows[e.RowIndex].Cells["clmState1"].Value))
@@ -123,7 +123,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.DownloadManagers
                     switch (CustomConvert.ToUInt(jTableDownloaded.Rows[e.RowIndex].Cells["clmState2"].Value))
                     {
                         // ConformityDownloadedState turns rows found on the device into
-                        // ExistSameFile and the rest back into DeleteSuccess. So DeleteSuccess is
+                        // Copied and the rest back into Downloaded. So Downloaded is
                         // a finished item not on the connected device, and only those rows start a
                         // copy.
                         case (uint)ResourceState.Downloaded:
@@ -320,11 +320,11 @@ namespace GARSAVO.LM.DownloadZone.App.View.DownloadManagers
                 {
                     // Rows.Contains needs a primary key on DeviceResourceDataTable, or it throws
                     // and the catch below ends the whole pass. A row found on the device in
-                    // DeleteSuccess or ExistSameFile becomes ExistSameFile. A row in ExistSameFile
-                    // that is no longer on the device goes back to DeleteSuccess. Other states are
-                    // left alone. For example, item 42 in DeleteSuccess that is on the device
-                    // becomes ExistSameFile, and once deleted from the device it reads
-                    // DeleteSuccess again.
+                    // Downloaded or Copied becomes Copied. A row in Copied
+                    // that is no longer on the device goes back to Downloaded. Other states are
+                    // left alone. For example, item 42 in Downloaded that is on the device
+                    // becomes Copied, and once deleted from the device it reads
+                    // Downloaded again.
                     if (CopyManager.CurrentDeviceResourceManager.DeviceResourceDataTable.Rows.Contains(dr["_ID"]) && (CustomConvert.ToUInt(dr["_State"]) == (uint)ResourceState.Copied || CustomConvert.ToUInt(dr["_State"]) == (uint)ResourceState.Downloaded))
                     {
                         dr["_State"] = ResourceState.Copied;
@@ -621,7 +621,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.DownloadManagers
                 {
                     switch (CustomConvert.ToUInt(jTableDownloaded.Rows[e.RowIndex].Cells["clmState2"].Value))
                     {
-                        // Every state in the downloaded filter gets the menu except NoSpace.
+                        // Every state in the downloaded filter gets the menu except CopyReadiness.
                         case (uint)ResourceState.Downloaded:
                         case (uint)ResourceState.Copying:
                         case (uint)ResourceState.CopyError:

@@ -264,8 +264,8 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
         {
             try
             {
-                // Only rows in ToTransferred are selected, so the switch below just passes that
-                // one state through; each matching row is set back to Standby.
+                // Only rows in CopyWaiting are selected, so the switch below just passes that
+                // one state through; each matching row is set back to Downloaded.
                 System.Data.DataRow[] copyingDataRows = LocalCache.ResourceCache.Select(string.Format("[_State] = {0}", Convert.ToInt32(JTableCells.ResourceState.CopyWaiting)));
                 for (int i = 0; i < copyingDataRows.Length; ++i)
                 {
@@ -284,7 +284,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                             continue;
                     }
 
-                    // Set copy state value "Standby".
+                    // Set copy state value "Downloaded".
                     CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Downloaded);
                     // No copy has run yet when it is null; the other rows are still reset.
                     if (copyResource != null) copyResource.Cancel();
@@ -316,7 +316,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                         case JTableCells.ResourceState.CopyReadiness:
                         case JTableCells.ResourceState.Copying:
                         case JTableCells.ResourceState.CopyError:
-                            // Set copy state value "Standby".
+                            // Set copy state value "Downloaded".
                             CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Downloaded);
                             copyResource.Cancel();
                             break;
@@ -335,7 +335,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
         {
             try
             {
-                // Only rows in ToTransferred are candidates; the status-bar icon shows whether
+                // Only rows in CopyWaiting are candidates; the status-bar icon shows whether
                 // anything is still queued.
                 System.Data.DataRow[] toBeCopiedDataRows = LocalCache.ResourceCache.Select(string.Format("[_State] = {0}", Convert.ToInt32(JTableCells.ResourceState.CopyWaiting)));
                 if (toBeCopiedDataRows.Length > 0)
@@ -410,7 +410,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                     {
                         // The question is asked once per choice. If the user sets NoTip, later
                         // missing sources reuse the last answer without asking: download again, or
-                        // return the row to Normal.
+                        // return the row to Null.
                         if (isTipDownloadAgain)
                         {
                             if (DialogResult.OK == JCustomMessageBox.ShowDialog("“" + resourceInfoDataRow["_Name"] + "”不存在，是否重新下载后再拷贝？", MessageBoxIcon.Question, true))
@@ -530,7 +530,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                 }
 
                 // A size of -1 means the size could not be measured; the resource goes back to
-                // Standby and the next one is tried.
+                // Downloaded and the next one is tried.
                 if (srcResourceTotalSize == -1)
                 {
                     CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Downloaded);
@@ -727,7 +727,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                             StartCopy();
                             break;
                         case CopyState.Failed:
-                        // A failure or a lack of space resets the resource to Standby with zero
+                        // A failure or a lack of space resets the resource to Downloaded with zero
                         // progress, then moves on to the next queued resource.
                         case CopyState.CopyStopForLackSpace:
                             ServiceAuxiliaryUtilities.SetResourceAttributeValue(cr.ID, "_Progress", 0);

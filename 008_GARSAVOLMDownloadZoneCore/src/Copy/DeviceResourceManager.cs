@@ -521,7 +521,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
             DataRow drResource = null;
             drResource = LocalCache.ResourceCache.Rows.Find(resourceID);
 
-            // Only a resource whose cached state converts to 10 is moved back to Ready; other
+            // Only a resource whose cached state converts to 10 is moved back to Downloaded; other
             // states are left as they are.
             if (drResource != null && CustomConvert.ToUInt(drResource[stateColumnName]) == 10u)
             {

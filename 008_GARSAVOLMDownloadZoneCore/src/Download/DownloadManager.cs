@@ -134,7 +134,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 									// zero yields NaN or infinity, not an exception.
 									double resourceProgress = res.DownloadedSize / (double)res.ResourceInfo.ContentLength;
 									// A completed byte count is held at 0.9999 here, so the
-									// progress cell reaches 1 only after the Finished state-change
+									// progress cell reaches 1 only after the Downloaded state-change
 									// handler sets it. The timer tick therefore never marks an
 									// item complete.
 									if (resourceProgress == 1)
@@ -170,7 +170,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 					else
 					{
 						// The timer stops only when Download found no waiting rows and no
-						// Preparing or Downloading rows. The shutdown flag is then reset to true
+						// DownloadReadiness or Downloading rows. The shutdown flag is then reset to true
 						// for the next batch. Pause sets it to false, so a run that ended because
 						// the user paused does not shut down the computer.
 						if (waitingCount == 0 && downloadingCount == 0)
@@ -224,7 +224,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 					return;
 				}
 				ResourceState resState = (ResourceState)CustomConvert.ToUInt(resourceRow["_State"]);
-				// Only None, Paused and Error items can be queued. Items already waiting,
+				// Only Null, DownloadPause and Error items can be queued. Items already waiting,
 				// preparing, downloading or finished are ignored, so calling this twice does not
 				// start a second transfer.
 				switch (resState)
@@ -415,7 +415,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 			try
 			{
 				// A failure while selecting or setting states returns before Download. In that
-				// case items already set to Waiting stay queued until the next Download call.
+				// case items already set to DownloadWaiting stay queued until the next Download call.
 				DataRow[] oldResources = LocalCache.ResourceCache.Select(string.Format("[_State] = {0} OR [_State] = {1}",
 					Convert.ToInt32(ResourceState.DownloadPause), Convert.ToInt32(ResourceState.Error)));
 				foreach (DataRow resourceRow in oldResources)
@@ -466,9 +466,9 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 							JCustomMessageBox.ShowDialog("磁盘空间不足，请清理磁盘空间或更换下载保存路径！", MessageBoxIcon.Error);
 							return -1;
 						}
-						// The row is marked Preparing before the thread starts. Otherwise a
+						// The row is marked DownloadReadiness before the thread starts. Otherwise a
 						// Download call made again before the thread runs would count the row as
-						// Waiting and start it twice.
+						// DownloadWaiting and start it twice.
 						SetResourceDownloadState(resourceRows[i].GetResourceID(), ResourceState.DownloadReadiness);
 						Thread.Sleep(100);
 						Thread downloadThread = new Thread(DownloadThreadStart);
@@ -651,7 +651,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 						SetResourceDownloadSpeed(downloadResource.ID, DBNull.Value);
 
 						updateDictionary.Clear();
-						// The Finished state is persisted before the in-memory row is moved
+						// The Downloaded state is persisted before the in-memory row is moved
 						// between the Downloading and Downloaded views.
 						updateDictionary.Add(downloadResource.ID, Convert.ToInt32(ResourceState.Downloaded));
 						AccessDataProvider.DownloadResource_Update((int)DownloadResUpdateType.Finished,
@@ -672,7 +672,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 						break;
 					case ResourceState.DownloadError:
 						// On an error the transfer is stopped and dropped. The row is reset to
-						// None, its partial files are removed, and its database record is deleted,
+						// Null, its partial files are removed, and its database record is deleted,
 						// so it can be queued again from scratch.
 						if (downloadResources.ContainsKey(downloadResource.ID))
 						{
@@ -1341,7 +1341,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 		private static void SetResourceDownloadProgress(long resourceID, double progressValue)
 		{
 			// Every progress update also forces the state back to Downloading. Do not call this
-			// after marking an item Finished or Paused.
+			// after marking an item Downloaded or DownloadPause.
 			resourceID.SetResourceAttributeValue("_Progress", progressValue);
 			resourceID.SetResourceAttributeValue("_State", ResourceState.Downloading);
 		}
