@@ -28,28 +28,6 @@ namespace GARSAVO.LM.Tests
             TestEnvironment.Init();
         }
 
-        /// <summary>
-        /// Copies the updater and its parts from the install folder, and the files it keeps up to date
-        /// with their local list as 002 ships them, into a folder of its own.
-        /// </summary>
-        private static string CopyInstall()
-        {
-            string dir = Path.GetDirectoryName(TestEnvironment.TempFile("x"));
-            string shipped = Path.Combine(TestEnvironment.InstallDir, "..", "002_GARSAVOLMAutoUpdater");
-            foreach (string name in new[] { "GARSAVO.LM.AutoUpdater.exe", "GARSAVO.LM.AutoUpdater.exe.config", "libgarsavowin32.so", "Config/AutoUpdater.ini" }
-                .Concat(Directory.GetFiles(TestEnvironment.InstallDir, "*.dll").Select(Path.GetFileName)))
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(dir, name)));
-                File.Copy(Path.Combine(TestEnvironment.InstallDir, name), Path.Combine(dir, name));
-            }
-            foreach (string name in new[] { "Config/UpdateList.xml", "Readme_update.txt", "Docs/update_note.txt" })
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(dir, name)));
-                File.Copy(Path.Combine(shipped, name), Path.Combine(dir, name));
-            }
-            return dir;
-        }
-
         private static Process Start(string dir, string program)
         {
             ProcessStartInfo info = new ProcessStartInfo("mono", program);
@@ -96,7 +74,7 @@ namespace GARSAVO.LM.Tests
         [Fact]
         public void UpdateListPicksOnlyTheFilesWhoseVersionDiffers()
         {
-            string dir = CopyInstall();
+            string dir = TestEnvironment.CopyInstall(true);
             List<LocalFile> records = Records(dir);
             records.Single(r => r.Path == "Readme_update.txt").LastVer = "3.0.1";
             using (FileStream stream = File.Create(Path.Combine(dir, "Config", "UpdateList.xml")))
@@ -118,7 +96,7 @@ namespace GARSAVO.LM.Tests
         [Fact]
         public void DownloadedFilesArePutInPlaceAndASecondRunFindsNothing()
         {
-            string dir = CopyInstall();
+            string dir = TestEnvironment.CopyInstall(true);
             CompilerParameters parameters = new CompilerParameters(new[] { Path.Combine(dir, "GARSAVO.LM.AutoUpdater.exe") }, Path.Combine(dir, "UpdateFiles.exe"));
             parameters.GenerateExecutable = true;
             CompilerResults compiled = new CSharpCodeProvider().CompileAssemblyFromSource(parameters,

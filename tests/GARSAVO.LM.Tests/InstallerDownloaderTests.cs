@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using Xunit;
 
 namespace GARSAVO.LM.Tests
@@ -14,19 +13,13 @@ namespace GARSAVO.LM.Tests
         }
 
         /// <summary>
-        /// Runs LMAutoUpdater from a copy of the install folder's files and skins with the given
+        /// Runs LMAutoUpdater from a copy of the install folder with the given
         /// arguments, until it ends; returns the copy's folder. The started installer writes to
         /// hostprograms.log there.
         /// </summary>
         private static string Run(string arguments)
         {
-            string dir = Path.GetDirectoryName(TestEnvironment.TempFile("x"));
-            foreach (string file in Directory.GetFiles(TestEnvironment.InstallDir).Concat(Directory.GetFiles(Path.Combine(TestEnvironment.InstallDir, "Skins"))))
-            {
-                string target = Path.Combine(dir, file.Substring(TestEnvironment.InstallDir.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
-            }
+            string dir = TestEnvironment.CopyInstall();
             ProcessStartInfo info = new ProcessStartInfo("mono", "LMAutoUpdater.exe " + arguments);
             info.WorkingDirectory = dir;
             info.UseShellExecute = false;

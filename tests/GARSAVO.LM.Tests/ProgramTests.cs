@@ -25,35 +25,11 @@ namespace GARSAVO.LM.Tests
             TestEnvironment.Init();
         }
 
-        private static string CopyInstall()
-        {
-            string install = Path.GetDirectoryName(TempFile("x"));
-            foreach (string file in Directory.GetFiles(InstallDir, "*", SearchOption.AllDirectories).Where(f => !f.StartsWith(Path.Combine(InstallDir, "mono"))))
-            {
-                string target = Path.Combine(install, file.Substring(InstallDir.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
-            }
-            return install;
-        }
-
-        private static void UpdateDatabases(string install)
-        {
-            using (Process update = Process.Start(new ProcessStartInfo("mono", "GARSAVO.LM.DBUpdate.exe") { WorkingDirectory = install, UseShellExecute = false }))
-            {
-                Assert.True(update.WaitForExit(60000));
-            }
-        }
-
         [Fact]
         public void AtItsStartTheProgramFetchesTheUpdaterAndStartsIt()
         {
-            string install = CopyInstall();
-            // The updated files as 002 ships them, a version behind the server's; no updater yet.
-            foreach (string name in new[] { "Config/UpdateList.xml", "Readme_update.txt", "Docs/update_note.txt" })
-            {
-                File.Copy(Path.Combine(InstallDir, "..", "002_GARSAVOLMAutoUpdater", name), Path.Combine(install, name), true);
-            }
+            // The updated files a version behind the server's; no updater yet.
+            string install = CopyInstall(true);
             File.Delete(Path.Combine(install, "GARSAVO.LM.AutoUpdater.exe"));
             ProcessStartInfo info = new ProcessStartInfo("mono", "GARSAVOLearningManager.exe 2") { WorkingDirectory = install, UseShellExecute = false };
             info.EnvironmentVariables["XDG_DATA_HOME"] = install;
@@ -91,10 +67,10 @@ namespace GARSAVO.LM.Tests
             string config = Path.Combine(install, "GARSAVO.LM.DBUpdate.exe.config");
             string online = File.ReadAllText(config);
             File.WriteAllText(config, online.Replace(":" + ServerStandIn.Port + "/", ":1/"));
-            UpdateDatabases(install);
+            RunToEnd(install, "GARSAVO.LM.DBUpdate.exe");
             Assert.Null(LocalCache.ResourceCache.Rows.Find(3011L));
             File.WriteAllText(config, online);
-            UpdateDatabases(install);
+            RunToEnd(install, "GARSAVO.LM.DBUpdate.exe");
             Assert.True(WaitFor(() => LocalCache.ResourceCache.Rows.Find(3011L) != null), "reloaded");
         }
     }

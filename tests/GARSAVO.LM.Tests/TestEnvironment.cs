@@ -1,6 +1,8 @@
 using System;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using GARSAVO.LM.LocalDataProviders.Caches;
 using GARSAVO.LM.SysEnvironments.LMSys;
@@ -34,6 +36,38 @@ namespace GARSAVO.LM.Tests
             string dir = Path.Combine(LMSysEnvironment.LocalEnvironmentDirectory, Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             return Path.Combine(dir, name);
+        }
+
+        /// <summary>
+        /// A copy of the install folder (without the runtime link mono/) in a folder of its own, so that a
+        /// program run there changes no file of bin/; with the files that the updater keeps up to date,
+        /// and their local list, as 002 ships them (a version behind the server stand-in's).
+        /// </summary>
+        public static string CopyInstall(bool updatedFilesAsShipped = false)
+        {
+            string dir = Path.GetDirectoryName(TempFile("x"));
+            foreach (string file in Directory.GetFiles(InstallDir, "*", SearchOption.AllDirectories).Where(f => !f.StartsWith(Path.Combine(InstallDir, "mono"))))
+            {
+                string target = Path.Combine(dir, file.Substring(InstallDir.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            foreach (string name in updatedFilesAsShipped ? new[] { "Config/UpdateList.xml", "Readme_update.txt", "Docs/update_note.txt" } : new string[0])
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(dir, name)));
+                File.Copy(Path.Combine(InstallDir, "..", "002_GARSAVOLMAutoUpdater", name), Path.Combine(dir, name), true);
+            }
+            return dir;
+        }
+
+        /// <summary>Runs a program of the folder under Mono until it ends, which it does by itself and well.</summary>
+        public static void RunToEnd(string dir, string program)
+        {
+            using (Process process = Process.Start(new ProcessStartInfo("mono", program) { WorkingDirectory = dir, UseShellExecute = false }))
+            {
+                Assert.True(process.WaitForExit(60000));
+                Assert.Equal(0, process.ExitCode);
+            }
         }
 
         /// <summary>Waits until the condition holds, at most the given seconds.</summary>

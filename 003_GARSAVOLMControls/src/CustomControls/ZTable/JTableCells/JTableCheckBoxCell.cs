@@ -17,14 +17,6 @@ namespace GARSAVO.LM.Controls.CustomControls.ZTable.JTableCells
             }
         }
 
-        /// <summary>
-        /// Checked when the bound value ("1"/"0") is the column's TrueValue, as .NET formats it.
-        /// </summary>
-        protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, System.ComponentModel.TypeConverter valueTypeConverter, System.ComponentModel.TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
-        {
-            return value != null && TrueValue != null && value.ToString() == TrueValue.ToString();
-        }
-
         protected override void Paint(System.Drawing.Graphics graphics, System.Drawing.Rectangle clipBounds, System.Drawing.Rectangle cellBounds, int rowIndex, DataGridViewElementStates cellState, object value, object formattedValue, string errorText, DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
         {
             // The error icon is dropped here because error hints are shown through mouse-enter
@@ -35,13 +27,13 @@ namespace GARSAVO.LM.Controls.CustomControls.ZTable.JTableCells
             // instead of breaking the grid's paint.
             try
             {
-                // The box and its tick are drawn from the formatted value: Mono's own drawing ticks only
-                // a bool or CheckState value.
+                // The box and its tick are drawn here, ticked when the bound value ("1"/"0") is the
+                // column's TrueValue: Mono's own drawing ticks only a bool or CheckState value.
                 base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts & ~DataGridViewPaintParts.ContentForeground);
                 if ((paintParts & DataGridViewPaintParts.ContentForeground) != 0)
                 {
                     CheckBoxRenderer.DrawCheckBox(graphics, new System.Drawing.Point(cellBounds.X + (cellBounds.Width - 13) / 2, cellBounds.Y + (cellBounds.Height - 13) / 2),
-                        true.Equals(formattedValue) ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
+                        value != null && TrueValue != null && value.ToString() == TrueValue.ToString() ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
                 }
             }
             catch (Exception)
