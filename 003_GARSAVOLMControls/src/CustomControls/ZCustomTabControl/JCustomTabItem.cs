@@ -256,7 +256,7 @@ namespace GARSAVO.LM.Controls.CustomControls.ZCustomTabControl
             }
             // A tab that is already selected starts on its selected image instead of the normal
             // one.
-            if (jCustomTabControl.SelectedTabItem == this && backgroundImages[2] != null)
+            if (jCustomTabControl != null && jCustomTabControl.SelectedTabItem == this && backgroundImages[2] != null)
             {
                 BackgroundImage = backgroundImages[2];
             }
