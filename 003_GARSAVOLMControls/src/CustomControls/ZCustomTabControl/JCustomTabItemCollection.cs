@@ -164,6 +164,18 @@ namespace GARSAVO.LM.Controls.CustomControls.ZCustomTabControl
         protected override void OnRemoveComplete(int index, object value)
         {
             base.OnRemoveComplete(index, value);
+
+            if (jCustomTabControl == null)
+            {
+                return;
+            }
+
+            jCustomTabControl.Controls.Remove((JCustomTabItem)value);
+            for (int i = 0; i < List.Count; i++)
+            {
+                this[i].Location = i == 0 ? new System.Drawing.Point(0, 1) : new System.Drawing.Point(this[i - 1].Location.X + this[i - 1].Width + 2, this[i - 1].Location.Y);
+            }
+
             // The item now at the removed index is its right neighbour, or the last item if the
             // removed one was at the end. When the list becomes empty, this[-1] throws and the
             // selection is left as it was.
