@@ -17,7 +17,7 @@ namespace GARSAVO.LM.Controls.CustomControls.ZGridTreeView
             // Paints a 2-pixel blue frame over the freshly drawn background, since the form itself
             // has no border.
             e.Graphics.DrawRectangle(new Pen(Color.Blue, 2f), 
-                new Rectangle(e.ClipRectangle.Location, new Size(e.ClipRectangle.Width, e.ClipRectangle.Height)));
+                new Rectangle(ClientRectangle.Location, new Size(ClientRectangle.Width, ClientRectangle.Height)));
         }
     }
 }
