@@ -111,6 +111,10 @@ namespace GARSAVO.LM.Controls.CustomControls.ZGridView.ZExGridView
                     e.Graphics.DrawImage(img, startPoint);
                     break;
             }
+            if (img != null)
+            {
+                img.Dispose();
+            }
         }
         #endregion
 
