@@ -210,7 +210,7 @@ namespace GARSAVO.LM.Data.DataStructures
 				int remainCount = source.Count - count;
 				for(int i = 0; i < remainCount; ++i)
 				{
-					source.Remove(0);
+					source.RemoveAt(0);
 				}
 			}
 		}
@@ -271,9 +271,11 @@ namespace GARSAVO.LM.Data.DataStructures
 					// lifting them up a level; deeper nodes are visited only down to level 2.
 					if(dATreeNode.Nodes[i].Level==1 && dATreeNode.Nodes[i].Nodes.Count ==1)
 					{
-						for(int j = 0; j < dATreeNode.Nodes[i].Nodes[0].Nodes.Count; j ++)
+						while(dATreeNode.Nodes[i].Nodes[0].Nodes.Count > 0)
 						{
-							dATreeNode.Nodes[i].Nodes.Add(dATreeNode.Nodes[i].Nodes[0].Nodes[j]);
+							TreeNode movedNode = dATreeNode.Nodes[i].Nodes[0].Nodes[0];
+							movedNode.Remove();
+							dATreeNode.Nodes[i].Nodes.Add(movedNode);
 						}					
 						dATreeNode.Nodes[i].Nodes.Remove(dATreeNode.Nodes[i].Nodes[0]);
 					}	
