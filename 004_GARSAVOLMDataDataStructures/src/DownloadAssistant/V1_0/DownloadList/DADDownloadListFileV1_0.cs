@@ -60,8 +60,8 @@ namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V1_0.DownloadList
                 return;
             }
 
-            // Any exception is swallowed, and the header and block keep whatever was read before
-            // it. Callers cannot tell a partial read from a full one.
+            // Any exception is passed on to the caller, so a partial read is never taken for a
+            // full one.
             try
             {
                 using (FileStream fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
@@ -77,6 +77,7 @@ namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V1_0.DownloadList
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
