@@ -139,6 +139,10 @@ namespace GARSAVO.LM.Tests
             new DARResourceListFileV1_0(ModelManager.Models["H3(1.0)"], v1).CreateFile();
             byte[] v1Bytes = File.ReadAllBytes(v1);
             Assert.StartsWith("H3学习机(1.0)", gb2312.GetString(v1Bytes, 44, 40));
+            // The block info after the header holds the directory name block's address in its own slot
+            // (the index address is set to the same), not the directory block's again.
+            int blockInfo = (int)DARFileHeaderV1_0.StructSize;
+            Assert.Equal(BitConverter.ToUInt32(v1Bytes, blockInfo + 20), BitConverter.ToUInt32(v1Bytes, blockInfo + 24));
 
             LMSysEnvironment.CurrentModelID = 2;
             LMSysEnvironment.CurrentModelName = "H7";

@@ -186,7 +186,7 @@ namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V1_0.ResourceList
             binaryWriter.Write(RootSubDirectoryLength);
             binaryWriter.Write(DirectoryIndexAddress);
 
-            binaryWriter.Write(DirectoryBlockAddress);
+            binaryWriter.Write(DirectoryNameBlockAddress);
             binaryWriter.Write(ResourceNumber);
             binaryWriter.Write(ResourceBlockAddress);
 
