@@ -57,10 +57,12 @@ namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V1_0.ResourceList
             for (int resourceID = 0; resourceID < DAResourceIndexV1_0s.Count; resourceID++)
             {
                 // Shifts each stored relative address past the whole index table; with 3 indexes,
-                // every address moves by 3 × StructSize. The change is kept on the index object,
-                // so another call shifts it again.
+                // every address moves by 3 × StructSize. The change is undone after the index is
+                // written, so another call shifts from the same base.
+                var originalRAddress = this.DAResourceIndexV1_0s[resourceID].ResourceRAddress;
                 this.DAResourceIndexV1_0s[resourceID].ResourceRAddress += (uint)daResourceIndexV1_0s.Count * (uint)DARResourceIndexV1_0.StructSize;
                 this.DAResourceIndexV1_0s[resourceID].WriteFile(binaryWriter, resourceBlockAddress + (uint)DARResourceIndexV1_0.StructSize * (uint)resourceID);
+                this.DAResourceIndexV1_0s[resourceID].ResourceRAddress = originalRAddress;
                 this.daResourceV1_0s[resourceID].WriteFile(binaryWriter, resourceAddress);
 
                 // Resources are packed end to end, each starting where the previous one's
