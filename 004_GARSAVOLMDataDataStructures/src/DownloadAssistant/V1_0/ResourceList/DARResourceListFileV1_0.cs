@@ -210,7 +210,7 @@ namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V1_0.ResourceList
                                 // This looks up the subject name for an extracurricular tool; the
                                 // resulting name is subject name followed by directory name.
                                 DataRow nameRow2 = LocalCache.SubjectCache.Rows.Find(subjectID);
-                                string subjectName = CustomConvert.ToString(nameRow2["_NAME"]);
+                                string subjectName = nameRow2 == null ? string.Empty : CustomConvert.ToString(nameRow2["_NAME"]);
 
                                 directName = subjectName + directName;
                             }
