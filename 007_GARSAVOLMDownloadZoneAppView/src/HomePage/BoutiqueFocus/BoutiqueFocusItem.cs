@@ -27,6 +27,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.HomePage.BoutiqueFocus
         private void BoutiqueFocusItem_MouseEnter(object sender, EventArgs e)
         {
             MouseHook.InstallMouseHookProc();
+            MouseHook.MouseMove -= new MouseEventHandler(MouseHook_MouseMove);
             MouseHook.MouseMove += new MouseEventHandler(MouseHook_MouseMove);
             active = true;
             OnItemMouseEnter(e);
@@ -46,6 +47,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.HomePage.BoutiqueFocus
                     // uninstalled only after they return.
                     OnItemMouseLeave(e);
                     active = false;
+                    MouseHook.MouseMove -= new MouseEventHandler(MouseHook_MouseMove);
                     MouseHook.UninstallMouseHookProc();
                 }
             }
