@@ -112,6 +112,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.HomePage.BoutiqueFocus
         private void BoutiqueClear()
         {
             boutiqueFocusOwningGroup.Clear();
+            selectedFocusItemIndex = -1;
             // Shows the picture again, which covers lblErrorShow until a later load fails.
             pctBoutiqueFocusFace.Visible = true;
         }
