@@ -869,6 +869,8 @@ namespace GARSAVO.LM.DownloadZone.App.View.LearningResource
                     case ResourceState.Copied:
                     case ResourceState.CopyError:
                         {
+                            jtblResourceTable.ClearSelection();
+                            jtblResourceTable.Rows[e.RowIndex].Selected = true;
                             e.ContextMenuStrip = JContextMenuStripManager.OpenFilderContextMenuStrip();
                             e.ContextMenuStrip.ItemClicked += ContextMenuStrip_ItemClicked;
                             break;
