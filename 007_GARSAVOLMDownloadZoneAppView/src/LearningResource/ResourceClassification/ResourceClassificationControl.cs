@@ -412,10 +412,10 @@ namespace GARSAVO.LM.DownloadZone.App.View.LearningResource.ResourceClassificati
         {
             // Each row's position is derived from the bottom of the row above it: Top plus Height.
             // With the designer layout, for example, Directory2 follows Catalog at 0 + 27 = 27.
-            this.resourceClassificationGroupDirectory2.Location = new System.Drawing.Point(this.resourceClassificationGroupCatalog.Top + this.resourceClassificationGroupCatalog.Height);
-            this.resourceClassificationGroupDirectory3.Location = new System.Drawing.Point(this.resourceClassificationGroupDirectory2.Top + this.resourceClassificationGroupDirectory2.Height);
-            this.resourceClassificationGroupSubject.Location = new System.Drawing.Point(this.resourceClassificationGroupDirectory3.Top + this.resourceClassificationGroupDirectory3.Height);
-            this.resourceClassificationGroupOtherCatalog.Location = new System.Drawing.Point(this.resourceClassificationGroupSubject.Top + this.resourceClassificationGroupSubject.Height);
+            this.resourceClassificationGroupDirectory2.Location = new System.Drawing.Point(this.resourceClassificationGroupDirectory2.Left, this.resourceClassificationGroupCatalog.Top + this.resourceClassificationGroupCatalog.Height);
+            this.resourceClassificationGroupDirectory3.Location = new System.Drawing.Point(this.resourceClassificationGroupDirectory3.Left, this.resourceClassificationGroupDirectory2.Top + this.resourceClassificationGroupDirectory2.Height);
+            this.resourceClassificationGroupSubject.Location = new System.Drawing.Point(this.resourceClassificationGroupSubject.Left, this.resourceClassificationGroupDirectory3.Top + this.resourceClassificationGroupDirectory3.Height);
+            this.resourceClassificationGroupOtherCatalog.Location = new System.Drawing.Point(this.resourceClassificationGroupOtherCatalog.Left, this.resourceClassificationGroupSubject.Top + this.resourceClassificationGroupSubject.Height);
             // The control's height tracks the bottom of the last row, so its parent gives it only
             // the space the rows use. With the designer layout that is 108 + 27 = 135.
             this.Height = resourceClassificationGroupOtherCatalog.Top + resourceClassificationGroupOtherCatalog.Height; //这段代码很重要，保证了自动高度
