@@ -24,6 +24,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.LearningResource.ResourceClassificati
 			set
 			{
 				this.text = " " + value + " ";
+				base.Text = this.text;
 			}
 		} 
 
