@@ -129,7 +129,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.LearningResource.ResourceClassificati
             // removed.
             this[index].Index = index;
             // Count already includes the new item, so 1 means it is the first.
-            if (this.InnerList.Count == 1)
+            if (this.InnerList.Count == 1 || index == 0)
             {
                 this[index].Location = new System.Drawing.Point(0, 0);
             }
@@ -146,10 +146,10 @@ namespace GARSAVO.LM.DownloadZone.App.View.LearningResource.ResourceClassificati
         {
             // The item is already out of the list here, so this[index] is the item that followed
             // it.
-            if (this.resourceClassificationTableControl.SelectedListItem == this[index])
+            if (this.resourceClassificationTableControl.SelectedListItem == value)
             {
                 // Count has already dropped by one at this point.
-                if (index == this.InnerList.Count - 1) 
+                if (index == this.InnerList.Count) 
                 {
                     if(index!=0)
                     {
@@ -163,21 +163,21 @@ namespace GARSAVO.LM.DownloadZone.App.View.LearningResource.ResourceClassificati
                 else
                 {
                     this.resourceClassificationTableControl.SelectedListItem =
-                        this[index + 1];
-                    if (this.resourceClassificationTableControl.Controls.Contains(this[index]))
-                    {
-                        this.resourceClassificationTableControl.Controls.RemoveAt(index);
-                    }
-                    // Each later item moves up by its own height. For example, Y = 80 with Height
-                    // = 40 becomes Y = 40.
-                    for (int i = index+1; i < this.InnerList.Count; i++)
-                    {
-                        this[i].Location = new System.Drawing.Point(
-                            this[i].Location.X,
-                            this[i].Location.Y - this[i].Height);
-                    }
+                        this[index];
                 }
 
+            }
+            if (this.resourceClassificationTableControl.Controls.Contains((ResourceClassificationListItem)value))
+            {
+                this.resourceClassificationTableControl.Controls.Remove((ResourceClassificationListItem)value);
+            }
+            // Each later item moves up by its own height. For example, Y = 80 with Height
+            // = 40 becomes Y = 40.
+            for (int i = index; i < this.InnerList.Count; i++)
+            {
+                this[i].Location = new System.Drawing.Point(
+                    this[i].Location.X,
+                    this[i].Location.Y - this[i].Height);
             }
             base.OnRemoveComplete(index, value);
         }
