@@ -281,12 +281,9 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
             }
             //最后将这个节点追加到xmlDocument对象的文档元素下面
             this.xmlDocument.DocumentElement.AppendChild(copiedResource);
-            // An existing dictionary entry is not replaced, so the in-memory object can differ
-            // from the attributes just written to XML.
-            if (!this.driveResources.ContainsKey(deviceResource.ID))
-            {
-                this.driveResources.Add(deviceResource.ID, deviceResource);
-            }
+            // An existing dictionary entry is replaced, so the in-memory object matches the
+            // attributes just written to XML.
+            this.driveResources[deviceResource.ID] = deviceResource;
 
         }
 
@@ -309,7 +306,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                     // The root without its trailing separator, e.g. "F:\" becomes "F:",
                     // and MachineRPath is expected to start with a backslash.
                     string resourcePath = drive.DriveInfo.Name.TrimEnd(Path.DirectorySeparatorChar) + deviceResource.MachineRPath;
-                    if (string.IsNullOrEmpty(resourcePath))
+                    if (string.IsNullOrEmpty(deviceResource.MachineRPath))
                     {
                         return false;
                     }
