@@ -230,9 +230,8 @@ namespace GARSAVO.LM.DownloadZone.Core.DownloadAssistant
         /// </summary>
         public static void UpdateMachineResourceList()
         {
-            // Checks the download dictionary but reads the resource dictionary, so
-            // KeyNotFoundException is thrown if only the first holds the device.
-            if (daDownloadLists.ContainsKey(currentDeviceID))
+            // Requires the device in both the download and the resource dictionaries.
+            if (daDownloadLists.ContainsKey(currentDeviceID) && daResourceLists.ContainsKey(currentDeviceID))
             {
                 DAResourceList da = daResourceLists[currentDeviceID];
 
