@@ -67,8 +67,8 @@ namespace GARSAVO.LM.Models
         /// <param name="xmlDocumentFilename">XML文件路径</param>
         public static void FromXML(string xmlDocumentFilename)
         {
-            // Any exception ends loading silently at that point. Entries added before the failure
-            // stay in the tables, so a bad file can leave them partly filled.
+            // Any exception ends loading at that point and is passed on to the caller. Entries added
+            // before the failure stay in the tables, so a bad file can leave them partly filled.
             try
             {
                 XmlDocument xDoc = new XmlDocument();
@@ -142,7 +142,7 @@ namespace GARSAVO.LM.Models
                         }
                     }
                 }
-            } catch (Exception){}
+            } catch (Exception){ throw; }
         }
     }
 

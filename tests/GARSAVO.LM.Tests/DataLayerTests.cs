@@ -101,7 +101,7 @@ namespace GARSAVO.LM.Tests
         [Fact]
         public void ResourceListV2_0HoldsTheModelItsDirectoriesAndResources()
         {
-            ModelManager.FromXML(Path.Combine(LMSysEnvironment.StartupPath, @"Config\Models.xml"));
+            TestEnvironment.LoadModels();
             string file = TestEnvironment.TempFile("xzzs_H6.dlt");
 
             new DAResourceListFileV2_0(ModelManager.Models["H6"], file).CreateFile();
@@ -130,7 +130,7 @@ namespace GARSAVO.LM.Tests
         [Fact]
         public void ResourceListsV1_0AndV2_1AreWrittenForTheirModels()
         {
-            ModelManager.FromXML(Path.Combine(LMSysEnvironment.StartupPath, @"Config\Models.xml"));
+            TestEnvironment.LoadModels();
             Encoding gb2312 = Encoding.GetEncoding("GB2312");
 
             LMSysEnvironment.CurrentModelID = 48;

@@ -18,7 +18,7 @@ namespace GARSAVO.LM.Tests
         [Fact]
         public void ShippedModelsLoadWithTheirProducts()
         {
-            ModelManager.FromXML(Path.Combine(LMSysEnvironment.StartupPath, @"Config\Models.xml"));
+            TestEnvironment.LoadModels();
 
             Assert.Equal("H6", ModelManager.Models_[1].Alias);
             Assert.Equal("点读机", ModelManager.Models["T2000"].Produce.Alias);

@@ -269,7 +269,7 @@ namespace GARSAVO.LM.Tests
         [Fact]
         public void PluggedH6UploadsItsSerialAndLearningTimesToTheServer()
         {
-            ModelManager.FromXML(Path.Combine(LMSysEnvironment.StartupPath, @"Config\Models.xml"));
+            TestEnvironment.LoadModels();
             LMWebServices.ServiceUrl = "http://127.0.0.1:" + ServerStandIn.Port + "/";
             LMSysEnvironment.CurrentModelID = 1;
             string mediaFolder = INIFileHelper.GetStringKeyValue("Devices", "MediaFolder", Path.Combine(LMSysEnvironment.StartupPath, "Config\\CurrentInfo.ini"));

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using GARSAVO.LM.LocalDataProviders.Caches;
+using GARSAVO.LM.Models;
 using GARSAVO.LM.SysEnvironments.LMSys;
 using Xunit;
 
@@ -29,6 +30,15 @@ namespace GARSAVO.LM.Tests
 
         public static void Init()
         {
+        }
+
+        /// <summary>The shipped Models.xml, loaded once per process as the program's start does.</summary>
+        public static void LoadModels()
+        {
+            if (ModelManager.Models.Count == 0)
+            {
+                ModelManager.FromXML(Path.Combine(LMSysEnvironment.StartupPath, @"Config\Models.xml"));
+            }
         }
 
         public static string TempFile(string name)
