@@ -46,9 +46,9 @@ namespace GARSAVO.LM.ServiceAuxiliaryModules.Search
         private bool isinit = false;
         private void searchbox_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // The selection is removed first so the length checks see the text the key will
-            // change.
-            searchBox.SelectedText = "";
+            // For printable keys the selection is removed first so the length checks see the text
+            // the key will change.
+            if (!char.IsControl(e.KeyChar)) searchBox.SelectedText = "";
             if (searchBox.Text.Length > 50)
             {
                 // The flag keeps further key presses from opening a second warning while the modal
