@@ -67,6 +67,7 @@ namespace GARSAVO.LM.UploadMachineInfomation
             {
                 using(BinaryReader reader = new BinaryReader(fs))
                 {
+                    RecordList.Clear();
                     FileHeader.Read(reader);
                     // The loop count comes from the header, so a file shorter than it claims makes
                     // BinaryReader throw EndOfStreamException.
