@@ -163,6 +163,8 @@ namespace GARSAVO.LM.Utilities
             {
                 Thread myThread = new Thread(new ThreadStart(() =>
                 {
+                    try
+                    {
                     if (!Directory.Exists(Application.StartupPath + @"\result\"))
                     {
                         Directory.CreateDirectory(Application.StartupPath + @"\result\");
@@ -189,6 +191,10 @@ namespace GARSAVO.LM.Utilities
                             sw.WriteLine(text);
                         }
                     }
+                    }
+                    catch
+                    {
+                    }
                 }));
                 myThread.Start();
                 myThread.IsBackground = true;
@@ -208,6 +214,8 @@ namespace GARSAVO.LM.Utilities
             {
                 Thread myThread = new Thread(new ThreadStart(() =>
                 {
+                    try
+                    {
                     if (!Directory.Exists(Application.StartupPath + @"\result\"))
                     {
                         Directory.CreateDirectory(Application.StartupPath + @"\result\");
@@ -224,6 +232,10 @@ namespace GARSAVO.LM.Utilities
                     successTxtStreamWriter.Flush();
                     successTxtStreamWriter.Close();
                     successTxtFileStream.Close();
+                    }
+                    catch
+                    {
+                    }
                 }));
                 myThread.Start();
                 myThread.IsBackground = true;
