@@ -186,8 +186,9 @@ namespace GARSAVO.LM.Utilities
         }
         public static void StringToBytes(byte[] bytes, string value, string encodingName)
         {
-            byte[] resultBytes = new byte[System.Math.Max(bytes.Length, value.Length) * 2];
-            System.Text.Encoding.GetEncoding(encodingName).GetBytes(value, 0, value.Length, resultBytes, 0);
+            System.Text.Encoding encoding = System.Text.Encoding.GetEncoding(encodingName);
+            byte[] resultBytes = new byte[System.Math.Max(bytes.Length, encoding.GetByteCount(value))];
+            encoding.GetBytes(value, 0, value.Length, resultBytes, 0);
             for (uint i = 0; i < bytes.Length; i++)
             {
                 bytes[i] = resultBytes[i];
