@@ -80,7 +80,7 @@ namespace GARSAVO.LM.Utilities
                 }
                 catch (System.Exception)
                 {
-                    return sourceString;
+                    throw;
                 }
             }
         }
@@ -135,17 +135,18 @@ namespace GARSAVO.LM.Utilities
 
             var desProvider = new DESCryptoServiceProvider();
             var sourceFileBytes = File.ReadAllBytes(sourceFile);
+            var encryptor = desProvider.CreateEncryptor(DESKey, DESIV);
             using (var destFileStream = new FileStream(destFile, FileMode.Create, FileAccess.Write))
             {
                 try
                 {
-                    using (var encStream = new CryptoStream(destFileStream, desProvider.CreateEncryptor(DESKey, DESIV), CryptoStreamMode.Write))
+                    using (var encStream = new CryptoStream(destFileStream, encryptor, CryptoStreamMode.Write))
                     {
                         encStream.Write(sourceFileBytes, 0, sourceFileBytes.Length);
                         encStream.FlushFinalBlock();
                     }
                 }
-                catch (Exception) { }
+                catch (Exception) { throw; }
                 finally
                 {
                     destFileStream.Close();
@@ -181,17 +182,23 @@ namespace GARSAVO.LM.Utilities
 
             var desProvider = new DESCryptoServiceProvider();
             var sourceFileBytes = File.ReadAllBytes(sourceFile);
+            byte[] destFileBytes;
+            using (var memStream = new MemoryStream())
+            {
+                using (var encStream = new CryptoStream(memStream, desProvider.CreateDecryptor(DESKey, DESIV), CryptoStreamMode.Write))
+                {
+                    encStream.Write(sourceFileBytes, 0, sourceFileBytes.Length);
+                    encStream.FlushFinalBlock();
+                }
+                destFileBytes = memStream.ToArray();
+            }
             using (var destFileStream = new FileStream(destFile, FileMode.Create, FileAccess.Write))
             {
                 try
                 {
-                    using (var encStream = new CryptoStream(destFileStream, desProvider.CreateDecryptor(DESKey, DESIV), CryptoStreamMode.Write))
-                    {
-                        encStream.Write(sourceFileBytes, 0, sourceFileBytes.Length);
-                        encStream.FlushFinalBlock();
-                    }
+                    destFileStream.Write(destFileBytes, 0, destFileBytes.Length);
                 }
-                catch (Exception) { }
+                catch (Exception) { throw; }
                 finally
                 {
                     destFileStream.Close();
