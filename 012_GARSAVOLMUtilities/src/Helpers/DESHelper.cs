@@ -38,7 +38,7 @@ namespace GARSAVO.LM.Utilities.Helpers
             try
             {
                 DESCryptoServiceProvider des = new DESCryptoServiceProvider();
-                byte[] inputByteArray = Convert.FromBase64String(sourceString);
+                byte[] inputByteArray = Encoding.UTF8.GetBytes(sourceString);
                 using (MemoryStream ms = new MemoryStream())
                 {
                     using (CryptoStream cs = new CryptoStream(ms, des.CreateEncryptor(Encoding.UTF8.GetBytes(key), Encoding.UTF8.GetBytes(iv)), CryptoStreamMode.Write))
@@ -53,7 +53,7 @@ namespace GARSAVO.LM.Utilities.Helpers
             }
             catch
             {
-                return sourceString;
+                throw;
             }
         }
 
