@@ -161,9 +161,9 @@ namespace GARSAVO.LM.Utilities.Helpers
         public static string GetSection(string sectionName, string filepath)
         {
             //返回值最大为512个字符
-            System.Text.StringBuilder sqlString = new System.Text.StringBuilder(512);
-            GetPrivateProfileSection(sectionName, sqlString, sqlString.Capacity, filepath);
-            return sqlString.ToString();
+            byte[] sqlBuffer = new byte[512];
+            int sqlLength = GetPrivateProfileSection(sectionName, sqlBuffer, sqlBuffer.Length, filepath);
+            return string.Join(Environment.NewLine, Encoding.Default.GetString(sqlBuffer, 0, sqlLength).Split(new char[] { '\0' }, StringSplitOptions.RemoveEmptyEntries));
         }
 
         /// <summary>
@@ -210,7 +210,7 @@ namespace GARSAVO.LM.Utilities.Helpers
                     mylist.Add(str);
             for (int i = 0; i < mylist.Count; i++)
             {
-                string[] tt = mylist[i].ToString().Split(new char[] { '=' });
+                string[] tt = mylist[i].ToString().Split(new char[] { '=' }, 2);
                 if (tt.Length == 2)
                 {
                     if (!ht.ContainsKey(tt[0]))
