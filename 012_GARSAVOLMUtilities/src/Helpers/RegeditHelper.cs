@@ -154,7 +154,7 @@ namespace GARSAVO.LM.Utilities.Helpers
         public static bool ExistCLSID(string keyName)
         {
             RegistryKey currentHKCU = Registry.ClassesRoot;
-            RegistryKey currentHKCULM = currentHKCU.OpenSubKey("CLSID", true);
+            RegistryKey currentHKCULM = currentHKCU.OpenSubKey("CLSID");
             string[] ss = currentHKCULM.GetSubKeyNames();
             foreach (string s in ss)
             {
