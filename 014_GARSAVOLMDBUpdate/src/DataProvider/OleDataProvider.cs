@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Xml;
 using System.Configuration;
+using System.Globalization;
 
 namespace GARSAVO.LM.DBUpdate.DataProvider
 {
@@ -232,13 +233,13 @@ namespace GARSAVO.LM.DBUpdate.DataProvider
                 switch (dataRow[i].GetType().Name)
                 {
                     case "Decimal":
-                        sql += string.Format("{0}", Convert.ToInt32(dataRow[i]));
+                        sql += string.Format(CultureInfo.InvariantCulture, "{0}", Convert.ToDecimal(dataRow[i]));
                         break;
                     case "String":
                         sql += string.Format("'{0}'", dataRow[i].ToString().Replace("'", "''"));
                         break;
                     case "DateTime":
-                        sql += string.Format("#{0}#", Convert.ToDateTime(dataRow[i]));
+                        sql += string.Format("#{0}#", Convert.ToDateTime(dataRow[i]).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
                         break;
                     case "DBNull":
                         sql += string.Format("NULL");
@@ -272,13 +273,13 @@ namespace GARSAVO.LM.DBUpdate.DataProvider
                     switch (dataRow[i].GetType().Name)
                     {
                         case "Decimal":
-                            sql += string.Format("[{0}]={1}", schemaTable.Columns[i].ColumnName, Convert.ToInt32(dataRow[i]));
+                            sql += string.Format(CultureInfo.InvariantCulture, "[{0}]={1}", schemaTable.Columns[i].ColumnName, Convert.ToDecimal(dataRow[i]));
                             break;
                         case "String":
                             sql += string.Format("[{0}]='{1}'", schemaTable.Columns[i].ColumnName, dataRow[i].ToString().Replace("'", "''"));
                             break;
                         case "DateTime":
-                            sql += string.Format("[{0}]=#{1}#", schemaTable.Columns[i].ColumnName, Convert.ToDateTime(dataRow[i]));
+                            sql += string.Format("[{0}]=#{1}#", schemaTable.Columns[i].ColumnName, Convert.ToDateTime(dataRow[i]).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
                             break;
                         case "DBNull":
                             sql += string.Format("[{0}]=NULL", schemaTable.Columns[i].ColumnName);
