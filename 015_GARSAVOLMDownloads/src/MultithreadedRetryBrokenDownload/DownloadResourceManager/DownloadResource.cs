@@ -113,10 +113,9 @@ namespace GARSAVO.LM.Downloads.MultithreadedRetryBrokenDownload.DownloadResource
         /// </summary>
         public double LeftTime
         {
-            // The divisor is the downloaded byte count, not a speed, so the result is the ratio of
-            // remaining bytes to downloaded bytes. It is infinite or NaN while nothing has been
-            // downloaded yet.
-            get { return (resourceFile.DownloadInfoFile.DownloadInformation.ResourceSize - resourceFile.DownloadInfoFile.DownloadInformation.DownloadedSize) / (double)DownloadedSize; }
+            // Remaining bytes divided by the current download speed. It is infinite or NaN while
+            // the speed is zero.
+            get { return (resourceFile.DownloadInfoFile.DownloadInformation.ResourceSize - resourceFile.DownloadInfoFile.DownloadInformation.DownloadedSize) / (double)DownloadSpeed; }
         }
         /// <summary>
         /// 当下载状态发生变化时触发
