@@ -37,9 +37,9 @@ using System.Threading;
         public ResourceSegment(DownloadResource downloadResource, long startPosition, long endPosition, int segmentNumber)
         {
             this.downloadResource = downloadResource;
-            // Reuses an existing record only when the list has more than segmentNumber+1 entries;
+            // Reuses an existing record when the list already has an entry at segmentNumber;
             // otherwise a new record is made and appended.
-            if (this.downloadResource.ResourceFile.DownloadInfoFile.SegmentInformations.Count > (segmentNumber + 1))
+            if (this.downloadResource.ResourceFile.DownloadInfoFile.SegmentInformations.Count > segmentNumber)
             {
                 this.segmentInformation = this.downloadResource.ResourceFile.DownloadInfoFile.SegmentInformations[segmentNumber];
                 this.segmentInformation.StartPosition = startPosition;
@@ -117,6 +117,12 @@ using System.Threading;
                                     // ReadBytes can return fewer bytes than asked at the end of
                                     // the stream; only the returned length is saved.
                                     this.downloadedBuffer = binaryReader.ReadBytes(this.downloadedBuffer.Length);
+                                    if (this.downloadedBuffer.Length == 0)
+                                    {
+                                        down.CloseResponse();
+                                        flag = false;
+                                        break;
+                                    }
                                     if (!this.SaveDownloadData(this.downloadedBuffer.Length))
                                     {
                                         down.CloseResponse();
@@ -136,9 +142,8 @@ using System.Threading;
                                         flag = false;
                                         break;
                                     }
-                                    // Saves leftLength bytes, which assumes ReadBytes returned the
-                                    // full remaining amount.
-                                    if (!this.SaveDownloadData((int) leftLength))
+                                    // Saves only the bytes that ReadBytes returned.
+                                    if (!this.SaveDownloadData(this.downloadedBuffer.Length))
                                     {
                                         down.CloseResponse();
                                         this.downloadResource.OnDownloadStateChanged(new DownloadStateEventArgs(GARSAVO.LM.Controls.CustomControls.ZTable.JTableCells.ResourceState.DownloadError, "error"));
