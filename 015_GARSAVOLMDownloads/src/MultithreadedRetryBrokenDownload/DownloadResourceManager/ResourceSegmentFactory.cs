@@ -198,7 +198,7 @@ namespace GARSAVO.LM.Downloads.MultithreadedRetryBrokenDownload.DownloadResource
                                     // consistent when they come in again.
                                     downloadInformation.DownloadedSize = downloadInformation.DownloadedSize - segmentSize;
                                     lastByteCount = lastByteCount - segmentSize;
-                                    ResourceSegment rs = new ResourceSegment(downloadResource, erroIndex * 15 * 1024 * 1024, erroIndex * 15 * 1024 * 1024 + segmentSize - 1, i);
+                                    ResourceSegment rs = new ResourceSegment(downloadResource, (long)erroIndex * 15 * 1024 * 1024, (long)erroIndex * 15 * 1024 * 1024 + segmentSize - 1, i);
                                     rs.ResourceSegmentDownloaded += new EventHandler<ResourceSegmentDownloadedArgs>(resourceSegment_ResourceSegmentDownloaded);
                                     SegmentDownload(rs);
                                     currentDownloadThreadCount += 1;
@@ -357,7 +357,7 @@ namespace GARSAVO.LM.Downloads.MultithreadedRetryBrokenDownload.DownloadResource
             string resourceSegmentMD5Hash = string.Empty;
             byte[] buffer = new byte[blockSize];
             long fileLength = 0;
-            int allLenght = 0;
+            long allLenght = 0;
             int nLength = 0;
             try
             {
