@@ -44,7 +44,7 @@ namespace GARSAVO.LM.Downloads.MultithreadedRetryBrokenDownload.LocalFile
         /// </summary>
         public bool Downloaded()
         {
-            return ((this.currentPosition - this.resourceSize) - 1L) >= 0L;
+            return (this.currentPosition - this.resourceSize) >= 0L;
         }
 
         /// <summary>
