@@ -99,11 +99,10 @@ namespace GARSAVO.LM.Downloads.SmallFileDownloads
         {
             try
             {
-                // Failures are swallowed, so a caller cannot tell a failed synchronous download
-                // from a successful one.
+                // Failures are passed on to the caller.
                 webClient.DownloadFile(uri, fileFullName);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
         }
         /// <summary>
         /// 异步下载文件：并将其在本地保存到指定文件中
@@ -112,14 +111,17 @@ namespace GARSAVO.LM.Downloads.SmallFileDownloads
         {
             try
             {
-                // The handlers are attached after the asynchronous call starts. Each call adds
-                // them again, so repeated calls on the same instance raise the events more than
-                // once.
-                webClient.DownloadFileAsync(uri, fileFullName, this);
+                // The handlers are attached once, before the asynchronous call starts.
+                webClient.DownloadFileCompleted -= new AsyncCompletedEventHandler(webClient_DownloadFileCompleted);
+                webClient.DownloadProgressChanged -= new DownloadProgressChangedEventHandler(webClient_DownloadProgressChanged);
                 webClient.DownloadFileCompleted += new AsyncCompletedEventHandler(webClient_DownloadFileCompleted);
                 webClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(webClient_DownloadProgressChanged);
+                webClient.DownloadFileAsync(uri, fileFullName, this);
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                OnDownloadCompleted(new AsyncCompletedEventArgs(ex, false, this));
+            }
         }
         /// <summary>
         /// 当通过 WebClient 类的 DownloadData(String)、DownloadData(Uri) 或 DownloadDataAsync(Uri) 方法下载数据的进度发生变化时发生
