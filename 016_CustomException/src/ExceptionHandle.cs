@@ -19,8 +19,8 @@ namespace CustomException
         /// </summary>
         private static void DoUnhandledException(Exception ex)
         {
-            // Only the stack trace is logged, not the message or exception type.
-            LMSysEnvironment.logger.Error(ex.StackTrace);
+            // The exception type, message and stack trace are logged.
+            LMSysEnvironment.logger.Error(ex.ToString());
         }
     }
 }
