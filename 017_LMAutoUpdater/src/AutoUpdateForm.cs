@@ -102,10 +102,10 @@ namespace LMAutoUpdater
                 {
                     File.Delete(filePath);
                 }
-                client.DownloadFileAsync(new Uri(downloadUrl), filePath, this);
-
                 client.DownloadProgressChanged += webClient_DownloadProgressChanged;
                 client.DownloadFileCompleted += webClient_DownloadFileCompleted;
+
+                client.DownloadFileAsync(new Uri(downloadUrl), filePath, this);
 
             }
             catch (Exception)
@@ -142,6 +142,11 @@ namespace LMAutoUpdater
         {
             try
             {
+                if (e.Error != null || e.Cancelled)
+                {
+                    Invoke(new CustomAction(() => JCustomMessageBox.ShowDialog(this.errorHint, this.downloadUrl)));
+                    return;
+                }
                 Invoke(new CustomAction(() =>
                 {
                     //替代原来的同步方法，防止跨线程引用错误

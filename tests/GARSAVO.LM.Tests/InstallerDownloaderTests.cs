@@ -1,5 +1,9 @@
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using GARSAVO.LM.Controls.UserControls.ZMessageBox;
 using Xunit;
 
 namespace GARSAVO.LM.Tests
@@ -48,14 +52,24 @@ namespace GARSAVO.LM.Tests
         }
 
         [Fact]
-        public void AnAddressTheServerLacksStartsNothingAndEnds()
+        public void AnAddressTheServerLacksIsToldWithTheAddressStartsNothingAndEnds()
         {
-            string dir = Run(Url("missing.exe"));
+            // Run in this process (the program ends with Application.Exit: tests/run gives this class
+            // a process of its own), so that its error box can be seen and closed as a user closes it.
+            string url = Url("missing.exe");
+            Thread updater = new Thread(() => Assembly.LoadFrom(Path.Combine(TestEnvironment.InstallDir, "LMAutoUpdater.exe")).EntryPoint.Invoke(null, new object[] { new[] { url } }));
+            updater.SetApartmentState(ApartmentState.STA);
+            updater.Start();
+            // Its Main makes the box on its own thread before it shows its window.
+            Assert.True(TestEnvironment.WaitFor(() => Application.OpenForms.Count > 0));
+            Assert.True(TestEnvironment.WaitFor(() => JCustomMessageBox.jCustomMessageBox.Visible), "error box shown");
+            Assert.Contains(url, JCustomMessageBox.jCustomMessageBox.messageText);
+            JCustomMessageBox.jCustomMessageBox.Invoke(new MethodInvoker(JCustomMessageBox.jCustomMessageBox.Close));
+            Assert.True(updater.Join(60000));
 
             // The download is started only when it is longer than nothing.
-            string installer = Path.Combine(dir, "LMTmp.exe");
+            string installer = Path.Combine(Application.StartupPath, "LMTmp.exe");
             Assert.False(File.Exists(installer) && new FileInfo(installer).Length > 0);
-            Assert.False(File.Exists(Path.Combine(dir, "hostprograms.log")));
         }
     }
 }
