@@ -169,6 +169,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.LearningResource
                         JRichMessageViewManager.JRichMessageView.Visible = false;
                         resourceClassificationTableControl.Focus();
                     }
+                    MouseHook.MouseMove -= MouseHook_MouseMove1;
                     MouseHook.UninstallMouseHookProc();
                 }
             }
@@ -702,6 +703,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.LearningResource
                         JRichMessageViewManager.JRichMessageView.Visible = false;
                         jtblResourceTable.Focus();
                     }
+                    MouseHook.MouseMove -= MouseHook_MouseMove;
                     MouseHook.UninstallMouseHookProc();
                 }
             }

@@ -114,6 +114,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.HomePage.GuessResource
                         JRichMessageViewManager.JRichMessageView.Visible = false;
                     }
 
+                    MouseHook.MouseMove -= MouseHook_MouseMove;
                     MouseHook.UninstallMouseHookProc();
                 }
             }

@@ -104,6 +104,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.LearningResource.GradeSelection
 			}
 			OnGradeSelected(new JTextGridViewItemEventArgs(e.JTextGridViewItem));		//向大控件转发选中消息
 			active = false;
+			MouseHook.MouseMove -= new MouseEventHandler(MouseHook_MouseMove);
 			MouseHook.UninstallMouseHookProc();
 		}
 
@@ -123,6 +124,7 @@ namespace GARSAVO.LM.DownloadZone.App.View.LearningResource.GradeSelection
 					gradeSelectMenu.Dispose();
 					gradeSelectMenu = null;
 					active = false;
+					MouseHook.MouseMove -= new MouseEventHandler(MouseHook_MouseMove);
 					MouseHook.UninstallMouseHookProc();
 				}
 			}
