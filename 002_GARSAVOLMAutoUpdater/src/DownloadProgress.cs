@@ -110,9 +110,9 @@ namespace GARSAVO.LM.AutoUpdater
             try
             {
                 string localFile = GetPathUnderStartup(currentFile.FileFullName + ".bbkt");
-                webClient.DownloadFileAsync(new Uri(currentFile.DownloadUrl), localFile, this);
                 webClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(webClient_DownloadProgressChanged);
                 webClient.DownloadFileCompleted += new AsyncCompletedEventHandler(webClient_DownloadFileCompleted);
+                webClient.DownloadFileAsync(new Uri(currentFile.DownloadUrl), localFile, this);
             }
             catch
             {

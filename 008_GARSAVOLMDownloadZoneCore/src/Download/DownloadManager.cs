@@ -577,8 +577,8 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 					string lectureUrl = WebClients.QueryLectureUrl(resourceID.ToString());
 					WebClientDownloadFile webClientDownloadFile =
 						new WebClientDownloadFile(new Uri(lectureUrl), lecturePath);
-					webClientDownloadFile.DownloadAsync();
 					webClientDownloadFile.DownloadCompleted += new AsyncCompletedEventHandler(webClientDownloadFile_DownloadCompleted);
+					webClientDownloadFile.DownloadAsync();
 				}
 			}
 			catch (Exception ex)

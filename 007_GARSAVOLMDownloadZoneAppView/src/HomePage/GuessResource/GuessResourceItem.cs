@@ -257,8 +257,8 @@ namespace GARSAVO.LM.DownloadZone.App.View.HomePage.GuessResource
                     // An empty or malformed URL makes the Uri constructor throw, which shows the
                     // error image.
                     WebClientDownloadFile webClientDownloadFile = new WebClientDownloadFile(id, new Uri(tempImageUri), fileName);
-                    webClientDownloadFile.DownloadAsync();
                     webClientDownloadFile.DownloadCompleted += new AsyncCompletedEventHandler(webClientDownloadFile_DownloadCompleted);
+                    webClientDownloadFile.DownloadAsync();
 
 
                 }

@@ -65,8 +65,8 @@ namespace GARSAVO.LM.ServiceAuxiliaryModules.AutoUpdater
                         if (localFileSize != remoteFileSize || localDTLastModify < remoteDTLastModify)
                         {
                             //启动升级
-                            webClient.DownloadFileAsync(new Uri(autoUpdateUrl), localPath);
                             webClient.DownloadFileCompleted += new AsyncCompletedEventHandler(webClient_DownloadFileCompleted);
+                            webClient.DownloadFileAsync(new Uri(autoUpdateUrl), localPath);
                             return;
                         }
 
