@@ -65,7 +65,7 @@ namespace GARSAVO.LM.Tests
             foreach (string name in updatedFilesAsShipped ? new[] { "Config/UpdateList.xml", "Readme_update.txt", "Docs/update_note.txt" } : new string[0])
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(dir, name)));
-                File.Copy(Path.Combine(InstallDir, "..", "002_GARSAVOLMAutoUpdater", name), Path.Combine(dir, name), true);
+                File.Copy(Path.Combine(InstallDir, "..", "GARSAVO.LM.AutoUpdater", name), Path.Combine(dir, name), true);
             }
             return dir;
         }

@@ -1,7 +1,7 @@
 -- What the maker's server has beyond the catalogue that ships with the program.
 --
 -- The server stand-in (src/Catalogue.cs) builds its in-memory SQLite catalogue from
--- 018_GARSAVOLMLMMainForm/Databases/Resources.sql, Basics.sql and ResourcesPath.sql and then runs
+-- GARSAVOLearningManager/Databases/Resources.sql, Basics.sql and ResourcesPath.sql and then runs
 -- this file, with {port} replaced by the port it listens on. Times are text 'yyyy-MM-dd HH:mm:ss'.
 -- Every shipped row is dated 2026-01-06 or earlier, so an update asked for after that (the local
 -- MAX(_UPDATETIME)) gets exactly the rows below, dated 2026-02-01:

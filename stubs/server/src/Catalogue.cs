@@ -11,7 +11,7 @@ namespace GARSAVO.LM.Stubs.Server
 {
     /// <summary>
     /// The server's catalogue: an in-memory SQLite database built at start from the shipped SQL texts
-    /// (018_GARSAVOLMLMMainForm/Databases/Resources.sql, Basics.sql, ResourcesPath.sql) and then the
+    /// (GARSAVOLearningManager/Databases/Resources.sql, Basics.sql, ResourcesPath.sql) and then the
     /// server's own data/server.sql, in which "{port}" stands for the port the server listens on.
     /// One connection, used by one request at a time.
     /// </summary>
@@ -32,7 +32,7 @@ namespace GARSAVO.LM.Stubs.Server
             List<string> files = new List<string>();
             foreach (string name in ShippedSql)
             {
-                files.Add(Path.Combine(Path.Combine(Path.Combine(root, "018_GARSAVOLMLMMainForm"), "Databases"), name));
+                files.Add(Path.Combine(Path.Combine(Path.Combine(root, "GARSAVOLearningManager"), "Databases"), name));
             }
             files.Add(Path.Combine(Path.Combine(serverDir, "data"), "server.sql"));
 

@@ -14,7 +14,7 @@ namespace GARSAVO.LM.Stubs.Server
     public sealed class Files
     {
         /// <summary>
-        /// The file of resource 3003 (018_GARSAVOLMLMMainForm/Databases/Basics.sql), not checked in:
+        /// The file of resource 3003 (GARSAVOLearningManager/Databases/Basics.sql), not checked in:
         /// 41955385 bytes, byte i = (i * 7 + i / 65536) % 251.
         /// </summary>
         public const string GeneratedName = "同步视频_第一课.mp4";
