@@ -439,7 +439,7 @@ namespace GARSAVO.LM.AutoUpdater
 
 
         //关闭学习管家软件
-       private void ColseProgress()
+       private void CloseLearningManager()
        {
            try
            {
@@ -512,7 +512,7 @@ namespace GARSAVO.LM.AutoUpdater
        private void btnNowStart_Click()
        {
            ShowState(RunState.UPDATING);
-           Thread threadUpdating = new Thread(ColseProgress);
+           Thread threadUpdating = new Thread(CloseLearningManager);
            threadUpdating.Start();
            threadUpdating.IsBackground = true;
        }

@@ -85,7 +85,7 @@ namespace LMAutoUpdater
 			return bitmap;
 		}
 
-        private void DownloadProgress_Load(object sender, EventArgs e)
+        private void AutoUpdateForm_Load(object sender, EventArgs e)
         {
             new Thread(ProcDownloadAsync) { IsBackground = true }.Start();
         }
@@ -160,7 +160,7 @@ namespace LMAutoUpdater
                         //文件大于零时则运行文件
                         if (fileInf.Length > 0)
                         {
-                            this.ColseProgress();
+                            this.CloseLearningManager();
                             Process.Start(filePath);
                         }
                     }
@@ -200,7 +200,6 @@ namespace LMAutoUpdater
         {
             try
             {
-                var g = e.Graphics;
                 DrawRegion.DrawAround(e.Graphics, Color.Green, this.Width, this.Height);
             }
             catch (Exception)
@@ -213,7 +212,7 @@ namespace LMAutoUpdater
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void DownloadProgress_MouseDown(object sender, MouseEventArgs e)
+        private void AutoUpdateForm_MouseDown(object sender, MouseEventArgs e)
         {
             DragForm.MouseDownMessage(Handle);
         }
@@ -221,7 +220,7 @@ namespace LMAutoUpdater
         /// <summary>
         /// 关闭学习管家UI
         /// </summary>
-        private void ColseProgress()
+        private void CloseLearningManager()
         {
             try
             {
@@ -413,8 +412,8 @@ namespace LMAutoUpdater
             this.Name = "AutoUpdateForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.TopMost = true;
-            this.Load += new System.EventHandler(this.DownloadProgress_Load);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.DownloadProgress_MouseDown);
+            this.Load += new System.EventHandler(this.AutoUpdateForm_Load);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.AutoUpdateForm_MouseDown);
             ((System.ComponentModel.ISupportInitialize)(this.pctDownload)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

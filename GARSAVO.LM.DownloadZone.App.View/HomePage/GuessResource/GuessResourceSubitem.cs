@@ -75,13 +75,13 @@ namespace GARSAVO.LM.DownloadZone.App.View.HomePage.GuessResource
             // The x offset lines the popup's right edge up with the label's right edge; a 300 px
             // popup and a 29 px label give -271.
             Point location = this.lblSynopsis.PointToScreen(new Point(-JRichMessageViewManager.JRichMessageView.Width + this.lblSynopsis.Width, -2 * JRichMessageViewManager.JRichMessageView.Height + this.lblSynopsis.Height));
-            Point q = this.lblSynopsis.PointToScreen(new Point(0, 0));
-            Point v = FindForm().Location;
+            Point labelOnScreen = this.lblSynopsis.PointToScreen(new Point(0, 0));
+            Point formLocation = FindForm().Location;
 
             // Placement depends on the room between the label's top and the form's bottom. With
             // more than 190 px, the popup gets offset 200 and mode 1; otherwise it gets offset 100
             // and mode 3.
-            if (v.Y + FindForm().Height - q.Y > 190)
+            if (formLocation.Y + FindForm().Height - labelOnScreen.Y > 190)
             {
                 // The screen point is made relative to the form before being assigned as Location.
                 JRichMessageViewManager.JRichMessageView.Location = new Point(location.X - FindForm().Location.X - 30, location.Y - FindForm().Location.Y + 200);

@@ -62,7 +62,7 @@ using System.Threading;
         /// </summary>
         public void Download()
         {
-            bool flag = true;
+            bool streamIntact = true;
             IDownloadProtocol down = new HttpDownloadProtocol();
             // A segment finished earlier still raises the completed event so the caller can count
             // it.
@@ -81,9 +81,9 @@ using System.Threading;
                 }
                 // After a stream ended early, the segment restarts from StartPosition, dropping
                 // the progress made so far.
-                if (!flag)
+                if (!streamIntact)
                 {
-                    flag = true;
+                    streamIntact = true;
                     this.segmentInformation.CurrentPosition = this.segmentInformation.StartPosition;
                 }
                 long from = this.segmentInformation.CurrentPosition;
@@ -120,7 +120,7 @@ using System.Threading;
                                     if (this.downloadedBuffer.Length == 0)
                                     {
                                         down.CloseResponse();
-                                        flag = false;
+                                        streamIntact = false;
                                         break;
                                     }
                                     if (!this.SaveDownloadData(this.downloadedBuffer.Length))
@@ -134,12 +134,12 @@ using System.Threading;
                                 {
                                     this.downloadedBuffer = binaryReader.ReadBytes((int) leftLength);
                                     // No bytes means the stream ended before the range was filled;
-                                    // flag=false makes the outer loop request again from the
+                                    // streamIntact=false makes the outer loop request again from the
                                     // start.
                                     if (this.downloadedBuffer.Length == 0)
                                     {
                                         down.CloseResponse();
-                                        flag = false;
+                                        streamIntact = false;
                                         break;
                                     }
                                     // Saves only the bytes that ReadBytes returned.
@@ -158,7 +158,7 @@ using System.Threading;
                                 }
                             }
                             while (!this.downloadResource.PauseDownload);
-                            if (!flag)
+                            if (!streamIntact)
                             {
                                 continue;
                             }
