@@ -57,6 +57,8 @@ namespace GARSAVO.LM.Tests
             // Run in this process (the program ends with Application.Exit: tests/run gives this class
             // a process of its own), so that its error box can be seen and closed as a user closes it.
             string url = Url("missing.exe");
+            string log = TestEnvironment.TempFile("hostprograms.log");
+            System.Environment.SetEnvironmentVariable("GARSAVO_HOSTLOG", log);
             Thread updater = new Thread(() => Assembly.LoadFrom(Path.Combine(TestEnvironment.InstallDir, "LMAutoUpdater.exe")).EntryPoint.Invoke(null, new object[] { new[] { url } }));
             updater.SetApartmentState(ApartmentState.STA);
             updater.Start();
@@ -70,6 +72,7 @@ namespace GARSAVO.LM.Tests
             // The download is started only when it is longer than nothing.
             string installer = Path.Combine(Application.StartupPath, "LMTmp.exe");
             Assert.False(File.Exists(installer) && new FileInfo(installer).Length > 0);
+            Assert.False(File.Exists(log));
         }
     }
 }

@@ -11,7 +11,6 @@ using GARSAVO.LM.Controls.CustomControls.ZTable.JTableColumns;
 using GARSAVO.LM.Controls.ExtendedControls.ZCheckBox;
 using GARSAVO.LM.Devices.USBDevices;
 using GARSAVO.LM.LocalDataProviders.Caches;
-using GARSAVO.LM.Models;
 using GARSAVO.LM.ServiceAuxiliaryModules.Search;
 using GARSAVO.LM.ServiceAuxiliaryModules.Search.EventArguments;
 using GARSAVO.LM.ServiceAuxiliaryModules.SelectedResourceInfo;
