@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Text;
 using GARSAVO.LM.Data.DataStructures.DownloadAssistant.V1_0.DownloadList;
 using GARSAVO.LM.Data.DataStructures.DownloadAssistant.V1_0.ResourceList;
+using GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_0.DownloadList;
 using GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_0.ResourceList;
 using GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_1.ResourceList;
 using GARSAVO.LM.LocalDataProviders.Access;
@@ -175,6 +177,31 @@ namespace GARSAVO.LM.Tests
             Assert.Equal(2, listV1.DAResourceBlockV1_0.DADResourceV1_0s.Count);
             Assert.Equal(1u, listV1.DAResourceBlockV1_0.DAResourceIndexV1_0s[3005].DownloadedFlag);
             Assert.Equal(0u, listV1.DAResourceBlockV1_0.DAResourceIndexV1_0s[3001].DownloadedFlag);
+        }
+
+        [Fact]
+        public void AVersion2DownloadListIsReadAndWrittenAtItsStoredResourceBlockAddress()
+        {
+            // The H6's list with 16 bytes between the block info and the resource block, whose
+            // address and the name block's address say so.
+            string device = Path.Combine(TestEnvironment.InstallDir, "..", "stubs", "device");
+            List<byte> bytes = new List<byte>(File.ReadAllBytes(Path.Combine(device, "H6SYSTEM/GARSAVO/DownloadList/downloadList.cfg")));
+            bytes.InsertRange(192, new byte[16]);
+            byte[] file = bytes.ToArray();
+            BitConverter.GetBytes(BitConverter.ToUInt32(file, 140) + 16).CopyTo(file, 140);
+            BitConverter.GetBytes(BitConverter.ToUInt32(file, 148) + 16).CopyTo(file, 148);
+            string v2 = TestEnvironment.TempFile("downloadList.cfg");
+            File.WriteAllBytes(v2, file);
+
+            DADDownloadListFileV2_0 listV2 = new DADDownloadListFileV2_0(v2);
+            listV2.Read();
+            Assert.Equal(new long[] { 3001, 3002, 3004 }, listV2.ResourceBlockV2_0.Resources.Keys.Select(id => (long)id).OrderBy(id => id));
+            listV2.Write(3004);
+            listV2 = new DADDownloadListFileV2_0(v2);
+            listV2.Read();
+            Assert.Equal(1u, listV2.ResourceBlockV2_0.Resources[3004].Download);
+            Assert.Equal(0u, listV2.ResourceBlockV2_0.Resources[3001].Download);
+            Assert.Equal(new byte[16], File.ReadAllBytes(v2).Skip(192).Take(16));
         }
     }
 }

@@ -110,10 +110,10 @@ namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_0.DownloadList
                     // A resourceID outside the loaded list throws. The cast to int limits the
                     // usable range.
                     DADResourceV2_0 resourceV2_0 = resourceBlockV2_0.Resources[(int)resourceID];
-                    // The record offset is the header size + the block info size + the record's
+                    // The record offset is the resource block's stored address + the record's
                     // own ResourceIndex * record size. This is the record's stored index, not the
                     // list position.
-                    resourceV2_0.WrideDownload(binaryWriter, DADFileHeaderV2_0.StructSize + DADBlockInfoV2_0.StructSize + resourceV2_0.ResourceIndex * DADResourceV2_0.StructSize);
+                    resourceV2_0.WrideDownload(binaryWriter, fileBlockInfoV2_0.ResourceBlockAddress + resourceV2_0.ResourceIndex * DADResourceV2_0.StructSize);
                 }
             }
         }

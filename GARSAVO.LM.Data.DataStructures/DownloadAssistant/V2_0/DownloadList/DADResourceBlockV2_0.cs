@@ -22,9 +22,9 @@ namespace GARSAVO.LM.Data.DataStructures.DownloadAssistant.V2_0.DownloadList
             for (int i = 0, j = (int)fileBlockInfoV2_0.ResourceNumber; i < j; i++)
             {
                 DADResourceV2_0 resource = new DADResourceV2_0((uint)i);
-                // Records follow the file header and block info back to back. For example, i = 2
-                // gives header + info + 128.
-                uint resourceAddress = DADFileHeaderV2_0.StructSize + DADBlockInfoV2_0.StructSize + (uint)(DADResourceV2_0.StructSize * i);
+                // Records lie back to back from the resource block's stored address. For example,
+                // i = 2 gives that address + 128.
+                uint resourceAddress = fileBlockInfoV2_0.ResourceBlockAddress + (uint)(DADResourceV2_0.StructSize * i);
                 resource.Read(binaryReader, resourceAddress, fileBlockInfoV2_0.ResourceNameBlockAddress);
                 // If an ID appears more than once, the first record is kept and later ones are
                 // dropped. Their ResourceIndex values are then missing from the map.
