@@ -181,6 +181,12 @@ namespace GARSAVO.LM.Tests
                 // first thread's message loop.
                 Assert.False(OpenWaiting().InvokeRequired);
 
+                // Ended and started again at once, as two deletes in a row: the first window closes.
+                Waiting first = OpenWaiting();
+                WaitingHelper.End();
+                WaitingHelper.Start("正在删除", owner);
+                Assert.True(PumpUntil(() => !first.Visible && OpenWaiting() != null));
+
                 WaitingHelper.End();
                 Assert.True(PumpUntil(() => OpenWaiting() == null));
             }

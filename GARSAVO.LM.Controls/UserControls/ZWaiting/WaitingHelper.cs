@@ -7,11 +7,11 @@ namespace GARSAVO.LM.Controls.UserControls.ZWaiting
 {
     /// <summary>
     /// Shows one waiting window at a time on its own thread; waitingShow is both the busy guard and
-    /// the stop signal.
+    /// the stop signal, and a window whose thread is no longer waitingThread stops too.
     /// </summary>
     public static class WaitingHelper
     {
-        private static bool waitingShow = false;
+        private static volatile bool waitingShow = false;
         private static Thread waitingThread = null;
         private static string waitingText = @"请等待";
         private static Control controlOwner;
@@ -45,7 +45,7 @@ namespace GARSAVO.LM.Controls.UserControls.ZWaiting
                             waiting.Show();
                             // Each cycle takes about 400 ms: the base text, then three dots added
                             // 100 ms apart.
-                            while (waitingShow)
+                            while (waitingShow && waitingThread == Thread.CurrentThread)
                             {
                                 Thread.Sleep(100);
                                 // Text is read again each cycle, so a later Start(text) would not
@@ -100,8 +100,8 @@ namespace GARSAVO.LM.Controls.UserControls.ZWaiting
                     try
                     {
                         Waiting waiting = new Waiting();
-                        // The loop runs inside Invoke on the owner form's UI thread, so that
-                        // thread is held in the loop until End is called.
+                        // The window is shown on the owner form's UI thread and this thread only
+                        // drives it, so the owner's thread is not held while it shows.
                         controlOwner.FindForm().Invoke(new CustomAction(
                             delegate
                             {
@@ -109,23 +109,20 @@ namespace GARSAVO.LM.Controls.UserControls.ZWaiting
                                 {
                                     // Shown owned by the control so it stays above that form.
                                     waiting.Show(controlOwner);
-                                    while (waitingShow)
-                                    {
-                                        Thread.Sleep(100);
-                                        waiting.lbWaiting.Text = waitingText;
-
-                                        Application.DoEvents();
-                                        for (int i = 0; i < 3; i++)
-                                        {
-                                            Thread.Sleep(100);
-                                            waiting.lbWaiting.Text += ".";
-                                            Application.DoEvents();
-                                        }
-                                    }
-                                    waiting.Close();
                                 }
                             }
                         ));
+                        while (waitingShow && waitingThread == Thread.CurrentThread)
+                        {
+                            Thread.Sleep(100);
+                            waiting.Invoke(new CustomAction(delegate { waiting.lbWaiting.Text = waitingText; }));
+                            for (int i = 0; i < 3; i++)
+                            {
+                                Thread.Sleep(100);
+                                waiting.Invoke(new CustomAction(delegate { waiting.lbWaiting.Text += "."; }));
+                            }
+                        }
+                        waiting.Invoke(new CustomAction(waiting.Close));
                     }
                     catch
                     {
@@ -194,7 +191,7 @@ namespace GARSAVO.LM.Controls.UserControls.ZWaiting
                                 // its default place first.
                                 waiting.Location = location;
                             }));
-                            while (waitingShow)
+                            while (waitingShow && waitingThread == Thread.CurrentThread)
                             {
                                 Thread.Sleep(100);
                                 waiting.Invoke(new CustomAction(delegate { waiting.lbWaiting.Text = waitingText; }));
