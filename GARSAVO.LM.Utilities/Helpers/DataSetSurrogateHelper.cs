@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Data;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace GARSAVO.LM.Utilities.Helpers 
@@ -45,6 +46,8 @@ namespace GARSAVO.LM.Utilities.Helpers
             {
                 byte[] byteArr = GZipStreamHelper.Decompress(gZipBytes);
                 BinaryFormatter bf = new BinaryFormatter();
+                // Only the surrogate itself is made from the bytes.
+                bf.Binder = new DataSetSurrogateBinder();
                 DataSetSurrogate dataSetSurrogate = bf.Deserialize(new MemoryStream(byteArr)) as DataSetSurrogate;
                 if (dataSetSurrogate == null)
                 {
@@ -56,6 +59,18 @@ namespace GARSAVO.LM.Utilities.Helpers
             catch (Exception)
             {
                 return null;
+            }
+        }
+
+        private class DataSetSurrogateBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                if (typeName != typeof(DataSetSurrogate).FullName)
+                {
+                    throw new SerializationException(typeName);
+                }
+                return typeof(DataSetSurrogate);
             }
         }
     }
