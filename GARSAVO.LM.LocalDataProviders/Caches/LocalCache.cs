@@ -686,7 +686,7 @@ namespace GARSAVO.LM.LocalDataProviders.Caches
             }
             try
             {
-                // Asks for rows newer than the current time instead of the cached maximum.
+                // Any time but MinValue asks LoadGSPST for the rows newer than each cache's newest.
                 DataSet dataSet = AccessDataProvider.LoadGSPST(accessDatabaseName, DateTime.Now);
                 updateGradeCache = dataSet.Tables["Grade"];
                 updateGradeCache.PrimaryKey = new DataColumn[] { updateGradeCache.Columns["_ID"] };
