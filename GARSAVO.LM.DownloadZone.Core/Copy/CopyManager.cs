@@ -39,6 +39,8 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
         private static bool isDownloadAgain = true;
         private static bool isCopying = false;
         private static int copyingCount = 0;
+        [ThreadStatic]
+        private static bool isStartCopyRetry;
 
         private delegate void customAction();
 
@@ -249,9 +251,8 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                     case JTableCells.ResourceState.Copying:
                     case JTableCells.ResourceState.CopyError:
                         CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.CopyCancel);
-                        // This cancels whatever copyResource currently holds, the copy most
-                        // recently started, which may not be the row that was clicked.
-                        copyResource.Cancel();
+                        // Only the running copy of this row is cancelled.
+                        if (copyResource != null && copyResource.ID == resourceID) copyResource.Cancel();
                         break;
                 }
             }
@@ -318,7 +319,7 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                         case JTableCells.ResourceState.CopyError:
                             // Set copy state value "Downloaded".
                             CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Downloaded);
-                            copyResource.Cancel();
+                            if (copyResource != null && copyResource.ID == resourceID) copyResource.Cancel();
                             break;
                     }
                 }
@@ -347,8 +348,8 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                     CustomStatusBar.StatusBar.SetCopyingImage(false);
                 }
 
-                // 当前正在拷贝（Copying）的资源数目
-                copyingCount = LocalCache.ResourceCache.Select(string.Format("[_State] = {0}", Convert.ToInt32(JTableCells.ResourceState.Copying))).Length;
+                // 当前正在拷贝（Copying）或准备拷贝（CopyReadiness）的资源数目
+                copyingCount = LocalCache.ResourceCache.Select(string.Format("[_State] = {0} OR [_State] = {1}", Convert.ToInt32(JTableCells.ResourceState.Copying), Convert.ToInt32(JTableCells.ResourceState.CopyReadiness))).Length;
 
                 // 启动多线程进行拷贝
                 for (int i = 0; i < 1 - copyingCount; ++i)
@@ -363,15 +364,22 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
                         // through SetResourceAttributeValue, which is keyed by resource ID.
                         System.Data.DataTable copyDt = LocalCache.ResourceCache.Clone();
                         copyDt.ImportRow(toBeCopiedDataRows[i]);
+                        // The row is marked CopyReadiness before the thread starts, so a StartCopy
+                        // made again before the copy runs counts it and does not start it twice.
+                        CopyManager.SetResourceCopyState(ServiceAuxiliaryUtilities.GetResourceID(toBeCopiedDataRows[i]), JTableCells.ResourceState.CopyReadiness);
                         thCopy.Start(copyDt.Rows[0]);
                     }
                 }
             }
             catch (Exception ex)
             {
-                // Any exception here calls StartCopy again with no limit, so an error that keeps
-                // recurring repeats the call until the stack runs out.
-                StartCopy();
+                // A failure is tried once more; when the retry fails too, this start ends.
+                if (!isStartCopyRetry)
+                {
+                    isStartCopyRetry = true;
+                    StartCopy();
+                    isStartCopyRetry = false;
+                }
             }
         }
 
@@ -608,6 +616,11 @@ namespace GARSAVO.LM.DownloadZone.Core.Copy
             }
             catch (Exception ex)
             {
+                // As a failed copy: the resource goes back to Downloaded and the next one is tried.
+                long resourceID = ServiceAuxiliaryUtilities.GetResourceID(dataRow);
+                ServiceAuxiliaryUtilities.SetResourceAttributeValue(resourceID, "_Progress", 0);
+                CopyManager.SetResourceCopyState(resourceID, JTableCells.ResourceState.Downloaded);
+                CopyManager.StartCopy();
             }
         }
 
