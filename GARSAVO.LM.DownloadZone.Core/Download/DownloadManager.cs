@@ -81,9 +81,9 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 
 		/// <summary>
 		/// Priorities come from two counters. Index 0 starts at the stored maximum and grows for
-		/// new or high-priority items; index 1 starts at the stored minimum and shrinks for
-		/// low-priority items. Sorting by _DownloadPriority in ascending order therefore puts
-		/// low-priority items first.
+		/// new or low-priority items; index 1 starts at the stored minimum and shrinks for
+		/// high-priority items. Sorting by _DownloadPriority in ascending order therefore puts
+		/// high-priority items first.
 		/// </summary>
 		static DownloadManager()
 		{
@@ -113,8 +113,12 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 					// The values are copied into an array before the loop. SetDownloadResources
 					// removes entries during iteration, and removing from the dictionary while
 					// enumerating it directly would throw.
-					DownloadResource[] downResources = new DownloadResource[DownloadManager.downloadResources.Keys.Count];
-					DownloadManager.downloadResources.Values.CopyTo(downResources, 0);
+					DownloadResource[] downResources;
+					lock (downloadResources)
+					{
+						downResources = new DownloadResource[DownloadManager.downloadResources.Keys.Count];
+						DownloadManager.downloadResources.Values.CopyTo(downResources, 0);
+					}
 					if (downResources.Length > 0)
 					{
 						foreach (DownloadResource res in downResources)
@@ -583,6 +587,12 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 			}
 			catch (Exception ex)
 			{
+				// A failure before the transfer starts pauses the row, as a missing address does,
+				// and the next waiting item is started.
+				if (resourceRow.GetResourceID().GetResourceState() == ResourceState.DownloadReadiness)
+				{
+					PauseDownload(resourceRow.GetResourceID());
+				}
 			}
 		}
 
@@ -771,12 +781,13 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 			{
 				return string.Format(localSavePath, "其他");
 			}
-			// Characters invalid in paths are replaced with 'E' so that CreateDirectory does not
-			// throw on catalog names.
-			char[] invalidPath = Path.GetInvalidPathChars();
+			// Characters invalid in folder names, but the separator, are replaced with 'E' so
+			// that CreateDirectory does not throw on catalog names.
+			char[] invalidPath = Path.GetInvalidFileNameChars();
 			for (int i = 0; i < invalidPath.Length; i++)
 			{
-				dir = dir.Replace(invalidPath[i], 'E');
+				if (invalidPath[i] != '\\')
+					dir = dir.Replace(invalidPath[i], 'E');
 			}
 			return string.Format(localSavePath, dir);
 		}
@@ -1187,19 +1198,23 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 		private static void SetDownloadResources(long downloadResourceID, DownloadResource downloadResource)
 		{
 			// At most one entry per id is kept. The add check uses Count <= 5, so the set can
-			// reach six entries.
-			if (downloadResource != null)
+			// reach six entries. Worker threads, state changes and the timer change the set, one
+			// at a time.
+			lock (downloadResources)
 			{
-				if (!downloadResources.ContainsKey(downloadResourceID) && downloadResources.Count <= 5)
+				if (downloadResource != null)
 				{
-					downloadResources.Add(downloadResourceID, downloadResource);
+					if (!downloadResources.ContainsKey(downloadResourceID) && downloadResources.Count <= 5)
+					{
+						downloadResources.Add(downloadResourceID, downloadResource);
+					}
 				}
-			}
-			else
-			{
-				if (downloadResources.ContainsKey(downloadResourceID))
+				else
 				{
-					downloadResources.Remove(downloadResourceID);
+					if (downloadResources.ContainsKey(downloadResourceID))
+					{
+						downloadResources.Remove(downloadResourceID);
+					}
 				}
 			}
 		}
@@ -1364,16 +1379,16 @@ namespace GARSAVO.LM.DownloadZone.Core.Download
 		{
 			long resID = dataGridViewRow.GetResourceID();
 
-			// 1 moves the item below all others by taking a new minimum; 2 moves it above all
-			// others by taking a new maximum. Any other value leaves the priority unchanged. The
-			// new value is not persisted here.
+			// Download starts the smallest priority first. 1 moves the item behind all others by
+			// taking a new maximum; 2 moves it ahead of all others by taking a new minimum. Any
+			// other value leaves the priority unchanged. The new value is not persisted here.
 			if (high_low == 1)    //低优先级
 			{
-				resID.SetResourceAttributeValue("_DownloadPriority", --DownloadManager.downloadPriorities[1]);
+				resID.SetResourceAttributeValue("_DownloadPriority", ++DownloadManager.downloadPriorities[0]);
 			}
 			else if (high_low == 2)   //高优先级
 			{
-				resID.SetResourceAttributeValue("_DownloadPriority", ++DownloadManager.downloadPriorities[0]);
+				resID.SetResourceAttributeValue("_DownloadPriority", --DownloadManager.downloadPriorities[1]);
 			}
 		}
 
