@@ -89,23 +89,23 @@ namespace GARSAVO.LM.DownloadZone.Core.DownloadAssistant
                 }
                 foreach (string driverName in usbDevice.DriveDictionary.Keys)
                 {
-                    // A drive that has been read once is never read again, so later changes in its
-                    // file are not picked up.
+                    // A drive whose list file has been taken once is never read again, so later
+                    // changes in its file are not picked up.
                     if (!dadDownloadListFileV1_0s.ContainsKey(driverName))
                     {
                         //设定下载列表文件的全路径
                         string downloadListFilePath = GetDonwloadListFilePath(driverName);
                         if (File.Exists(downloadListFilePath))
                         {
-                            // The file is added to the dictionary before the model check, so a
-                            // file from another model stays registered and its flags are still
-                            // written by CorrectDownloadedFlagV1_0.
+                            // A file from another model is dropped again after the model check, so
+                            // CorrectDownloadedFlagV1_0 writes no flags into it.
                             dadDownloadListFileV1_0s.Add(driverName, new DADDownloadListFileV1_0(downloadListFilePath));
                             dadDownloadListFileV1_0s[driverName].Read();
                             // Version-one headers are compared with Model.Name, while version-two
                             // headers below are compared with Model.Alias.
                             if (dadDownloadListFileV1_0s[driverName].DAFileHeaderV1_0.ModelName != usbDevice.Model.Name)
                             {
+                                dadDownloadListFileV1_0s.Remove(driverName);
                                 continue;
                             }
                             foreach (DADResourceV1_0 resource in dadDownloadListFileV1_0s[driverName].DAResourceBlockV1_0.DADResourceV1_0s)
@@ -148,6 +148,7 @@ namespace GARSAVO.LM.DownloadZone.Core.DownloadAssistant
                             daDownloadListFileV2_0s[driverName].Read();
                             if (daDownloadListFileV2_0s[driverName].FileHeaderV2_0.ModelName != usbDevice.Model.Alias)
                             {
+                                daDownloadListFileV2_0s.Remove(driverName);
                                 continue;
                             }
                             foreach (DADResourceV2_0 resource in daDownloadListFileV2_0s[driverName].ResourceBlockV2_0.Resources.Values)
