@@ -213,7 +213,8 @@ namespace GARSAVO.LM.Downloads.MultithreadedRetryBrokenDownload.DownloadResource
                 }
                 else if (currentDownloadThreadCount == 0)
                 {
-                    OnResourceDownloaded(new ResourceDownloadedEventArgs(true));
+                    // Every segment has ended with bytes still missing.
+                    OnResourceDownloaded(new ResourceDownloadedEventArgs(false));
                 }
             }
             // Tops the pool up to 8 threads. When the remaining bytes are fewer than one range,
