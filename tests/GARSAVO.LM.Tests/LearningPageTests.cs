@@ -53,8 +53,10 @@ namespace GARSAVO.LM.Tests
             LMSysEnvironment.CurrentGradeID = 1;
             LoadResourceManager.SelectModels(1);
 
+            // On the main form's UI thread, as the program has one: under Mono, the windows of a
+            // second UI thread race the first thread's message loop.
             ManualResetEvent shown = new ManualResetEvent(false);
-            Thread ui = new Thread(() =>
+            ManagerTests.OnUi(() =>
             {
                 Form page = new Form { ClientSize = new Size(1024, 600) };
                 LearningResourceView learning = new LearningResourceView { Dock = DockStyle.Fill };
@@ -63,11 +65,8 @@ namespace GARSAVO.LM.Tests
                 page.Shown += delegate { shown.Set(); };
                 form = page;
                 view = learning;
-                Application.Run(page);
+                page.Show();
             });
-            ui.IsBackground = true;
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
             Assert.True(shown.WaitOne(Bound));
             // What the layout does when the learning page is shown.
             OnUi(() => view.AddPublisherOrTable());
